@@ -1,0 +1,9 @@
+public enum GameMode
+{
+	/// <summary>
+	/// Being zero, timeTrail is the value any unassigned GameMode field holds.
+	/// </summary>
+	timeTrail,
+	Championship,
+	multiplayer
+}

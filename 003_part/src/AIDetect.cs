@@ -1,0 +1,75 @@
+using UnityEngine;
+
+/// <summary>
+/// Copies the three ColliderDetect results into strings that AICar_Engine reads, and draws each
+/// sensor line.
+/// </summary>
+public class AIDetect : MonoBehaviour
+{
+    public GameObject FrontColliderLocalization;
+    public Transform FrontStartPoint;
+    public Transform FrontTargetPoint;
+    Vector3 FrontVector;
+    public string FSInfo;
+    public GameObject FrontLeftColliderLocalization;
+    public Transform FrontLeftStartPoint;
+    public Transform FrontLeftTargetPoint;
+    Vector3 FrontLeftVector;
+    public string FLSInfo;
+    public GameObject FrontRightColliderLocalization;
+    public Transform FrontRightStartPoint;
+    public Transform FrontRightTargetPoint;
+    Vector3 FrontRightVector;
+    public string FRSInfo;
+    // Use this for initialization
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        ColliderDetect CD = FrontColliderLocalization.GetComponent<ColliderDetect>();
+        ColliderDetect CDL = FrontLeftColliderLocalization.GetComponent<ColliderDetect>();
+        ColliderDetect CDR = FrontRightColliderLocalization.GetComponent<ColliderDetect>();
+        FSInfo = CD.Information;
+        FLSInfo = CDL.Information;
+        FRSInfo = CDR.Information;
+
+        FrontVector = new Vector3(FrontTargetPoint.position.x, FrontTargetPoint.transform.position.y, FrontTargetPoint.position.z);
+
+        // Red means the sensor reports "object detected" and green means it does not; the line is
+        // drawn only in the Scene view.
+        if (CD.Information != "object detected")
+        {
+            Debug.DrawLine(FrontStartPoint.position, FrontVector, Color.green);
+        }
+        else if (CD.Information == "object detected")
+        {
+            Debug.DrawLine(FrontStartPoint.position, FrontVector, Color.red);
+        }
+
+        FrontLeftVector = new Vector3(FrontLeftTargetPoint.position.x, FrontLeftTargetPoint.transform.position.y, FrontLeftTargetPoint.position.z);
+
+        if (CDL.Information != "object detected")
+        {
+            Debug.DrawLine(FrontLeftStartPoint.position, FrontLeftVector, Color.green);
+        }
+        else if (CDL.Information == "object detected")
+        {
+            Debug.DrawLine(FrontLeftStartPoint.position, FrontLeftVector, Color.red);
+        }
+
+        FrontRightVector = new Vector3(FrontRightTargetPoint.position.x, FrontRightTargetPoint.transform.position.y, FrontRightTargetPoint.position.z);
+
+        if (CDR.Information != "object detected")
+        {
+            Debug.DrawLine(FrontRightStartPoint.position, FrontRightVector, Color.green);
+        }
+        else if (CDR.Information == "object detected")
+        {
+            Debug.DrawLine(FrontRightStartPoint.position, FrontRightVector, Color.red);
+        }
+    }
+}

@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public  class ComponentController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+	}
+	
+	
+	/// <summary>
+	/// HDR stays off unless the preference is 1 and the saved level number is 9.
+	/// </summary>
+	void HDRInitialSetUp(){
+		
+		gameObject.GetComponent<Camera>().hdr = false;
+		
+		if (PlayerPrefs.HasKey ("IS_HDR_ON") && PlayerPrefs.GetInt ("IS_HDR_ON")==1) {
+			int	NextLoadLevelNameToshow  = PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
+			if(NextLoadLevelNameToshow == 9){
+					EnableHDR();
+			}
+		}
+	}
+	
+	void EnableHDR(){
+		
+		Debug.Log("EnableHDR");
+		
+		gameObject.GetComponent<Camera>().hdr = true;
+		
+	}
+	
+	/// <summary>
+	/// The antialiasing effect is disabled first; only a stored 1 leads on to EnableAntialiasing.
+	/// </summary>
+	void  AntialiasingInitialSetUp(){
+		
+		(	gameObject.GetComponent("AntialiasingAsPostEffect") as AntialiasingAsPostEffect).enabled = false;
+		
+		
+		if (PlayerPrefs.HasKey ("IS_ANTIALIASING_ON")) 
+		{
+			if (PlayerPrefs.GetInt ("IS_ANTIALIASING_ON")==1) {
+				
+				EnableAntialiasing();
+				
+			}		
+		}else{
+			(	gameObject.GetComponent("AntialiasingAsPostEffect") as AntialiasingAsPostEffect).enabled = false;
+		}
+	}
+	
+	void EnableAntialiasing(){
+		
+	}
+	
+	void SunshaftInitialSetUp(){
+		
+	}
+	
+	void EnableSunShaft(){
+		
+	}
+
+
+
+
+}

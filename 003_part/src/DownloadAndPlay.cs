@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Component with no fields or methods.
+/// </summary>
+public class DownloadAndPlay : MonoBehaviour 
+{	
+	
+
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using System.Collections;
+
+public class FlameCulling : MonoBehaviour 
+{
+	public GameObject innerCore;
+	public GameObject outerCore;
+	public GameObject smoke;
+	
+	void Start ()
+	{
+		// Flames start hidden and come back only when this renderer becomes visible.
+		OnBecameInvisible();
+	}
+
+	/// <summary>
+	/// Editor menu action: fills all three references on every FlameCulling from children named
+	/// InnerCore, OuterCore and Smoke.
+	/// </summary>
+	[ContextMenu("Set")]
+	void Set()
+	{
+		FlameCulling[] infos = FindObjectsOfType<FlameCulling>();
+		foreach(FlameCulling info in infos)
+		{
+			info.innerCore = info.transform.FindChild("InnerCore").gameObject;
+			info.outerCore = info.transform.FindChild("OuterCore").gameObject;
+			info.smoke = info.transform.FindChild("Smoke").gameObject;			
+		}
+	}
+
+	
+	void OnBecameInvisible () 
+	{
+		innerCore.SetActive(false);
+		outerCore.SetActive(false);
+		smoke.SetActive(false);
+	}
+	
+	void OnBecameVisible () 
+	{
+		innerCore.SetActive(true);
+		outerCore.SetActive(true);
+		smoke.SetActive(true);		
+	}
+	IEnumerator Disabler()
+	{
+		while(true)
+		{
+		}
+	}
+}

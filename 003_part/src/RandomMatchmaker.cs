@@ -1,0 +1,75 @@
+using UnityEngine;
+
+public class RandomMatchmaker : MonoBehaviour
+{
+    private PhotonView myPhotonView;
+    public SpawnPoints c_SpawnPoint;
+    int _SPIndex;  //Spawnoint Index
+    GameObject[] spawnPoints;
+
+    void Start()
+    {
+        if (CWConstants.gameMode != "MULTIPLAYER")
+        {
+            this.enabled = false;
+        }
+
+        _SPIndex = 0;
+        spawnPoints = c_SpawnPoint.spawnPoints;
+        // PUN holds back incoming network messages while this flag is false. Turning it on lets
+        // queued events such as RPCs run in this scene.
+        PhotonNetwork.isMessageQueueRunning = true;
+        InstantiatePlayer();
+    }
+
+    void OnPhotonRandomJoinFailed()
+    {
+        PrintLog("OnPhotonRandomJoinFailed");
+        PhotonNetwork.CreateRoom(null);
+    }
+
+    void InstantiatePlayer()
+    {
+        // The spawn slot is this player's position in the room's player count. With 3 players in
+        // the room this is index 2, so spawnPoints needs one entry for each player the room can
+        // hold.
+        _SPIndex = PhotonNetwork.playerList.Length - 1;
+
+        int myChariot = 0;
+        Debug.Log(" PlayerPref = " + PlayerPrefs.GetInt("multiplayerChariot"));
+        if (PlayerPrefs.HasKey("multiplayerChariot"))
+        {
+            myChariot = PlayerPrefs.GetInt("multiplayerChariot");
+        }
+        else
+        {
+            // With no saved choice the prefab name becomes "Multiplayer_Player-1".
+            myChariot = -1;
+        }
+        string prefabName = "Multiplayer_Player" + myChariot;
+        // PhotonNetwork.Instantiate loads the prefab by name from a Resources folder, using group
+        // 0.
+        GameObject instantiatedPlayer = PhotonNetwork.Instantiate(prefabName, spawnPoints[_SPIndex].transform.position, Quaternion.identity, 0);
+        int _TrackPrefab = 0;
+        _TrackPrefab = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
+        // Track 5 turns the yaw back 90 degrees, track 3 turns it back 40, and track 4 uses no
+        // offset. Any other track keeps the identity rotation passed to Instantiate.
+        if (_TrackPrefab == 5)
+        {
+            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localRotation.x, spawnPoints[_SPIndex].transform.localRotation.y - 90, spawnPoints[_SPIndex].transform.localRotation.z);
+        }
+        if (_TrackPrefab == 3)
+        {
+            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localRotation.x, spawnPoints[_SPIndex].transform.localRotation.y - 40, spawnPoints[_SPIndex].transform.localRotation.z);
+        }
+        if (_TrackPrefab == 4)
+        {
+            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localRotation.x, spawnPoints[_SPIndex].transform.localRotation.y, spawnPoints[_SPIndex].transform.localRotation.z);
+        }
+    }
+
+    void PrintLog(string _log)
+    {
+        Debug.Log(_log);
+    }
+}

@@ -1,0 +1,142 @@
+using UnityEngine;
+using System;
+
+using System.Collections.Generic;
+
+
+public class TurboCoinPlacementManager : MonoBehaviour {
+
+	public GameObject coinPrefab;
+	private GameObject CoinRoot;
+	private int previousCoinStartingPoint;
+	int currentLap = -1;
+	int _dCurrentLevelName;
+
+
+	void Start () {
+
+	}
+	int coinDevider(){
+		_dCurrentLevelName= PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
+
+		if (_dCurrentLevelName == 3||_dCurrentLevelName == 4) {
+			return 5;
+		}else if (_dCurrentLevelName == 5 || _dCurrentLevelName == 6) {
+			return 8;
+		} else if (_dCurrentLevelName == 9 || _dCurrentLevelName == 10) {
+			return 20;
+		} else {
+			return 12;
+		}
+	}
+	void GenerateRandomCoinPos(){
+		List<Transform> coinstartingPoints = new List<Transform>();
+		Transform[] targets = ReadTargets(gameObject);
+		int _coinStartingpoint = UnityEngine.Random.Range (7,10);
+		while (previousCoinStartingPoint == _coinStartingpoint) {
+			_coinStartingpoint = UnityEngine.Random.Range(7,10);
+		}
+		previousCoinStartingPoint = _coinStartingpoint;
+		int coinSeparations =gameObject.transform.childCount/coinDevider() ;
+
+		coinstartingPoints.Add (targets [_coinStartingpoint]);
+		while (_coinStartingpoint<gameObject.transform.childCount-5)
+		{
+			_coinStartingpoint+=coinSeparations;
+			if (_coinStartingpoint<gameObject.transform.childCount-5 )
+			{
+				coinstartingPoints.Add(targets[_coinStartingpoint]);
+			}
+		}
+		
+		InitCoinsManager(coinstartingPoints);
+
+	}
+
+	private void DeleteChildrenOfGameObject(GameObject _gObj){
+		List<GameObject> _ggList = new List<GameObject>();
+		foreach (Transform child in _gObj.transform) {
+			_ggList.Add (child.gameObject);
+		} 
+		foreach (GameObject g in _ggList ){
+			Destroy( g );
+		}
+	}
+
+	private void InitCoinsManager (List<Transform> coinsTransform) {
+		if (GameObject.Find ("TurboCoinRoot") == null) {
+			CoinRoot = new GameObject("TurboCoinRoot");
+			CoinRoot.transform.position = Vector3.zero;
+			foreach (Transform _pos in coinsTransform) {
+				GenerateCoins (_pos, PointScanner.COINPLACEMENTPATH.LEFT);
+				GenerateCoins (_pos, PointScanner.COINPLACEMENTPATH.RIGHT);
+			}
+		} else {
+			DeleteChildrenOfGameObject(GameObject.Find ("TurboCoinRoot"));
+			foreach (Transform _pos in coinsTransform) {
+				GenerateCoins (_pos, PointScanner.COINPLACEMENTPATH.LEFT);
+				GenerateCoins (_pos, PointScanner.COINPLACEMENTPATH.RIGHT);
+			}
+		}
+
+
+
+	}
+
+
+	private void GenerateCoins(Transform _coinPos,PointScanner.COINPLACEMENTPATH _coinPlacement){
+		_coinPos.transform.position = new Vector3 (_coinPos.position.x,_coinPos.position.y,_coinPos.position.z);
+		GameObject _coin = (GameObject)Instantiate (coinPrefab,_coinPos.transform.position,_coinPos.rotation);
+		_coin.transform.parent = CoinRoot.transform;
+		_coin.tag = "TurboCoin";
+
+		_coin.GetComponent<PointScanner>().SetCoinPlacement(_coinPlacement);
+
+
+	}
+	private Transform[] ReadTargets(GameObject _gObject) // This Custom loader is written so that we can access all the child objects
+	{
+		Transform[] _tempTransformArray = _gObject.GetComponentsInChildren<Transform>();
+		Transform[] targets;
+		List< Transform> validTransformList = new List<Transform>();
+		int k = 0;
+		foreach( Transform t in _tempTransformArray)
+		{
+			if(k==0)
+			{
+				k++;
+				
+			}
+			else
+			{
+				if(t!=null)
+				{
+					
+					if(t.gameObject !=null)
+					{
+						validTransformList.Add(t);
+					}
+					
+				}
+			}
+		}
+		targets = new Transform[validTransformList.Count];
+		for (k=0;k<validTransformList.Count;k++){
+			targets[k]=validTransformList[k];
+		}
+		
+		
+		return targets;
+		
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(GameObject.FindWithTag("Player") &&  GameObject.FindWithTag("Player").GetComponent<PlayerCar_Engine>().GetPlayerCurrentLap() > currentLap)
+		{
+			currentLap = GameObject.FindWithTag("Player").GetComponent<PlayerCar_Engine>().GetPlayerCurrentLap();
+			GenerateRandomCoinPos();
+		}
+	
+	}
+}
