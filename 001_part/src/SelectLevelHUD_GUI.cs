@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 /// <summary>
 /// Level-select menu. Each of the four buttons plays the click sound, stores its level number (1 to

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 /// <summary>
 /// Settings menu. The controls and camera switches only cycle their textures when clicked. The

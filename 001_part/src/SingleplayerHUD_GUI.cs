@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 /// <summary>
 /// Single-player menu. The championship button is positioned from the center anchor and the back

@@ -1,5 +1,4 @@
 using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections.Generic;
 /// <summary>

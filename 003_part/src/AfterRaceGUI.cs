@@ -173,7 +173,7 @@ public class AfterRaceGUI : MonoBehaviour {
             else
             {
                 int i = 1;
-                string[] lapTime = GameObject.FindWithTag("Player").GetComponentInChildren<RacerDetails>().GetLapTime();
+                List<string> lapTime = GameObject.FindWithTag("Player").GetComponentInChildren<RacerDetails>().GetLapTime();
                 foreach (string l in lapTime) {
                     // Shows no more entries than the configured lap count, even if more lap times
                     // were recorded.
@@ -191,7 +191,7 @@ public class AfterRaceGUI : MonoBehaviour {
                 int i = 1;
                 try
                 {
-                    string[] lapTime = GameObject.FindWithTag("Player").GetComponentInChildren<RacerDetails>().GetLapTime();
+                    List<string> lapTime = GameObject.FindWithTag("Player").GetComponentInChildren<RacerDetails>().GetLapTime();
                     foreach (string l in lapTime)
                     {
                         if (i - 1 < Options._instance.noOfLap)

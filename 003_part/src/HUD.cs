@@ -71,23 +71,23 @@ public class HUD : MonoBehaviour
 	/// </summary>
 	public void SetIsMenu (bool _val)
 	{
-		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.STARTCHAMPIONSHIP) {
+		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.startChampionship) {
 			isMenuOn = _val;
 			isPause = true;
 			PauseGame (0.0f);
-		} if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.TIMETRIAL) {
+		} if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.timeTrail) {
 			isMenuOn = _val;
 			isPause = true;
 			PauseGame (0.0f);
 		}
 		
-		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.MULTIPLAYER) {
+		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.multiplayer) {
 			isMenuOn = _val;
 			isPause = true;
 			PauseGame (1.7f);
 		}
 		
-			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.TURNBASED) {
+			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.turnbased) {
 			isMenuOn = _val;
 			isPause = true;
 			PauseGame (1.7f);
@@ -132,9 +132,9 @@ public class HUD : MonoBehaviour
 			
 		if(PlayerPrefs.HasKey(CWConstants.gameMode))
 		{	
-		if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.GAMEMODES.TIMETRIAL )
+		if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.timeTrail )
 		{
-			if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.GAMEMODES.TURNBASED )
+			if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.turnbased )
 			{
 				GameObject newLabel = (GameObject)Instantiate (customLabel);
 				newLabel.gameObject.transform.parent = lapPositionReference.transform;
@@ -164,7 +164,7 @@ public class HUD : MonoBehaviour
 				
 		}
 		
-			if(PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.TURNBASED)
+			if(PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.turnbased)
 			{	int noOfLap2 = 1;
 				
 				if (lapListInTurnTrail == null) {
@@ -208,7 +208,7 @@ public class HUD : MonoBehaviour
 			}
 		}
 		
-		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.TIMETRIAL) {
+		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.timeTrail) {
 			lapListInTimeTrail = _playerCarEngine.GetComponent<RacerDetails> ().GetLapTime ();
 			if (lapListInTimeTrail != null) {
 				if (lapListInTimeTrail.Count != Options._instance.noOfLap) {
@@ -221,7 +221,7 @@ public class HUD : MonoBehaviour
 				
 		}
 		
-			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.TURNBASED) {
+			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.turnbased) {
 			lapListInTurnTrail = _playerCarEngine.GetComponent<RacerDetails> ().GetLapTime ();
 			if (lapListInTurnTrail != null) {
 				if (lapListInTurnTrail.Count != Options._instance.noOfLap) {
@@ -250,7 +250,7 @@ public class HUD : MonoBehaviour
 		
 		if(PlayerPrefs.HasKey(CWConstants.gameMode))
 		{
-			if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.GAMEMODES.TIMETRIAL )
+			if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.timeTrail )
 			{
 			// Needs at least one label in listOfLabel, which only DolapBoxPosition adds.
 			listOfLabel [0].SetLabelText ("Lap - " + _playerCarEngine.GetPlayerCurrentLap () + " / " + Options._instance.noOfLap);
@@ -273,7 +273,7 @@ public class HUD : MonoBehaviour
 			}
 			}	
 			
-			if(PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.TURNBASED)
+			if(PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.turnbased)
 			{
 				int noOfLap2 = 1;
 				if (lapListInTurnTrail == null) {
@@ -318,25 +318,25 @@ public class HUD : MonoBehaviour
 		
 		GUILayout.BeginVertical ();
 		
-		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.STARTCHAMPIONSHIP) {
+		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.startChampionship) {
 			GUILayout.FlexibleSpace ();
 			ShowMenu ();
 			GUILayout.FlexibleSpace ();
 		}
 		
-		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.TIMETRIAL) {
+		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.timeTrail) {
 			GUILayout.FlexibleSpace ();
 			ShowMenu ();
 			GUILayout.FlexibleSpace ();
 		}
 		
-		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.MULTIPLAYER) {
+		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.multiplayer) {
 			GUILayout.FlexibleSpace ();
 			multiplayerShowMenu ();
 			GUILayout.FlexibleSpace ();
 		}
 		
-		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.TURNBASED) {
+		if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.turnbased) {
 			GUILayout.FlexibleSpace ();
 			multiplayerShowMenu ();
 			GUILayout.FlexibleSpace ();
@@ -406,7 +406,7 @@ public class HUD : MonoBehaviour
 			Debug.Log ("No");
 				
 				
-			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.MULTIPLAYER) {
+			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.multiplayer) {
 				multiplayerShowMenu ();
 			}
 		}
@@ -427,7 +427,7 @@ public class HUD : MonoBehaviour
 		GUILayout.FlexibleSpace ();
 		
 		if (GUILayout.Button ("Main Menu")) {
-			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.GAMEMODES.MULTIPLAYER) {
+			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.multiplayer) {
 				
 				PhotonNetwork.isMessageQueueRunning = false;
 				PhotonNetwork.autoCleanUpPlayerObjects = true;

@@ -1024,7 +1024,7 @@ public class MainMneu_GUI2 : MonoBehaviour
         // Every multiplayer race is set to EGYPT_DAY before joining or loading.
         CWConstants.currentLevel = CWConstants.SCENE_ENUM.EGYPT_DAY;
 
-        if (MultiplayerMode.currentMultiplayerMode != MultiplayerMode.MULTIPLAYER_MODE.NONE)
+        if (MultiplayerMode.currentMultiplayerMode != MultiplayerMode.MULTIPLAYER_MODE.CREATE_ROOM)
         {
             if (MultiplayerMode.currentMultiplayerMode == MultiplayerMode.MULTIPLAYER_MODE.JOIN_RANDOM)
             {
@@ -1040,8 +1040,8 @@ public class MainMneu_GUI2 : MonoBehaviour
         }
         else
         {
-            // With no multiplayer mode chosen, the selected track is loaded directly using the
-            // same +3 scene offset.
+            // The room's creator loads the selected track directly using the same +3 scene
+            // offset.
             LoadNextLevel(level + 3);
         }
     }

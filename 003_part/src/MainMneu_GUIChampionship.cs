@@ -75,7 +75,7 @@ public class MainMneu_GUIChampionship : MonoBehaviour
 		
 		// Only when returning from a scene beyond MENU is a follow-up level preselected; otherwise
 		// selection starts at the first entry.
-		if(CWConstants.currentLevel > CWConstants.SCENE_ENUM.MENU)
+		if(CWConstants.currentLevel > CWConstants.SCENE_ENUM.MAIN_MENU)
 		{
 			int levelIdentity = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
 			
@@ -672,13 +672,13 @@ public class MainMneu_GUIChampionship : MonoBehaviour
 	
 	/// <summary>
 	/// Saves the scene number so Start can preselect the following level on return. It then goes
-	/// through LEVEL_LOADER instead of loading the target scene directly.
+	/// through LOADING_SCREEN instead of loading the target scene directly.
 	/// </summary>
 	public void LoadNextLevel(int _levelName)
 	{
 		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME",_levelName);
 		CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelName;
-		PhotonNetwork.LoadLevel((int)CWConstants.SCENE_ENUM.LEVEL_LOADER);
+		PhotonNetwork.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 	}
 	
 	

@@ -59,9 +59,9 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 		menuBox.width=fixedWidth;
 		menuBox.height=fixedHeight;
 
-		// Coming back from a level past STORY2, the carousel starts on the level after the saved
+		// Coming back from a level past MAIN_MENU, the carousel starts on the level after the saved
 		// one instead of the first.
-		if(CWConstants.currentLevel > CWConstants.SCENE_ENUM.STORY2)
+		if(CWConstants.currentLevel > CWConstants.SCENE_ENUM.MAIN_MENU)
 		{
 		
 				Debug.Log("MainMenuu 2");

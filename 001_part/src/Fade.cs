@@ -1,0 +1,8 @@
+/// <summary>
+/// The direction of Splash.FadeOnGUIAlpha.
+/// </summary>
+public enum Fade
+{
+    In,
+    Out,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The screen that NVIDIAShieldController's pad input drives.
+/// </summary>
+public enum ScreenState
+{
+	NONE,
+	PAUSESCREEN
+}
