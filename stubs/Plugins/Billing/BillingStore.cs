@@ -12,9 +12,9 @@ public static class BillingStore
     /// <summary>The answer to every purchase not paid.</summary>
     public const string Unpaid = "not paid: there is no billing service in this build";
 
-    static readonly HashSet<string> paid = new HashSet<string>();
+    static HashSet<string> paid = new HashSet<string>();
     /// <summary>The product ids asked for, in order.</summary>
-    public static readonly List<string> requests = new List<string>();
+    public static List<string> requests = new List<string>();
 
     public static event Action<string> purchaseSucceededEvent;
     public static event Action<string, string> purchaseFailedEvent;

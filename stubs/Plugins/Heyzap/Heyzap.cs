@@ -8,7 +8,7 @@ public static class HeyzapAds
 {
     public const int FLAG_NO_OPTIONS = 0;
     /// <summary>The flags given to start, one entry a call.</summary>
-    public static readonly List<int> starts = new List<int>();
+    public static List<int> starts = new List<int>();
     public static void start(int flags) { starts.Add(flags); Debug.Log("HeyzapAds.start " + flags); }
 }
 
@@ -17,7 +17,7 @@ public static class HZInterstitialAd
     public static bool visible;
     public static int showCount;
     /// <summary>The tags given to show, in order.</summary>
-    public static readonly List<string> shownTags = new List<string>();
+    public static List<string> shownTags = new List<string>();
     public static void show(string tag) { visible = true; showCount++; shownTags.Add(tag); Debug.Log("HZInterstitialAd.show " + tag); }
     public static void hide() { visible = false; }
 }

@@ -36,9 +36,9 @@ public class PhotonMessageInfo
 public class PhotonView : UnityEngine.MonoBehaviour
 {
     /// <summary>Every RPC asked for, in order.</summary>
-    public static readonly List<PhotonRpcCall> calls = new List<PhotonRpcCall>();
+    public static List<PhotonRpcCall> calls = new List<PhotonRpcCall>();
     /// <summary>The buffered RPCs of the current room (cleared on leaving it).</summary>
-    public static readonly List<PhotonRpcCall> buffered = new List<PhotonRpcCall>();
+    public static List<PhotonRpcCall> buffered = new List<PhotonRpcCall>();
 
     public int viewID;
     /// <summary>True when this process owns the object (the default: there is no other process).</summary>

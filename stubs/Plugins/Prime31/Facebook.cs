@@ -53,7 +53,7 @@ namespace Prime31
         public static Facebook instance { get { return shared; } }
 
         /// <summary>Every post asked for, in order.</summary>
-        public static readonly List<Post> posts = new List<Post>();
+        public static List<Post> posts = new List<Post>();
 
         public void postMessageWithLinkAndLinkToImage(string message, string link, string linkName, string linkToImage, string caption, Action<string, object> completionHandler)
         {

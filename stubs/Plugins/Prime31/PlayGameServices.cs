@@ -12,16 +12,16 @@ public static class PlayGameServices
 {
     public static bool debugLog;
     /// <summary>The client ids given to init, in order.</summary>
-    public static readonly List<string> inits = new List<string>();
+    public static List<string> inits = new List<string>();
     public static int authenticateCount;
     public static GPGToastPlacement toastPlacement;
     public static int toastOffset;
     /// <summary>The achievement ids unlocked, in order.</summary>
-    public static readonly List<string> unlockedAchievements = new List<string>();
+    public static List<string> unlockedAchievements = new List<string>();
     /// <summary>The scores submitted: leaderboard id and score.</summary>
-    public static readonly List<KeyValuePair<string, long>> submittedScores = new List<KeyValuePair<string, long>>();
+    public static List<KeyValuePair<string, long>> submittedScores = new List<KeyValuePair<string, long>>();
     /// <summary>The screens asked for: "achievements" or "leaderboard ID SCOPE".</summary>
-    public static readonly List<string> shown = new List<string>();
+    public static List<string> shown = new List<string>();
 
     static void Note(string what) { if (debugLog) Debug.Log("PlayGameServices: " + what); }
 

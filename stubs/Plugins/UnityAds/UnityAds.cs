@@ -19,7 +19,7 @@ public static class UnityAds
     public static bool failNextFetch;
     public static int videosShown;
     /// <summary>The zone ids given to show, in order.</summary>
-    public static readonly List<string> zones = new List<string>();
+    public static List<string> zones = new List<string>();
 
     public static void setCampaignsAvailableDelegate(Action action)
     {
