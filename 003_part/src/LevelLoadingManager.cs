@@ -36,6 +36,19 @@ public class LevelLoadingManager : MonoBehaviour
 
 	}
 
+	// The menus, the HUD and the results ask for a track by its scene index; the loading screen
+	// loads LevelInfo's selected level.
+	public void ShowStoryBoardWithLevelID(int _levelName)
+	{
+		LevelInfo.instance.selectedLevelidx = _levelName;
+		LoadNextLevel(_levelName);
+	}
+
+	public void ShowStoryBoard()
+	{
+		Application.LoadLevel((int)CWConstants.SCENE_ENUM.STORYBOARD);
+	}
+
 
 
 	void OnGUI()

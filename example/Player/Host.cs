@@ -105,7 +105,7 @@ namespace Player
         public static void Settle()
         {
             Engine.Frames(3);
-            RunUntil(() => !Application.isLoadingLevel && PlayerPrefs.GetInt(CWConstants.isLoadingLevel) == 0, 300);
+            RunUntil(() => !Application.isLoadingLevel, 300);
             Engine.Frames(2);
         }
 
