@@ -50,7 +50,12 @@ namespace Player
             {
                 case "": break;
                 case "click": return Click(arg);
-                case "type": GUI.Type(arg); Engine.Frames(2); break;
+                case "type":
+                    // "type #2 TEXT" types into the second text field on the screen.
+                    int field = 0;
+                    if (arg.StartsWith("#") && arg.Contains(" ")) { field = int.Parse(arg.Substring(1, arg.IndexOf(' ') - 1)); arg = arg.Substring(arg.IndexOf(' ') + 1); }
+                    GUI.Type(arg, field); Engine.Frames(2);
+                    break;
                 case "key":
                     KeyCode key;
                     if (!Enum.TryParse(arg, true, out key)) return "unknown key " + arg;

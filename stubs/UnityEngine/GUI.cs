@@ -87,12 +87,13 @@ namespace UnityEngine
         public static List<Drawn> screen = new List<Drawn>();
         static List<Drawn> drawing = new List<Drawn>();
         static string press, typed, nextName, focused;
+        static int typedField, fieldCount;
         static readonly Dictionary<string, string> names = new Dictionary<string, string>();
 
         internal static void Reset() { screen = new List<Drawn>(); drawing = new List<Drawn>(); press = typed = nextName = focused = null; _skin = null; Time.timeScale = 1; }
         internal static void BeginPass()
         {
-            drawing = new List<Drawn>(); _skin = null; matrix = Matrix4x4.identity; color = Color.white; depth = 0;
+            drawing = new List<Drawn>(); _skin = null; fieldCount = 0; matrix = Matrix4x4.identity; color = Color.white; depth = 0;
             currentEvent = new Event { mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y) };
         }
         internal static void EndPass() { screen = drawing; }
@@ -101,8 +102,8 @@ namespace UnityEngine
         public static void Press(string label) { press = label; }
         /// <summary>True while a press waits for its button.</summary>
         public static bool PressPending { get { return press != null; } }
-        /// <summary>The host types into the focused text field, or the first one drawn, on the next pass.</summary>
-        public static void Type(string text) { typed = text; }
+        /// <summary>The host types into the given text field of the next pass (1 = the first drawn), or else the focused one.</summary>
+        public static void Type(string text, int field = 0) { typed = text; typedField = field; }
 
         static string Name(Object o) { return o == null ? "" : o.name; }
         static Drawn Record(string kind, string text, GUIStyle style, Texture image = null)
@@ -124,8 +125,10 @@ namespace UnityEngine
         internal static string TextField(string text)
         {
             string name = nextName; nextName = null;
+            fieldCount++;
             Record("TextField", text, skin.textField);
-            if (typed != null && (focused == null || focused == name)) { text = typed; typed = null; changed = true; }
+            bool target = typedField > 0 ? typedField == fieldCount : focused == null || focused == name;
+            if (typed != null && target) { text = typed; typed = null; changed = true; }
             return text;
         }
         internal static void Label(string kind, string text, GUIStyle style, Texture image) { Record(kind, text, style, image); }
