@@ -191,10 +191,10 @@ public class AICar_Engine : MonoBehaviour
                 {
                     Targets[TargetNumber].GetComponent<AICar_TargetCheck>().enabled = true;
                 }
-                // Needs TargetNumber to be at least 1, or index -1 throws.
-                if (Targets[TargetNumber - 1].GetComponent<AICar_TargetCheck>().enabled)
+                // The waypoint before the first is the last one.
+                if (Targets[(TargetNumber + Targets.Length - 1) % Targets.Length].GetComponent<AICar_TargetCheck>().enabled)
                 {
-                    Targets[TargetNumber - 1].GetComponent<AICar_TargetCheck>().enabled = false;
+                    Targets[(TargetNumber + Targets.Length - 1) % Targets.Length].GetComponent<AICar_TargetCheck>().enabled = false;
                 }
                 AICTC.PointNumber = TargetNumber - 1;
             }

@@ -67,6 +67,8 @@ public class Options : MonoBehaviour {
 		}
 		
 		SecondsCounter = NumberWaitSeconds;
+		// The countdown starts with the race.
+		SetisTurnOffOnGUI(false);
 	}
 
 	IEnumerator GetLevelIndex() {

@@ -199,6 +199,7 @@ public class PlayerCar_Engine : MonoBehaviour
         // Counts finished laps; reaching the lap total from Options finishes the race.
         if (currentLap >= Options._instance.noOfLap)
         {
+            isRaceFinished = true;
             if (!GameObject.FindWithTag("AfterRaceGUI"))
             {
                 Instantiate(afterRaceGUIPrefab);

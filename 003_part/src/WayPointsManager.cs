@@ -3,7 +3,8 @@ using UnityEngine;
 /// <summary>
 /// A child of each car: follows the car along the LapLine's AITargets. The current waypoint is the
 /// index of the one the car heads for; it goes on once the car passes it, from the last back to 0.
-/// The car is on the wrong way while it moves back toward the waypoint it passed.
+/// The car is on the wrong way while it moves back toward the waypoint it passed, and heads for that
+/// one again once it is back behind it.
 /// </summary>
 public class WayPointsManager : MonoBehaviour
 {
@@ -40,12 +41,29 @@ public class WayPointsManager : MonoBehaviour
 		{
 			isWrongway = Vector3.Dot(moved, Direction(currentWayPoint)) < 0;
 		}
+
+		// Going the wrong way back behind the waypoint it passed, the car heads for that one again.
+		for (int i = 0; i < targets.Length && isWrongway && Behind(position, Previous(currentWayPoint)); i++)
+		{
+			currentWayPoint = Previous(currentWayPoint);
+		}
+	}
+
+	int Previous(int wayPoint)
+	{
+		return (wayPoint + targets.Length - 1) % targets.Length;
+	}
+
+	bool Behind(Vector3 position, int wayPoint)
+	{
+		Vector3 direction = Direction(wayPoint);
+		Vector3 toCar = position - targets[wayPoint].position;
+		return Vector3.Dot(toCar, direction) < 0 && toCar.magnitude < direction.magnitude;
 	}
 
 	Vector3 Direction(int wayPoint)
 	{
-		int previous = (wayPoint + targets.Length - 1) % targets.Length;
-		return targets[wayPoint].position - targets[previous].position;
+		return targets[wayPoint].position - targets[Previous(wayPoint)].position;
 	}
 
 	bool Passed(Vector3 position, int wayPoint)

@@ -27,6 +27,7 @@ namespace Player
             ResetStatics();
             PhotonNetwork.Reset();
             Engine.Reset();
+            Physics.moveCars = Driver.Step;
             UnityEngine.Random.seed = 1;
             if (folder != null) Application.persistentDataPath = Path.GetFullPath(folder);
             else PlayerPrefsReload();
@@ -66,6 +67,7 @@ namespace Player
                 case "touch": return Touch(arg);
                 case "release": Input.touchList.Clear(); Engine.Frame(); break;
                 case "frames": Engine.Frames(arg == "" ? 1 : int.Parse(arg)); break;
+                case "drive": Driver.Drive(arg == "" ? 30 : int.Parse(arg)); break;
                 case "show": return Show(arg);
                 case "prefs": return string.Join("\n", PlayerPrefs.All.Select(kv => kv.Key + " = " + kv.Value));
                 case "room":
@@ -125,7 +127,12 @@ namespace Player
             var sb = new StringBuilder();
             sb.AppendLine("== " + Application.loadedLevelName + " ==");
             foreach (var d in GUI.screen.Where(d => d.kind != "Texture")) sb.AppendLine("  " + d);
-            foreach (var l in Debug.log) sb.AppendLine("  log: " + l);
+            // A line logged again and again (each frame of a race) is printed once with its count.
+            for (int i = 0, n; i < Debug.log.Count; i += n)
+            {
+                for (n = 1; i + n < Debug.log.Count && Debug.log[i + n] == Debug.log[i]; n++) { }
+                sb.AppendLine("  log: " + Debug.log[i] + (n > 1 ? " (" + n + " times)" : ""));
+            }
             Debug.log.Clear();
             return sb.ToString().TrimEnd();
         }
@@ -137,7 +144,7 @@ namespace Player
             var sb = new StringBuilder();
             sb.AppendLine(g.name + " tag=" + g.tag + " active=" + g.activeInHierarchy + " position=" + g.transform.position);
             foreach (var c in g.GetComponents<Component>())
-                sb.AppendLine("  " + c.GetType().Name + (c is Behaviour b ? (b.enabled ? "" : " (disabled)") : ""));
+                sb.AppendLine("  " + c.GetType().Name + (c is Behaviour b ? (b.enabled ? "" : " (disabled)") : "") + (c is TextMesh m ? " \"" + m.text + "\"" : ""));
             foreach (Transform t in g.transform) sb.AppendLine("  child " + t.name + (t.gameObject.activeSelf ? "" : " (inactive)"));
             return sb.ToString().TrimEnd();
         }
@@ -169,7 +176,7 @@ namespace Player
         static object Copy(object v)
         {
             if (v is Array a) return a.Clone();
-            if (v is ICollection && v.GetType().IsGenericType && v.GetType().GetConstructor(new[] { v.GetType() }) == null)
+            if (v is IEnumerable && v.GetType().IsGenericType)
             {
                 var c = v.GetType().GetConstructor(new[] { typeof(IEnumerable<>).MakeGenericType(v.GetType().GetGenericArguments()[0]) });
                 if (c != null) return c.Invoke(new[] { v });

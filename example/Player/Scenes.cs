@@ -78,7 +78,7 @@ namespace Player
             return Add<Camera>(Obj(name, "MainCamera"));
         }
 
-        // SPLASH: the splash images, the level loader and the services kept across loads.
+        // SPLASH: the splash images, the level loader, the services and the garbage collector kept across loads.
         static void Splash()
         {
             MainCamera();
@@ -89,6 +89,7 @@ namespace Player
             Add<HeyZapManager>(social);
             Add<FacebookUIManager>(social);
             Add<Facebookhandler>(social);
+            Add<collectGarbage>(Obj("collectGarbage"));
         }
 
         // MOVIE_INTRO: the intro movie.

@@ -140,13 +140,15 @@ namespace UnityEngine
                     var r = Call(b, "Start");
                     if (r is IEnumerator e && b is MonoBehaviour m) m.StartCoroutine(e);
                 }
-            foreach (var b in Running()) if (b.Running) Call(b, "FixedUpdate");
+            // A behaviour made during this frame waits for its Start, at the next frame, before its updates.
+            foreach (var b in Running()) if (b.Running && b.started) Call(b, "FixedUpdate");
             Physics.Step();
-            foreach (var b in Running()) if (b.Running) Call(b, "Update");
+            foreach (var b in Running()) if (b.Running && b.started) Call(b, "Update");
             foreach (var m in allObjects.ToList().SelectMany(g => g.Behaviours(false)).OfType<MonoBehaviour>().ToList())
                 RunInvokes(m);
             foreach (var c in Coroutines()) if (c.Ready(false)) c.Step();
-            foreach (var b in Running()) if (b.Running) Call(b, "LateUpdate");
+            foreach (var b in Running()) if (b.Running && b.started) Call(b, "LateUpdate");
+            Visibility();
             GUI.BeginPass();
             foreach (var b in Running()) if (b.Running && b is MonoBehaviour) Call(b, "OnGUI");
             GUI.EndPass();
@@ -157,6 +159,20 @@ namespace UnityEngine
             {
                 asyncLoad = null;
                 LoadScene(nextScene.Value);
+            }
+        }
+
+        // A renderer that an enabled camera starts seeing gets OnBecameVisible; one that no camera
+        // sees any more gets OnBecameInvisible.
+        static void Visibility()
+        {
+            var cameras = SceneObjects().SelectMany(g => g.GetComponents<Camera>()).Where(c => c.enabled).ToList();
+            foreach (var r in SceneObjects().SelectMany(g => g.GetComponents<Renderer>()).ToList())
+            {
+                bool seen = r.enabled && cameras.Any(c => c.Sees(r.transform.position));
+                if (seen == r.seen) continue;
+                r.seen = seen;
+                Send(r.gameObject, seen ? "OnBecameVisible" : "OnBecameInvisible", null);
             }
         }
 

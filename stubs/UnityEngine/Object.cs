@@ -362,7 +362,11 @@ namespace UnityEngine
             {
                 if (stack.Count == 0) { Stop(); return; }
                 IEnumerator top = stack.Peek();
-                if (!top.MoveNext()) { stack.Pop(); continue; }
+                bool more;
+                // An exception in a coroutine is logged and ends it, as the engine does.
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); Stop(); return; }
+                if (!more) { stack.Pop(); continue; }
                 object y = top.Current;
                 if (y is IEnumerator nested) { stack.Push(nested); continue; }
                 waiting = y;

@@ -60,7 +60,9 @@ namespace UnityEngine
         public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
-        void Engine.ICopied.Copied() { _material = null; }
+        /// <summary>Whether a camera saw it in the last frame (OnBecameVisible / OnBecameInvisible).</summary>
+        internal bool seen;
+        void Engine.ICopied.Copied() { _material = null; seen = false; }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
@@ -199,6 +201,15 @@ namespace UnityEngine
             if (orthographic)
                 return new Ray(transform.TransformPoint(new Vector3(px, py, 0)), transform.forward);
             return new Ray(transform.position, transform.rotation * new Vector3(px, py, 1));
+        }
+        /// <summary>Whether a world point falls on the screen between the near and far planes.</summary>
+        internal bool Sees(Vector3 position)
+        {
+            Vector3 p = Quaternion.Inverse(transform.rotation) * (position - transform.position);
+            if (p.z < nearClipPlane || p.z > farClipPlane) return false;
+            if (orthographic) return Mathf.Abs(p.y) <= orthographicSize && Mathf.Abs(p.x) <= orthographicSize * Screen.width / Screen.height;
+            Vector3 s = WorldToScreenPoint(position);
+            return s.x >= 0 && s.x <= Screen.width && s.y >= 0 && s.y <= Screen.height;
         }
         /// <summary>Where a world point falls on the screen (pixels, origin bottom left, z the distance).</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)

@@ -112,6 +112,8 @@ namespace UnityEngine
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
+        /// <summary>The host's part that moves the cars from their wheels (there is no wheel model here), run each frame before bodies move.</summary>
+        public static System.Action moveCars;
 
         static List<Collider> All()
         {
@@ -131,7 +133,8 @@ namespace UnityEngine
             float best = float.MaxValue;
             foreach (var c in All())
             {
-                if (c == self || c.isTrigger || c is WheelCollider) continue;
+                // A wheel's ray passes through the colliders of its own body.
+                if (c == self || c.isTrigger || c is WheelCollider || (self != null && self.attachedRigidbody != null && c.attachedRigidbody == self.attachedRigidbody)) continue;
                 float d;
                 if (c.bounds.IntersectRay(ray, out d) && d <= distance && d < best)
                 {
@@ -153,6 +156,7 @@ namespace UnityEngine
         /// <summary>Moves bodies by their velocity, then sends trigger and contact messages.</summary>
         internal static void Step()
         {
+            moveCars?.Invoke();
             foreach (var rb in Engine.SceneObjects().SelectMany(g => g.GetComponents<Rigidbody>()).ToList())
                 if (!rb.isKinematic && rb.velocity.sqrMagnitude > 0) rb.transform.position += rb.velocity * Time.deltaTime;
             var all = All().Where(c => !(c is WheelCollider)).ToList();
