@@ -22,6 +22,9 @@ public class LevelLoader : MonoBehaviour
 
 		Debug.LogError("...");
 		
+		// The loader and its camera stay over the load, so that MoveCamera runs after it.
+		DontDestroyOnLoad(gameObject);
+		DontDestroyOnLoad(_loadingCamera.gameObject);
 		StartCoroutine("LoadNextLevel");
 
 		// The interstitial shows only when a game mode is saved, the mode is not MULTIPLAYER and
@@ -83,6 +86,8 @@ public class LevelLoader : MonoBehaviour
 
 		HideHeyzapAd();
 		RemoveW3iBanner();
+		Destroy(_loadingCamera.gameObject);
+		Destroy(gameObject);
 
 	}
 

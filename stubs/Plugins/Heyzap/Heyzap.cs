@@ -1,6 +1,6 @@
 // A plain stand-in for the Heyzap ads service (HeyzapAds, HZInterstitialAd, HZIncentivizedAd), not
 // the real thing: no ad is fetched or drawn. It keeps what it was asked (starts, ads shown and
-// hidden, videos fetched and shown) so a run can show it.
+// hidden, videos fetched and shown) so a run can show it. A test can make the next video fetch fail.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -27,7 +27,9 @@ public static class HZIncentivizedAd
 {
     static bool available;
     public static int fetchCount, showCount;
-    public static void fetch() { fetchCount++; available = true; }
+    /// <summary>Test hook: the next fetch brings no video.</summary>
+    public static bool failNextFetch;
+    public static void fetch() { fetchCount++; if (!failNextFetch) available = true; failNextFetch = false; }
     public static bool isAvailable() { return available; }
     public static void show()
     {
