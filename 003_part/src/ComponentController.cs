@@ -4,7 +4,8 @@ public  class ComponentController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-
+		HDRInitialSetUp();
+		AntialiasingInitialSetUp();
 	}
 	
 	

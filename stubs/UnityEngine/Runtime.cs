@@ -104,7 +104,7 @@ namespace UnityEngine
         public static readonly List<string> requests = new List<string>();
 
         public static void LoadLevel(int index) { Engine.RequestLoad(index, null); }
-        public static void LoadLevel(string name) { LoadLevel(Index(name)); }
+        public static void LoadLevel(string name) { int i = Index(name); if (i >= 0) LoadLevel(i); }
         public static AsyncOperation LoadLevelAsync(int index) { var op = new AsyncOperation(); Engine.RequestLoad(index, op); return op; }
         public static AsyncOperation LoadLevelAsync(string name) { return LoadLevelAsync(Index(name)); }
         static int Index(string name)
