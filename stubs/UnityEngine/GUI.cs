@@ -24,18 +24,14 @@ namespace UnityEngine
     {
         public EventType type = EventType.Repaint;
         public Vector2 mousePosition;
-        public KeyCode keyCode;
         public static Event current { get { return GUI.currentEvent; } }
     }
-
-    public class GUIStyleState { public Texture2D background; public Color textColor = Color.white; }
 
     public class GUIStyle
     {
         public string name = "";
         public int fontSize;
         public TextAnchor alignment;
-        public GUIStyleState normal = new GUIStyleState(), hover = new GUIStyleState(), active = new GUIStyleState();
         public GUIStyle() { }
         public GUIStyle(string name) { this.name = name; }
         public static GUIStyle none { get { return new GUIStyle(); } }
@@ -62,13 +58,6 @@ namespace UnityEngine
     }
 
     public sealed class GUILayoutOption { }
-
-    public class GUIContent
-    {
-        public string text = ""; public Texture image;
-        public GUIContent(string text) { this.text = text; }
-        public GUIContent(Texture image) { this.image = image; }
-    }
 
     public static class GUI
     {
@@ -195,7 +184,6 @@ namespace UnityEngine
             return GUI.Window(id, screenRect, func, text, GUI.skin.window);
         }
         public static GUILayoutOption Width(float width) { return new GUILayoutOption(); }
-        public static GUILayoutOption Height(float height) { return new GUILayoutOption(); }
         public static GUILayoutOption MaxWidth(float maxWidth) { return new GUILayoutOption(); }
         public static GUILayoutOption MaxHeight(float maxHeight) { return new GUILayoutOption(); }
     }

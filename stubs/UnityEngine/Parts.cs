@@ -23,41 +23,30 @@ namespace UnityEngine
         public TextAsset(string text) { this.text = text; }
     }
 
-    public class Shader : Object { }
-
     public class Material : Object
     {
         public Color color = Color.white;
-        public Texture mainTexture;
         public Vector2 mainTextureOffset;
         public Vector2 mainTextureScale = Vector2.one;
-        public Shader shader;
         readonly Dictionary<string, object> props = new Dictionary<string, object>();
         public Material() { }
-        public Material(Material source) { color = source.color; mainTexture = source.mainTexture; name = source.name; }
-        public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; if (propertyName == "_MainTex") mainTexture = texture; }
-        public Texture GetTexture(string propertyName) { object v; return props.TryGetValue(propertyName, out v) ? v as Texture : null; }
+        public void SetTexture(string propertyName, Texture texture) { props[propertyName] = texture; }
         public void SetTextureOffset(string propertyName, Vector2 offset) { props[propertyName + "_ST_offset"] = offset; if (propertyName == "_MainTex") mainTextureOffset = offset; }
         public void SetTextureScale(string propertyName, Vector2 scale) { props[propertyName + "_ST_scale"] = scale; if (propertyName == "_MainTex") mainTextureScale = scale; }
         public void SetFloat(string propertyName, float value) { props[propertyName] = value; }
         public float GetFloat(string propertyName) { object v; return props.TryGetValue(propertyName, out v) && v is float f ? f : 0f; }
-        public void SetColor(string propertyName, Color value) { props[propertyName] = value; if (propertyName == "_Color") color = value; }
     }
 
     public class Renderer : Component, Engine.ICopied
     {
         public bool enabled = true;
-        public bool castShadows, receiveShadows;
         Material _material;
-        public Material[] sharedMaterials = new Material[0];
-        /// <summary>The renderer's own material (a copy of the shared one, made on first use as the engine does).</summary>
+        /// <summary>The renderer's own material, made on first use; a copied renderer makes its own.</summary>
         public Material material
         {
-            get { if (_material == null) _material = sharedMaterial == null ? new Material() : new Material(sharedMaterial); return _material; }
+            get { if (_material == null) _material = new Material(); return _material; }
             set { _material = value; }
         }
-        public Material sharedMaterial;
-        public Material[] materials { get { return new[] { material }; } set { if (value.Length > 0) material = value[0]; } }
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
         /// <summary>Whether a camera saw it in the last frame (OnBecameVisible / OnBecameInvisible).</summary>
@@ -65,34 +54,11 @@ namespace UnityEngine
         void Engine.ICopied.Copied() { _material = null; seen = false; }
     }
     public class MeshRenderer : Renderer { }
-    public class SkinnedMeshRenderer : Renderer { }
-    public class LineRenderer : Renderer { }
 
-    public class Mesh : Object
-    {
-        public Vector3[] vertices = new Vector3[0];
-        public int[] triangles = new int[0];
-        public Vector2[] uv = new Vector2[0];
-        public Bounds bounds;
-        public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; uv = new Vector2[0]; }
-        public void RecalculateBounds() { }
-        public void RecalculateNormals() { }
-        public void CombineMeshes(CombineInstance[] combine)
-        {
-            vertices = combine.Where(c => c.mesh != null).SelectMany(c => c.mesh.vertices.Select(v => c.transform.TransformPoint(v))).ToArray();
-        }
-    }
-    public struct CombineInstance { public Mesh mesh; public Matrix4x4Transform transform; }
-    /// <summary>The placement a combined mesh part is copied with.</summary>
-    public struct Matrix4x4Transform
-    {
-        public Transform source;
-        public Vector3 TransformPoint(Vector3 v) { return source == null ? v : source.TransformPoint(v); }
-    }
+    public class Mesh : Object { }
     public class MeshFilter : Component
     {
         public Mesh mesh;
-        public Mesh sharedMesh { get { return mesh; } set { mesh = value; } }
     }
 
     public class AudioClip : Object
@@ -154,7 +120,6 @@ namespace UnityEngine
             }
         }
         public bool isPlaying { get { return states.Values.Any(s => s.enabled && s.weight > 0); } }
-        public bool IsPlaying(string name) { return this[name].enabled; }
         public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string name)
         {
@@ -176,17 +141,11 @@ namespace UnityEngine
         void Engine.ICopied.Copied() { states = new Dictionary<string, AnimationState>(); }
     }
 
-    public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         public float depth, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
-        public float[] layerCullDistances = new float[32];
         public float orthographicSize = 5f;
         public bool hdr, orthographic;
-        public Color backgroundColor;
-        public CameraClearFlags clearFlags = CameraClearFlags.Skybox;
-        public int cullingMask = -1;
         /// <summary>The enabled camera tagged MainCamera.</summary>
         public static Camera main
         {
@@ -237,7 +196,6 @@ namespace UnityEngine
         public Flare flare;
         public Color color = Color.white;
     }
-    public class LensFlare : Behaviour { public Flare flare; public float brightness = 1f; }
 
     public class ParticleSystem : Component
     {
@@ -245,17 +203,13 @@ namespace UnityEngine
         public bool playOnAwake = true;
         public bool isPlaying { get { return playing; } }
         public bool isStopped { get { return !playing; } }
-        public float emissionRate = 10f;
-        public bool enableEmission = true;
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }
         public void Clear() { }
     }
-    public class ParticleEmitter : Component { public bool emit = true; }
 
     public class TextMesh : Component { public string text = ""; public Color color = Color.white; }
 
-    public class GUIText : Behaviour { public string text = ""; public Material material; public Vector2 pixelOffset; }
-    public class GUITexture : Behaviour { public Texture texture; public Color color; public Rect pixelInset; }
+    public class GUIText : Behaviour { public string text = ""; }
 }
