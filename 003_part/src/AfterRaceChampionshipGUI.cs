@@ -282,6 +282,10 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 		{
 			// A failure while saving the score is swallowed so the music below still starts.
 			UpdatePlayerPref(baseGUI.playerScore);
+			
+			CheckTropiesUnlock();
+			
+			ShowGooglePlusTropies();
 		}
 		catch
 		{

@@ -59,7 +59,7 @@ public class EndingGUI: MonoBehaviour
 			// button appears and no load starts.
 			if(idx >= storyPictures.Length )
 			{
-				Application.LoadLevelAsync("MainMenu");
+				Application.LoadLevelAsync("MAIN_MENU");
 				collectGarbage.collect();
 			}
 		}

@@ -38,8 +38,17 @@ public class InAppPurchaseGUI : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The purchase gate. CONTINUE CHAMPIONSHIP comes here whether or not single player is bought:
+	/// a bought game goes straight on to the next track.
+	/// </summary>
 	public void EnableMontizationScreen()
 	{
+		if (AfterRaceChampionshipGUI._instance && !InAppPurchaseHandler.GetSinglePlayerLockStatus())
+		{
+			AfterRaceChampionshipGUI._instance.CountineCham();
+			return;
+		}
 		enabled = true;
 	}
 
@@ -56,8 +65,9 @@ public class InAppPurchaseGUI : MonoBehaviour
 
 	/// <summary>
 	/// Plays the rewarded video, then goes on: to the loading screen when the video was asked for
-	/// before a load, to the chariot screen in a time trial. UnityAdsHelper's completion handles
-	/// the rest.
+	/// before a load (a retry), after a race to the track that CONTINUE CHAMPIONSHIP or TRY NEXT
+	/// LEVEL chose, in the menu's time trial to the chariot screen. UnityAdsHelper's completion
+	/// handles the rest.
 	/// </summary>
 	public void ShowVideo()
 	{
@@ -67,6 +77,11 @@ public class InAppPurchaseGUI : MonoBehaviour
 			UnityAds.loadlevelaftervideo = false;
 			enabled = false;
 			Application.LoadLevel(CWConstants.loading);
+		}
+		else if (AfterRaceGUI._instance)
+		{
+			enabled = false;
+			AfterRaceGUI._instance.LoadNextLevel(LevelInfo.instance.selectedLevelidx);
 		}
 		else if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.timeTrail)
 		{

@@ -66,6 +66,7 @@ namespace Player
                 m.enableInAppPurchase = true;
                 m.menuBackground = Engine.Prefab("MenuBackground");
                 m.LevelImages = Texs("Level", CWConstants.levelNames.Length);
+                m.timeTrialLevelUnlocking = new bool[CWConstants.levelNames.Length];
             });
             Add<InAppPurchaseGUI>(menu, m =>
             {
@@ -79,10 +80,13 @@ namespace Player
             return menu;
         }
 
-        /// <summary>The level whose win unlocks item i; the first item is open from the start.</summary>
+        /// <summary>
+        /// The level whose win unlocks item i, as the results compare it: the track's scene index
+        /// (LevelInfo.selectedLevelidx). The first item is open from the start.
+        /// </summary>
         static string LevelFor(int i)
         {
-            return i == 0 ? "" : CWConstants.levelNames[i - 1];
+            return i == 0 ? "" : ((int)CWConstants.SCENE_ENUM.HELVETIA_DAY + i - 1).ToString();
         }
 
         static GameObject[] Items<T>(string name, System.Action<T, int> set) where T : ItemManager
