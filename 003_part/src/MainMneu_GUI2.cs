@@ -1045,4 +1045,14 @@ public class MainMneu_GUI2 : MonoBehaviour
             LoadNextLevel(level + 3);
         }
     }
+
+    /// <summary>
+    /// A random join that finds no open room creates one, as RandomMatchmaker does; OnCreatedRoom
+    /// then opens the level screen and this player goes on as the room's creator.
+    /// </summary>
+    void OnPhotonRandomJoinFailed()
+    {
+        MultiplayerMode.currentMultiplayerMode = MultiplayerMode.MULTIPLAYER_MODE.CREATE_ROOM;
+        PhotonNetwork.CreateRoom(null);
+    }
 }

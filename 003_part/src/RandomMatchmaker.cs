@@ -12,6 +12,7 @@ public class RandomMatchmaker : MonoBehaviour
         if (CWConstants.gameMode != "MULTIPLAYER")
         {
             this.enabled = false;
+            return;
         }
 
         _SPIndex = 0;

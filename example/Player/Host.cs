@@ -71,8 +71,10 @@ namespace Player
                 case "show": return Show(arg);
                 case "prefs": return string.Join("\n", PlayerPrefs.All.Select(kv => kv.Key + " = " + kv.Value));
                 case "room":
+                    // "room NAME [PLAYERS] [MAX] [LEVEL]": another player's room, its master in LEVEL (a scene name) if given.
                     string[] r = arg.Split(' ');
-                    PhotonNetwork.AddLobbyRoom(r[0], r.Length > 1 ? int.Parse(r[1]) : 1, r.Length > 2 ? int.Parse(r[2]) : 4);
+                    int level = r.Length > 3 ? (int)Enum.Parse(typeof(CWConstants.SCENE_ENUM), r[3], true) : -1;
+                    PhotonNetwork.AddLobbyRoom(r[0], r.Length > 1 ? int.Parse(r[1]) : 1, r.Length > 2 ? int.Parse(r[2]) : 4, level);
                     Engine.Frame();
                     break;
                 default: return "unknown command " + verb + " (click, type, key, tilt, touch, release, frames, drive, show, prefs, room, quit)";

@@ -118,13 +118,18 @@ namespace Player
                 Engine.RegisterResource(lapAndSky.sky, new Material { name = lapAndSky.sky });
             }
 
-            // On the race's prefabs: the race camera's effects in the player's racer, the racers'
-            // wheels, hits and sounds, the chariots' dust and the charioteers' capes.
+            // On the race's prefabs: the race camera's effects in the player's racers (the single
+            // player one and the multiplayer ones in the resources), the racers' wheels, hits and
+            // sounds, the chariots' dust and the charioteers' capes.
             var race = GameObject.FindWithTag(CWConstants.raceManager).GetComponent<RaceManager>();
-            var camera = race.PlayerPrefab.GetComponentInChildren<Camera>().gameObject;
-            Add<AntialiasingAsPostEffect>(camera);
-            Add<ComponentController>(camera);
-            DressRacer(race.PlayerPrefab, true);
+            var players = new[] { race.PlayerPrefab }.Concat(Enumerable.Range(0, partCount).Select(i => (GameObject)Resources.Load("Multiplayer_Player" + i)));
+            foreach (var player in players)
+            {
+                var camera = player.GetComponentInChildren<Camera>().gameObject;
+                Add<AntialiasingAsPostEffect>(camera);
+                Add<ComponentController>(camera);
+                DressRacer(player, true);
+            }
             DressRacer(race.AIPrefab, false);
             foreach (var chariot in race.playerChariots.Concat(race.AIChariots))
             {

@@ -26,6 +26,14 @@ namespace Player
             OnGrid("Spawn2", 14, 4, spawn);
             OnGrid("Spawn3", 20, 0, spawn);
 
+            // Multiplayer: the match maker puts this player's racer at its slot's point, made over
+            // the network from Resources, as Options makes the carrier of the track index.
+            var slots = Obj("MultiplayerSpawnPoints");
+            Add<SpawnPoints>(slots, s => s.spawnPoints = new[] { OnGrid("Slot1", 8, -4, slots), OnGrid("Slot2", 8, 4, slots), OnGrid("Slot3", 14, -4, slots), OnGrid("Slot4", 14, 4, slots) });
+            Add<RandomMatchmaker>(Obj("RandomMatchmaker"), m => m.c_SpawnPoint = slots.GetComponent<SpawnPoints>());
+            for (int i = 0; i < partCount; i++) Engine.RegisterResource("Multiplayer_Player" + i, MultiplayerCar(i));
+            Engine.RegisterResource("DataSerializer", Engine.Prefab("DataSerializer", g => Add<PhotonView>(g).observed = Add<DataSerializer>(g)));
+
             var raceManager = Obj("RaceManager", CWConstants.raceManager);
             Add<AudioSource>(raceManager, a => a.playOnAwake = false);
             Add<RaceManager>(raceManager, r =>
@@ -191,9 +199,9 @@ namespace Player
         }
 
         // The player's racer, with the race camera that follows it.
-        static GameObject PlayerCar()
+        static GameObject PlayerCar(string name = "PlayerRacer", System.Action<GameObject> more = null)
         {
-            return Engine.Prefab("PlayerRacer", g =>
+            return Engine.Prefab(name, g =>
             {
                 g.tag = CWConstants.PlayerTag;
                 Add<Rigidbody>(g, r => r.mass = 500);
@@ -218,6 +226,20 @@ namespace Player
                     t.dustObject = dust;
                     t.effects = Engine.Prefab("StarEffect", s => { Add<ParticleSystem>(s); Add<DestroyEffect>(s, d => d.time = 1); }).transform;
                 });
+                more?.Invoke(g);
+            });
+        }
+
+        // A multiplayer racer with multiplayer chariot i built in: the player's racer with the view
+        // that sends its place to the other players' copies, and the scripts that move a copy.
+        static GameObject MultiplayerCar(int i)
+        {
+            return PlayerCar("Multiplayer_Player" + i, g =>
+            {
+                Add<Renderer>(Obj("MultiplayerChariot" + (i + 1), "Untagged", g));
+                Add<PhotonView>(g).observed = Add<CubeLerp>(g);
+                Add<CubeExtra>(g);
+                Add<OnAwakePhysicsSettings>(g);
             });
         }
 

@@ -1,7 +1,8 @@
 // A plain stand-in for the Photon networking service (PhotonNetwork and its lobby), not the real
 // thing: an in-process lobby inside this one process, with no server and no other real player.
-// Other players exist only as rooms and counts that the host adds (AddLobbyRoom). It keeps what it
-// was asked (log, rooms, views made) so a run can show it. Callbacks (OnConnectedToPhoton,
+// Other players exist only as rooms and counts that the host adds (AddLobbyRoom); a room keeps the
+// level its master is in, which a joining client loads when automaticallySyncScene is on. It keeps
+// what it was asked (log, rooms, views made) so a run can show it. Callbacks (OnConnectedToPhoton,
 // OnJoinedRoom, ...) are sent at once, through SendMessage, to every live GameObject.
 using System;
 using System.Collections.Generic;
@@ -44,6 +45,8 @@ public class RoomInfo
 public class Room : RoomInfo
 {
     internal bool createdHere;
+    /// <summary>The level its master is in (loaded through PhotonNetwork.LoadLevel or given by the host; -1: none yet).</summary>
+    internal int level = -1;
 }
 
 public static class PhotonNetwork
@@ -86,13 +89,16 @@ public static class PhotonNetwork
         }
     }
 
-    /// <summary>Host/test hook: a room that another player made appears in the lobby (or its counts change).</summary>
-    public static void AddLobbyRoom(string name, int playerCount, int maxPlayers)
+    /// <summary>
+    /// Host/test hook: a room that another player made appears in the lobby (or its counts change),
+    /// with the level its master is in (-1: none yet).
+    /// </summary>
+    public static void AddLobbyRoom(string name, int playerCount, int maxPlayers, int level = -1)
     {
         var r = rooms.FirstOrDefault(x => x.roomName == name);
         if (r == null) rooms.Add(r = new Room { roomName = name });
-        r.players = playerCount; r.max = maxPlayers;
-        log.Add("AddLobbyRoom " + r);
+        r.players = playerCount; r.max = maxPlayers; r.level = level;
+        log.Add("AddLobbyRoom " + r + (level >= 0 ? " level " + level : ""));
     }
 
     /// <summary>Host/test hook: forgets every room, view and call; a new peer, not connected.</summary>
@@ -170,6 +176,7 @@ public static class PhotonNetwork
         if (room == null || !room.isOpen || room.Full) { Send("OnPhotonJoinRoomFailed"); return; }
         Enter(room);
         Send("OnJoinedRoom");
+        SyncLevel();
     }
 
     public static void JoinRandomRoom()
@@ -180,6 +187,15 @@ public static class PhotonNetwork
         if (room == null) { Send("OnPhotonRandomJoinFailed"); return; }
         Enter(room);
         Send("OnJoinedRoom");
+        SyncLevel();
+    }
+
+    /// <summary>With automaticallySyncScene, a client that joins a room loads the level its master is in.</summary>
+    static void SyncLevel()
+    {
+        if (!automaticallySyncScene || current == null || current.level < 0 || current.level == Application.loadedLevel) return;
+        log.Add("LoadLevel " + current.level + " (the master's)");
+        Application.LoadLevel(current.level);
     }
 
     public static void LeaveRoom()
@@ -214,6 +230,7 @@ public static class PhotonNetwork
     public static void LoadLevel(int levelNumber)
     {
         log.Add("LoadLevel " + levelNumber);
+        if (automaticallySyncScene && isMasterClient) current.level = levelNumber;
         Application.LoadLevel(levelNumber);
     }
 
