@@ -701,13 +701,15 @@ public class MainMenu_GUI : MonoBehaviour
         {
             // "continue" stores a zero-based arena index, so it is shifted by one here. A result
             // of 1 (stored 0, or no key at all) is treated as nothing to continue, and the button
-            // does nothing. For example, a stored 2 selects level index 3 and loads build scene
-            // 11.
+            // does nothing. For example, a stored 2 selects level index 3, which the level loader
+            // loads through build scene 11 in championship mode.
             int selectedarena_id = PlayerPrefs.GetInt("continue") + 1;
             if (selectedarena_id != 1)
             {
-                LevelInfo.instance.selectedLevelidx = selectedarena_id;
-                Application.LoadLevel(11);
+                levelinfo.type = GameType.championship;
+                CWConstants.gameMode = "STARTCHAMPIONSHIP";
+                PlayerPrefs.SetString(CWConstants.gameMode, "STARTCHAMPIONSHIP");
+                GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", selectedarena_id);
             }
         }
         GUILayout.FlexibleSpace();

@@ -60,6 +60,8 @@ namespace Game.Tests
             PlayerPrefs.SetInt("continue", 4);
             Do("click Game Mode", "click Singleplayer", "click Continue Championship");
             Assert.Equal("GAUL_DAY", Scene);
+            Assert.Equal(CWConstants.SCENE_ENUM.GAUL_DAY, CWConstants.currentLevel);
+            Assert.True(GameObject.FindWithTag(CWConstants.PlayerTag));
         }
 
         [Fact]
