@@ -30,15 +30,12 @@ namespace Player
             Physics.moveCars = Driver.Step;
             UnityEngine.Random.seed = 1;
             if (folder != null) Application.persistentDataPath = Path.GetFullPath(folder);
-            else PlayerPrefsReload();
             Scenes.Register();
             Engine.LoadScene((int)CWConstants.SCENE_ENUM.SPLASH);
             RunUntil(() => Application.loadedLevel == (int)CWConstants.SCENE_ENUM.MAIN_MENU, 2000);
             Settle();
             return Output();
         }
-
-        static void PlayerPrefsReload() { Application.persistentDataPath = Application.persistentDataPath; }
 
         public void Quit() { PlayerPrefs.Save(); }
 

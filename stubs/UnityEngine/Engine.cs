@@ -76,7 +76,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs a builder with Awake and OnEnable held back until every object and value is in place.</summary>
-        public static void Build(Action build)
+        static void Build(Action build)
         {
             building++;
             try { build(); }
@@ -270,19 +270,20 @@ namespace UnityEngine
             var map = new Dictionary<Object, Object>();
             GameObject src = original as GameObject ?? (original as Component)?.gameObject;
             if (src == null) return original;
-            bool was = assetMode; assetMode = false;
-            building++;
-            GameObject copy;
-            try
+            GameObject copy = null;
+            Build(() =>
             {
-                copy = CopyTree(src, null, map);
-                foreach (var pair in map.ToList())
-                    if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
-                if (position.HasValue) copy.transform.position = position.Value;
-                if (rotation.HasValue) copy.transform.rotation = rotation.Value;
-            }
-            finally { building--; assetMode = was; }
-            if (building == 0) Flush();
+                bool was = assetMode; assetMode = false;
+                try
+                {
+                    copy = CopyTree(src, null, map);
+                    foreach (var pair in map.ToList())
+                        if (pair.Value is Component c && !(c is Transform)) Remap(c, map);
+                    if (position.HasValue) copy.transform.position = position.Value;
+                    if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+                }
+                finally { assetMode = was; }
+            });
             return original is GameObject ? (Object)copy : map[original];
         }
 
