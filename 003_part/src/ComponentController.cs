@@ -6,6 +6,7 @@ public  class ComponentController : MonoBehaviour {
 	void Start () {
 		HDRInitialSetUp();
 		AntialiasingInitialSetUp();
+		SunshaftInitialSetUp();
 	}
 	
 	
@@ -54,14 +55,25 @@ public  class ComponentController : MonoBehaviour {
 	
 	void EnableAntialiasing(){
 		
+		(	gameObject.GetComponent("AntialiasingAsPostEffect") as AntialiasingAsPostEffect).enabled = true;
 	}
 	
+	/// <summary>
+	/// The sun-shafts effect is disabled first; only a stored 1 (GODRAYS ON) leads on to EnableSunShaft.
+	/// </summary>
 	void SunshaftInitialSetUp(){
 		
+		(	gameObject.GetComponent("SunShafts") as SunShafts).enabled = false;
+		
+		if (PlayerPrefs.GetInt ("IS_GODRAYS_ON")==1) {
+			
+			EnableSunShaft();
+		}
 	}
 	
 	void EnableSunShaft(){
 		
+		(	gameObject.GetComponent("SunShafts") as SunShafts).enabled = true;
 	}
 
 

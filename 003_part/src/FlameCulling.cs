@@ -41,7 +41,8 @@ public class FlameCulling : MonoBehaviour
 	{
 		innerCore.SetActive(true);
 		outerCore.SetActive(true);
-		smoke.SetActive(true);		
+		// The smoke only where the Graphics Quality setting SMOKE ON is saved.
+		smoke.SetActive(PlayerPrefs.GetInt("IS_SMOKE_ON") == 1);		
 	}
 	IEnumerator Disabler()
 	{

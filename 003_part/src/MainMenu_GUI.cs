@@ -115,6 +115,10 @@ public class MainMenu_GUI : MonoBehaviour
             PhotonNetwork.ConnectUsingSettings("5.1");
 
         levelinfo = LevelInfo.instance;
+        // The recorder chosen on the Record Game Video screen, kept in the prefs, so a track's
+        // menu object (which Options reads at the end of the countdown) has it too.
+        isEveryplayvideoOn = booleveryplayButton = PlayerPrefs.GetInt("EveryplayRecordON") == 1;
+        boolkamcordplayButton = PlayerPrefs.GetInt("KamcordRecord") == 1;
         // Restores normal time in case the previous scene left the game paused or slowed.
         Time.timeScale = 1;
     }
@@ -598,8 +602,8 @@ public class MainMenu_GUI : MonoBehaviour
     /// <summary>
     /// Lets the user choose at most one recorder. Switching one recorder on clears the other's
     /// flag, and isEveryplayvideoOn is true only when Everyplay is selected. Which skin is drawn
-    /// comes from the stored EveryplayRecordON and KamcordRecord prefs. The tick state comes from
-    /// the in-memory booleans, which these buttons do not persist.
+    /// comes from the stored EveryplayRecordON and KamcordRecord prefs, which these buttons write
+    /// and Awake reads back into the booleans.
     /// </summary>
     void VideoRecorder()
     {
@@ -617,6 +621,8 @@ public class MainMenu_GUI : MonoBehaviour
                 booleveryplayButton = true;
                 boolkamcordplayButton = false;
                 isEveryplayvideoOn = true;
+                PlayerPrefs.SetInt("EveryplayRecordON", 1);
+                PlayerPrefs.SetInt("KamcordRecord", 0);
                 Everyplay.SetLowMemoryDevice(false);
             }
         }
@@ -625,6 +631,7 @@ public class MainMenu_GUI : MonoBehaviour
             isEveryplayvideoOn = false;
             booleveryplayButton = false;
             isEveryplayvideoOn = false;
+            PlayerPrefs.SetInt("EveryplayRecordON", 0);
             audio.PlayOneShot(click);
         }
         GUILayout.FlexibleSpace();
@@ -636,6 +643,8 @@ public class MainMenu_GUI : MonoBehaviour
                 boolkamcordplayButton = true;
                 booleveryplayButton = false;
                 isEveryplayvideoOn = false;
+                PlayerPrefs.SetInt("KamcordRecord", 1);
+                PlayerPrefs.SetInt("EveryplayRecordON", 0);
                 audio.PlayOneShot(click);
             }
         }
@@ -643,6 +652,7 @@ public class MainMenu_GUI : MonoBehaviour
         {
             boolkamcordplayButton = false;
             isEveryplayvideoOn = false;
+            PlayerPrefs.SetInt("KamcordRecord", 0);
             audio.PlayOneShot(click);
         }
         GUILayout.FlexibleSpace();

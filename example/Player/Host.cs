@@ -143,9 +143,22 @@ namespace Player
             var sb = new StringBuilder();
             sb.AppendLine(g.name + " tag=" + g.tag + " active=" + g.activeInHierarchy + " position=" + g.transform.position);
             foreach (var c in g.GetComponents<Component>())
-                sb.AppendLine("  " + c.GetType().Name + (c is Behaviour b ? (b.enabled ? "" : " (disabled)") : "") + (c is TextMesh m ? " \"" + m.text + "\"" : ""));
+                sb.AppendLine("  " + c.GetType().Name + (c is Behaviour b ? (b.enabled ? "" : " (disabled)") : "") + State(c));
             foreach (Transform t in g.transform) sb.AppendLine("  child " + t.name + (t.gameObject.activeSelf ? "" : " (inactive)"));
             return sb.ToString().TrimEnd();
+        }
+
+        /// <summary>The state the game sets on a part: a text, a sound or particles playing, a camera's HDR and far clip plane.</summary>
+        static string State(Component c)
+        {
+            switch (c)
+            {
+                case TextMesh m: return " \"" + m.text + "\"";
+                case AudioSource a: return a.isPlaying ? " playing " + a.clip.name : " not playing";
+                case ParticleSystem p: return p.isPlaying ? " playing" : " not playing";
+                case Camera cam: return " hdr=" + cam.hdr + " farClipPlane=" + cam.farClipPlane;
+                default: return "";
+            }
         }
 
         /// <summary>

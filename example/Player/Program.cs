@@ -17,6 +17,8 @@ namespace Player
             {
                 if (line.Trim() == "quit") break;
                 Console.WriteLine(host.Command(line));
+                // The game's Quit Game (Application.Quit) ends the program as quit does.
+                if (UnityEngine.Application.requests.Contains("Quit")) break;
             }
             host.Quit();
             return 0;

@@ -127,6 +127,7 @@ namespace Player
             {
                 var camera = player.GetComponentInChildren<Camera>().gameObject;
                 Add<AntialiasingAsPostEffect>(camera);
+                Add<SunShafts>(camera, s => s.enabled = false);
                 Add<ComponentController>(camera);
                 DressRacer(player, true);
             }

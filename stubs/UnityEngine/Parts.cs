@@ -199,10 +199,11 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        bool playing;
+        bool? playing;
         public bool playOnAwake = true;
-        public bool isPlaying { get { return playing; } }
-        public bool isStopped { get { return !playing; } }
+        /// <summary>Plays while its object is active: from the start when playOnAwake, else from Play, until Stop or Pause.</summary>
+        public bool isPlaying { get { return (playing ?? playOnAwake) && gameObject.activeInHierarchy; } }
+        public bool isStopped { get { return !isPlaying; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
         public void Pause() { playing = false; }

@@ -50,21 +50,51 @@ namespace Game.Tests
             Assert.Equal(6, RaceCamera.xAngle);
             Assert.False(RenderSettings.fog);
             Assert.Equal(3400, Camera.main.farClipPlane);
+            Assert.False(Camera.main.GetComponent<SunShafts>().enabled);
 
             PlayerPrefs.SetInt(CWConstants.isMaxViewDistanceOn, 1);
             PlayerPrefs.SetInt(CWConstants.isHDRTurnedOn, 1);
+            PlayerPrefs.SetInt(CWConstants.isGodRaysOn, 1);
+            PlayerPrefs.SetInt("IS_ANTIALIASING_ON", 1);
             Race(CWConstants.SCENE_ENUM.HELVETIA_DAY);
             Assert.Equal(6, RaceCamera.xAngle);
             Assert.False(RenderSettings.fog);
             Assert.Equal(4000, Camera.main.farClipPlane);
             Assert.False(Camera.main.hdr);
+            Assert.True(Camera.main.GetComponent<SunShafts>().enabled);
+            Assert.True(Camera.main.GetComponent<AntialiasingAsPostEffect>().enabled);
 
             Race(CWConstants.SCENE_ENUM.EGYPT_DAY);
             Assert.Equal(8, RaceCamera.xAngle);
             Assert.True(RenderSettings.fog);
             Assert.Equal(9000, Camera.main.farClipPlane);
             Assert.True(Camera.main.hdr);
-            Assert.False(Camera.main.GetComponent<AntialiasingAsPostEffect>().enabled);
+        }
+
+        [Fact]
+        public void ATorchInViewShowsItsSmokeOnlyWithSmokeOn()
+        {
+            Start();
+            Do("click Settings", "click Graphics Quality", "click SMOKE ON");
+            Race(CWConstants.SCENE_ENUM.HELVETIA_DAY);
+            var torch = Object.FindObjectsOfType<FlameCulling>().OrderBy(t => t.name).First();
+            Assert.True(torch.innerCore.activeSelf && torch.smoke.activeSelf);
+
+            PlayerPrefs.SetInt(CWConstants.isSmokeTurnedOn, 0);
+            Race(CWConstants.SCENE_ENUM.HELVETIA_DAY);
+            torch = Object.FindObjectsOfType<FlameCulling>().OrderBy(t => t.name).First();
+            Assert.True(torch.innerCore.activeSelf);
+            Assert.False(torch.smoke.activeSelf);
+        }
+
+        [Fact]
+        public void TheRecorderChosenInTheMenuStartsRecordingWhenTheCountdownEnds()
+        {
+            Start();
+            Do("click Record Game Video", "click EveryPlay");
+            Race(CWConstants.SCENE_ENUM.HELVETIA_DAY);
+            Host.RunUntil(() => Options._instance.Counter == "", 400);
+            Assert.Equal(1, Everyplay.recordingsStarted);
         }
 
         [Fact]
