@@ -208,6 +208,10 @@ public class AfterRacemultiGUI : MonoBehaviour {
 		{
 		  	// A failure in the score update is swallowed so the result music below still plays.
 		  	UpdatePlayerPref(baseGUI.playerScore);
+			
+			CheckTropiesUnlock();
+			
+			ShowGooglePlusTropies();
 		}
 		catch
 		{}

@@ -136,6 +136,9 @@ public class AfterRaceturnbasedGUI : MonoBehaviour {
             audio.Stop();
         }
 
+        CheckTropiesUnlock();
+
+        ShowGooglePlusTropies();
 
         // The base screen's clip plays whatever the music setting says.
         baseGUI.audio.Play();

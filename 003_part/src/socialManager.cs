@@ -7,7 +7,8 @@ using UnityEngine;
 /// </summary>
 public class socialManager : MonoBehaviour
 {
-	public static bool googlePlus;
+	/// <summary>On: this build is for Google Play (PublishManager.currentStore).</summary>
+	public static bool googlePlus = true;
 	public static bool inAppPurchase;
 	public static bool omPlay;
 	public static bool unityAdsapplifier;

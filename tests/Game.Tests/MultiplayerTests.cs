@@ -114,9 +114,11 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AWonMultiplayerRaceShowsItsPagesAndItsMainMenuDisconnects()
+        public void AWonMultiplayerRaceShowsItsPagesAndTrophyAndItsMainMenuDisconnects()
         {
             CreateRoomAndRace();
+            // The 50 points of this win bring the saved score to the first trophy's.
+            PlayerPrefs.SetInt(CWConstants.playerScore, 150);
             // A race of no laps: it is over as the countdown ends.
             Options._instance.noOfLap = 0;
             Host.RunUntil(() => Shows("Result"), 400);
@@ -125,7 +127,8 @@ namespace Game.Tests
 
             Do("click NEXT", "click Achievementfacebook");
             Assert.True(Shows("ACHIEVEMENTS"));
-            Assert.Equal("Chariot Wars Multiplayer  Level Won  Scored 50 points", Prime31.Facebook.posts.Last().message);
+            Assert.Equal(CWConstants.heyzapAchievmentId[CWConstants.heyzapTropiesId[200]] + " Level Won  Scored 50 points", Prime31.Facebook.posts.Last().message);
+            Assert.Contains(CWConstants.googlePlusTropiesId[200], PlayGameServices.unlockedAchievements);
             Do("click MAIN MENU");
             Assert.Equal("MAIN_MENU", Scene);
             Assert.Equal(new[] { "LeaveRoom", "Disconnect" }, PhotonNetwork.log.Where(l => l == "LeaveRoom" || l == "Disconnect"));

@@ -72,7 +72,6 @@ namespace Game.Tests
         public void NextLeadsThroughTheWinsPagesAndContinueGoesThroughThePurchaseGateToTheNextTrack()
         {
             Start();
-            socialManager.googlePlus = true;
             Race(CWConstants.SCENE_ENUM.HELVETIA_DAY, CWConstants.startChampionship, 1);
             DriveToTheFinish();
             Assert.Equal(new[] { "YOUR_ACHIEVEMENT_ID_01" }, PlayGameServices.unlockedAchievements);
@@ -217,7 +216,6 @@ namespace Game.Tests
         public void ATrophyGoesOnlyToTheExactScoreItIsListedFor()
         {
             Start();
-            socialManager.googlePlus = true;
             PlayerPrefs.SetInt(CWConstants.playerScore, 190);
             Race(CWConstants.SCENE_ENUM.HELVETIA_DAY, CWConstants.startChampionship, 1);
             FinishHere();

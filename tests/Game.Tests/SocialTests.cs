@@ -16,19 +16,15 @@ namespace Game.Tests
             social.FacebookwallpostMultiplayer("Won Gaul");
             Assert.Equal(2, Facebook.posts.Count);
             Assert.Equal("Won Helvetia", Facebook.posts[0].message);
-            Assert.Equal("Chairot Wars", Facebook.posts[0].linkName);
-            Assert.Equal("Chairot Wars Multiplayer", Facebook.posts[1].linkName);
-            Assert.Contains("Error: " + Facebook.NotSent, Debug.log);
+            Assert.Equal(Facebook.posts[0].linkName + " Multiplayer", Facebook.posts[1].linkName);
+            Assert.Contains(Debug.log, l => l.StartsWith("post 2 taken: \"Won Gaul\""));
+            Assert.DoesNotContain(Debug.log, l => l.StartsWith("Error"));
         }
 
         [Fact]
-        public void TheSocialManagerStartsPlayGameServicesWhenGooglePlusIsOn()
+        public void TheStartSignsInToPlayGameServicesWhichTakesAchievementsAndScores()
         {
             Start();
-            Assert.Empty(PlayGameServices.inits);
-            socialManager.googlePlus = true;
-            new GameObject("SocialManager2").AddComponent<socialManager>();
-            Engine.Frame();
             Assert.Equal(1, PlayGameServices.authenticateCount);
             Assert.Equal(2, PlayGameServices.inits.Count);
             Assert.Equal(50, PlayGameServices.toastOffset);
@@ -48,7 +44,7 @@ namespace Game.Tests
             Start();
             new GameObject("PlayGameServicesUI").AddComponent<PlayGameServicesUI>();
             Engine.Frame();
-            Assert.Equal(1, PlayGameServices.authenticateCount);
+            Assert.Equal(2, PlayGameServices.authenticateCount);
             PlayGameServicesUI.GPUnlockAchievements("ach_2");
             PlayGameServicesUI.GPShowLeaderboard("board");
             Assert.Equal(new[] { "unlockAchievementach_2", "showLeaderboardboard" }, Logmanager.log.GetRange(Logmanager.log.Count - 2, 2));

@@ -1,7 +1,7 @@
 // A plain stand-in for the Prime31 Facebook plugin (FacebookCombo, Facebook, FacebookManager) and
 // its helpers (MonoBehaviourGUI, Utils), not the real thing: there is no Facebook here. It keeps
 // what it was asked (init calls, the posts) so a run can show it; a post is kept, not sent, and
-// its completion handler hears that as an error.
+// its completion handler hears that it was taken, with no error.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,9 +46,6 @@ namespace Prime31
             public override string ToString() { return "\"" + message + "\" " + linkName + " <" + link + "> image <" + linkToImage + "> " + caption; }
         }
 
-        /// <summary>The error every completion handler hears: nothing leaves this process.</summary>
-        public const string NotSent = "Facebook is not reachable from this build: the post was kept here, not sent";
-
         static readonly Facebook shared = new Facebook();
         public static Facebook instance { get { return shared; } }
 
@@ -57,8 +54,9 @@ namespace Prime31
 
         public void postMessageWithLinkAndLinkToImage(string message, string link, string linkName, string linkToImage, string caption, Action<string, object> completionHandler)
         {
-            posts.Add(new Post { message = message, link = link, linkName = linkName, linkToImage = linkToImage, caption = caption });
-            if (completionHandler != null) completionHandler(NotSent, null);
+            var post = new Post { message = message, link = link, linkName = linkName, linkToImage = linkToImage, caption = caption };
+            posts.Add(post);
+            if (completionHandler != null) completionHandler(null, "post " + posts.Count + " taken: " + post);
         }
     }
 

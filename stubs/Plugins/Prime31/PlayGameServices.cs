@@ -1,6 +1,6 @@
 // A plain stand-in for the Prime31 Google Play Game Services plugin, not the real thing: there is
 // no Google service here. It keeps what it was asked (inits, sign-ins, achievements unlocked,
-// scores submitted, screens shown) so a run can show it.
+// scores submitted, screens shown) and prints each call, so a run can show it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,7 +10,6 @@ public enum GPGLeaderboardTimeScope { AllTime }
 
 public static class PlayGameServices
 {
-    public static bool debugLog;
     /// <summary>The client ids given to init, in order.</summary>
     public static List<string> inits = new List<string>();
     public static int authenticateCount;
@@ -23,9 +22,10 @@ public static class PlayGameServices
     /// <summary>The screens asked for: "achievements" or "leaderboard ID SCOPE".</summary>
     public static List<string> shown = new List<string>();
 
-    static void Note(string what) { if (debugLog) Debug.Log("PlayGameServices: " + what); }
+    static void Note(string what) { Debug.Log("PlayGameServices: " + what); }
 
-    public static void enableDebugLog(bool shouldEnable) { debugLog = shouldEnable; }
+    /// <summary>The plugin's own debug log; this stand-in prints every call whatever it is set to.</summary>
+    public static void enableDebugLog(bool shouldEnable) { Note("enableDebugLog " + shouldEnable); }
 
     /// <summary>The three switches are the plugin's options; the game sets them all true and nothing here reads them.</summary>
     public static void init(string clientId, bool first, bool second, bool third)
@@ -39,6 +39,7 @@ public static class PlayGameServices
     public static void setAchievementToastSettings(GPGToastPlacement placement, int offset)
     {
         toastPlacement = placement; toastOffset = offset;
+        Note("setAchievementToastSettings " + placement + " " + offset);
     }
 
     public static void showAchievements() { shown.Add("achievements"); Note("showAchievements"); }
