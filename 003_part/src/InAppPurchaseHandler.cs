@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public static class InAppPurchaseHandler
 {
-	public static GameCurrentlyPurchasing currentlyPurchasing = GameCurrentlyPurchasing.none;
-
 	static int requestedLevel = -1;
 
 	static InAppPurchaseHandler()
@@ -26,7 +24,6 @@ public static class InAppPurchaseHandler
 
 	public static void Purchase(GameCurrentlyPurchasing item)
 	{
-		currentlyPurchasing = item;
 		requestedLevel = -1;
 		BillingStore.Purchase(item.ToString());
 	}
@@ -36,7 +33,6 @@ public static class InAppPurchaseHandler
 	/// </summary>
 	public static void RequestToUnlock(int idx)
 	{
-		currentlyPurchasing = GameCurrentlyPurchasing.none;
 		requestedLevel = idx;
 		BillingStore.Purchase(CWConstants.levelNames[idx]);
 	}
@@ -60,7 +56,6 @@ public static class InAppPurchaseHandler
 		{
 			info.fullgame = true;
 		}
-		currentlyPurchasing = GameCurrentlyPurchasing.none;
 		requestedLevel = -1;
 		LevelInfo.Save();
 		Logmanager.AddToLog("Purchased " + productId);
@@ -68,7 +63,6 @@ public static class InAppPurchaseHandler
 
 	static void PurchaseFailed(string productId, string error)
 	{
-		currentlyPurchasing = GameCurrentlyPurchasing.none;
 		requestedLevel = -1;
 		Logmanager.AddToLog("Purchase of " + productId + " failed: " + error);
 	}

@@ -69,7 +69,7 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop, playOnAwake = true, mute;
+        public bool loop, playOnAwake = true;
         public float volume = 1f, pitch = 1f;
         float endsAt = -1;
         bool paused;
@@ -108,7 +108,6 @@ namespace UnityEngine
     {
         public WrapMode wrapMode;
         public AnimationClip clip;
-        public bool playAutomatically = true;
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         public AnimationState this[string name]
         {
@@ -191,7 +190,7 @@ namespace UnityEngine
     {
         public LightType type = LightType.Point;
         public LightShadows shadows;
-        public float shadowStrength = 1f, shadowBias = 0.05f, intensity = 1f, range = 10f;
+        public float shadowStrength = 1f, shadowBias = 0.05f, range = 10f;
         public LightRenderMode renderMode;
         public Flare flare;
         public Color color = Color.white;

@@ -56,7 +56,7 @@ namespace UnityEngine
         public Vector3 point;
         public Vector3 normal;
         public float force;
-        public float sidewaysSlip, forwardSlip;
+        public float sidewaysSlip;
     }
 
     public class WheelCollider : Collider
@@ -68,7 +68,6 @@ namespace UnityEngine
         /// <summary>The wheel's turn rate; the host sets it when it moves a car.</summary>
         public float rpm;
         internal override Bounds LocalBox { get { return new Bounds(center, Vector3.one * radius * 2); } }
-        public bool isGrounded { get { WheelHit h; return GetGroundHit(out h); } }
         /// <summary>The collider under the wheel, by a ray down from its centre.</summary>
         public bool GetGroundHit(out WheelHit hit)
         {
@@ -82,12 +81,9 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity, angularVelocity, centerOfMass;
-        public float mass = 1, drag, angularDrag = 0.05f;
-        public bool isKinematic, useGravity = true;
-        public void AddForce(Vector3 force) { if (!isKinematic) velocity += force / mass * Time.fixedDeltaTime; }
-        public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force); }
-        public void MovePosition(Vector3 position) { transform.position = position; }
+        public Vector3 velocity, centerOfMass;
+        public float mass = 1, drag;
+        public bool isKinematic;
     }
 
     public struct RaycastHit
@@ -105,12 +101,10 @@ namespace UnityEngine
         public Collider collider;
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
-        public Vector3 relativeVelocity;
     }
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
         static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
         /// <summary>The host's part that moves the cars from their wheels (there is no wheel model here), run each frame before bodies move.</summary>
         public static System.Action moveCars;

@@ -82,7 +82,7 @@ namespace Game.Tests
             Assert.True(ads.UnityAdsVideoCompleted(2, "Horse"));
             Assert.False(ads.UnityAdsVideoCompleted(1, "Horse"));
             Assert.False(ads.UnityAdsVideoCompleted(2, "Chariot"));
-            Assert.Contains("ADS: HIDE", Logmanager.log);
+            Assert.Contains("ADS: HIDE", Debug.log);
         }
 
         [Fact]
@@ -105,7 +105,7 @@ namespace Game.Tests
             UnityAds.failNextFetch = true;
             new GameObject("UnityAds").AddComponent<UnityAdsTest>();
             Engine.Frame();
-            Assert.Contains("ADS: CAMPAIGNS FETCH FAILED!", Logmanager.log);
+            Assert.Contains("ADS: CAMPAIGNS FETCH FAILED!", Debug.log);
         }
 
         [Fact]

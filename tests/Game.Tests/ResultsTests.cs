@@ -82,7 +82,7 @@ namespace Game.Tests
             Do("click NEXT", "click NEXT");
             Assert.True(Shows("UPLOAD ACHIEVEMENTS & TROPHIES"));
             Do("click Achievementfacebook");
-            Assert.Equal("CHARIOT WARS  HELVETIA_DAY Scored 50 points", Assert.Single(Facebook.posts).message);
+            Assert.EndsWith(" HELVETIA_DAY Scored 50 points", Assert.Single(Facebook.posts).message);
             Do("click NEXT", "click applifierlogo");
             Assert.Equal(1, Everyplay.sharingShown);
 

@@ -47,7 +47,7 @@ namespace Game.Tests
             Assert.Equal(2, PlayGameServices.authenticateCount);
             PlayGameServicesUI.GPUnlockAchievements("ach_2");
             PlayGameServicesUI.GPShowLeaderboard("board");
-            Assert.Equal(new[] { "unlockAchievementach_2", "showLeaderboardboard" }, Logmanager.log.GetRange(Logmanager.log.Count - 2, 2));
+            Assert.Equal(new[] { "unlockAchievementach_2", "PlayGameServices: unlockAchievement ach_2", "showLeaderboardboard" }, Debug.log.GetRange(Debug.log.Count - 4, 3));
             Assert.Equal(new[] { "ach_2" }, PlayGameServices.unlockedAchievements);
         }
 

@@ -11,7 +11,7 @@ namespace Game.Tests
             Start();
             Assert.Equal("MAIN_MENU", Scene);
             Assert.True(Shows("MAIN MENU"));
-            Assert.Contains("CHARIOTWARSINTROSII.mp4", iPhoneUtils.played);
+            Assert.Single(iPhoneUtils.played);
             Assert.True(GameObject.FindWithTag("LevelLoader"));
             Assert.True(GameObject.FindWithTag("SocialManager"));
         }

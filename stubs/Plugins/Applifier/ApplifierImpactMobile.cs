@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class ApplifierImpactMobile
 {
-    static Action campaignsAvailable, campaignsFetchFailed, open, close, videoStarted;
+    static Action open, close, videoStarted;
     static Action<string, bool> videoCompleted;
 
     /// <summary>The reward key a completed video reports.</summary>
@@ -18,12 +18,10 @@ public static class ApplifierImpactMobile
 
     public static void setCampaignsAvailableDelegate(Action action)
     {
-        campaignsAvailable = action;
         if (!failNextFetch && action != null) action();
     }
     public static void setCampaignsFetchFailedDelegate(Action action)
     {
-        campaignsFetchFailed = action;
         if (failNextFetch && action != null) { failNextFetch = false; action(); }
     }
     public static void setOpenDelegate(Action action) { open = action; }

@@ -31,8 +31,6 @@ public static class BillingStore
         if (purchaseFailedEvent != null) purchaseFailedEvent(productId, Unpaid);
     }
 
-    public static bool IsPurchased(string productId) { return productId != null && paid.Contains(productId); }
-
     /// <summary>TESTS ONLY: marks the product paid and reports the payment (purchaseSucceededEvent).</summary>
     public static void SetPaid(string productId)
     {

@@ -1,21 +1,15 @@
 // A plain stand-in for the Everyplay game-video recording service, not the real thing: nothing is
-// recorded or shared. It keeps what it was asked (recording on/off, how often, sharing shown) so
-// a run can show it.
+// recorded or shared. It keeps what it was asked (recordings started, sharing shown) so a run can
+// show it.
 using UnityEngine;
 
 public static class Everyplay
 {
-    public static bool lowMemoryDevice;
-    public static bool isRecording;
-    public static int recordingsStarted, recordingsStopped, sharingShown;
+    public static int recordingsStarted, sharingShown;
 
-    public static void SetLowMemoryDevice(bool state) { lowMemoryDevice = state; }
-    public static void StartRecording() { isRecording = true; recordingsStarted++; Debug.Log("Everyplay.StartRecording"); }
-    public static void StopRecording()
-    {
-        if (isRecording) recordingsStopped++;
-        isRecording = false;
-    }
+    public static void SetLowMemoryDevice(bool state) { }
+    public static void StartRecording() { recordingsStarted++; Debug.Log("Everyplay.StartRecording"); }
+    public static void StopRecording() { }
     public static void ShowSharingModal() { sharingShown++; Debug.Log("Everyplay.ShowSharingModal"); }
 }
 

@@ -16,9 +16,7 @@ public static class HZInterstitialAd
 {
     public static bool visible;
     public static int showCount;
-    /// <summary>The tags given to show, in order.</summary>
-    public static List<string> shownTags = new List<string>();
-    public static void show(string tag) { visible = true; showCount++; shownTags.Add(tag); Debug.Log("HZInterstitialAd.show " + tag); }
+    public static void show(string tag) { visible = true; showCount++; Debug.Log("HZInterstitialAd.show " + tag); }
     public static void hide() { visible = false; }
 }
 
@@ -26,10 +24,10 @@ public static class HZInterstitialAd
 public static class HZIncentivizedAd
 {
     static bool available;
-    public static int fetchCount, showCount;
+    public static int showCount;
     /// <summary>Test hook: the next fetch brings no video.</summary>
     public static bool failNextFetch;
-    public static void fetch() { fetchCount++; if (!failNextFetch) available = true; failNextFetch = false; }
+    public static void fetch() { if (!failNextFetch) available = true; failNextFetch = false; }
     public static bool isAvailable() { return available; }
     public static void show()
     {

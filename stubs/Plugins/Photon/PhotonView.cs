@@ -106,7 +106,6 @@ public class PhotonStream
 
     public PhotonStream(bool write) { writing = write; }
     public bool isWriting { get { return writing; } }
-    public bool isReading { get { return !writing; } }
     public int Count { get { return values.Count; } }
 
     /// <summary>A reading stream holding the values written into this one.</summary>

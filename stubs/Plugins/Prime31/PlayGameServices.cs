@@ -13,7 +13,6 @@ public static class PlayGameServices
     /// <summary>The client ids given to init, in order.</summary>
     public static List<string> inits = new List<string>();
     public static int authenticateCount;
-    public static GPGToastPlacement toastPlacement;
     public static int toastOffset;
     /// <summary>The achievement ids unlocked, in order.</summary>
     public static List<string> unlockedAchievements = new List<string>();
@@ -38,7 +37,7 @@ public static class PlayGameServices
 
     public static void setAchievementToastSettings(GPGToastPlacement placement, int offset)
     {
-        toastPlacement = placement; toastOffset = offset;
+        toastOffset = offset;
         Note("setAchievementToastSettings " + placement + " " + offset);
     }
 

@@ -1,14 +1,13 @@
 // A plain stand-in for the Unity Ads video service, not the real thing: no video plays. Setting
 // the campaigns-available delegate reports campaigns available (unless a test asked the next
 // fetch to fail); show() reports a whole video at once: show, started, completed (not skipped),
-// hide. It keeps what it was asked (videos shown, zones) so a run can show it.
+// hide. It keeps what it was asked (videos shown) so a run can show it.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 public static class UnityAds
 {
-    static Action campaignsAvailable, campaignsFetchFailed, hide, showDelegate, videoStarted;
+    static Action hide, showDelegate, videoStarted;
     static Action<string, bool> videoCompleted;
 
     /// <summary>Kept as the game sets it; nothing here acts on it.</summary>
@@ -18,17 +17,13 @@ public static class UnityAds
     /// <summary>Test hook: the next fetch fails (reported when the fetch-failed delegate is set).</summary>
     public static bool failNextFetch;
     public static int videosShown;
-    /// <summary>The zone ids given to show, in order.</summary>
-    public static List<string> zones = new List<string>();
 
     public static void setCampaignsAvailableDelegate(Action action)
     {
-        campaignsAvailable = action;
         if (!failNextFetch && action != null) action();
     }
     public static void setCampaignsFetchFailedDelegate(Action action)
     {
-        campaignsFetchFailed = action;
         if (failNextFetch && action != null) { failNextFetch = false; action(); }
     }
     public static void setHideDelegate(Action action) { hide = action; }
@@ -38,7 +33,6 @@ public static class UnityAds
 
     public static void show(string zoneId)
     {
-        zones.Add(zoneId);
         videosShown++;
         Debug.Log("UnityAds.show " + zoneId);
         if (showDelegate != null) showDelegate();
