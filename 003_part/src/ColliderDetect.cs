@@ -26,7 +26,7 @@ public class ColliderDetect: MonoBehaviour
         Information = "object detected";
     }
 
-    void OnTriggeStay(Collider other)
+    void OnTriggerStay(Collider other)
     {
         if (other.gameObject.layer == 2)// icons and enginenoise will be in 2nd layer(ignorelayer)
         {

@@ -121,6 +121,7 @@ public class PlayerCar_Engine : MonoBehaviour
             waypointsDistance = 100;
         }
         SetTargets();//Important one
+        Power = SetCarPower();
 
         // The car stays kinematic until the countdown text clears in FixedUpdate.
         StopCar();
@@ -397,8 +398,8 @@ public class PlayerCar_Engine : MonoBehaviour
         float f = 0;
         if (isBrake)
         {
-            // Integer math: 120 * 8 / 10 = 96, so torque is about -96 minus speed/10 minus 4 when
-            // braking, and +96 minus the same terms otherwise.
+            // Integer math: at the first tracks' power, 55 * 8 / 10 = 44, so torque is about -44
+            // minus speed/10 minus 4 when braking, and +44 minus the same terms otherwise.
             f = Power * SpeedLevel / 10 * -1 - (CurrentSpeed / 10) - ResistanceLevel;
         }
         else

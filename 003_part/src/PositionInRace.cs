@@ -41,7 +41,9 @@ public class PositionInRace : MonoBehaviour
 				}
 			}
 		}
-		racers = details.OrderByDescending(d => d.GetDefeatedDistance()).Select(d => d.gameObject).ToArray();
+		// The first to finish ranks first, though its distance may not count its last lap yet.
+		racers = details.OrderByDescending(d => d.GetComponent<AICar_Engine>() ? d.GetComponent<AICar_Engine>().currentLap >= Options._instance.noOfLap : d.GetComponent<PlayerCar_Engine>().isRaceFinished)
+			.ThenByDescending(d => d.GetDefeatedDistance()).Select(d => d.gameObject).ToArray();
 	}
 
 	/// <summary>

@@ -132,7 +132,8 @@ public class TurboCoinPlacementManager : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(GameObject.FindWithTag("Player") &&  GameObject.FindWithTag("Player").GetComponent<PlayerCar_Engine>().GetPlayerCurrentLap() > currentLap)
+		// While a turbo lifts the coin root out of the way, a new lap's coins wait until it is back down.
+		if(GameObject.FindWithTag("Player") &&  GameObject.FindWithTag("Player").GetComponent<PlayerCar_Engine>().GetPlayerCurrentLap() > currentLap && (!CoinRoot || CoinRoot.transform.position == Vector3.zero))
 		{
 			currentLap = GameObject.FindWithTag("Player").GetComponent<PlayerCar_Engine>().GetPlayerCurrentLap();
 			GenerateRandomCoinPos();

@@ -73,14 +73,18 @@ public class WayPointsManager : MonoBehaviour
 		return Vector3.Dot(toCar, direction) >= 0 && toCar.magnitude < direction.magnitude;
 	}
 
+	/// <summary>
+	/// The player's car counts its lap when it heads for the last waypoint on the right way, so then
+	/// the last one is handed out once, as for an AI car.
+	/// </summary>
 	public int GetCurrentWayPoint()
 	{
-		return currentWayPoint;
+		return isWrongway ? currentWayPoint : GetAICurrentWayPoint();
 	}
 
 	/// <summary>
-	/// As GetCurrentWayPoint; an AI car counts its lap when it heads for the last waypoint, so the
-	/// last one is handed out once and the car heads on for the first.
+	/// An AI car counts its lap when it heads for the last waypoint, so the last one is handed out
+	/// once and the car heads on for the first.
 	/// </summary>
 	public int GetAICurrentWayPoint()
 	{

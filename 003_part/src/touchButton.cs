@@ -122,9 +122,9 @@ public class touchButton : MonoBehaviour {
 
 		
 		
-		// Also true when there are no touches at all, so the release callback runs every frame
-		// nothing touches the button.
-		if(bGotTouch == false){
+		// A press ends once nothing touches the button any more; the release callback runs then.
+		if(bGotTouch == false && lastSelection != string.Empty){
+			lastSelection = string.Empty;
 
 			// function to call on release
 			if(OnTouchRelease.Trim() != string.Empty){
@@ -151,7 +151,7 @@ public class touchButton : MonoBehaviour {
 				Invoke("enableListen", fTouchDelay);
 			
 			if(hit.collider.name == gameObject.name){
-				
+				lastSelection = hit.collider.name;
 				
 				if(OnTouchDown.Trim() != string.Empty){
 					switch(buttonType){

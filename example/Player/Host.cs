@@ -63,6 +63,17 @@ namespace Player
                 case "tilt": Input.acceleration = new Vector3(Float(arg), 0, 0); Engine.Frame(); break;
                 case "touch": return Touch(arg);
                 case "release": Input.touchList.Clear(); Engine.Frame(); break;
+                case "pad":
+                    // "pad X [A|B|X|Y|brake ...]": a gamepad connected, its left stick at X and these of its buttons held
+                    // until the next pad command; its brake trigger reads 1 held and -1 at rest.
+                    string[] pad = arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                    Input.joysticks = new[] { "NVIDIA Corporation NVIDIA Controller v01" };
+                    Input.axes["Joy1 Axis 1"] = pad.Length > 0 ? Float(pad[0]) : 0;
+                    Input.axes["Joy1 Axis 9"] = pad.Contains("brake") ? 1 : -1;
+                    Input.buttons.Clear();
+                    foreach (string b in pad.Skip(1).Where(b => b != "brake")) Input.buttons.Add("joystick button " + "ABXY".IndexOf(b));
+                    Engine.Frame();
+                    break;
                 case "frames": Engine.Frames(arg == "" ? 1 : int.Parse(arg)); break;
                 case "drive": Driver.Drive(arg == "" ? 30 : int.Parse(arg)); break;
                 case "show": return Show(arg);
@@ -74,7 +85,7 @@ namespace Player
                     PhotonNetwork.AddLobbyRoom(r[0], r.Length > 1 ? int.Parse(r[1]) : 1, r.Length > 2 ? int.Parse(r[2]) : 4, level);
                     Engine.Frame();
                     break;
-                default: return "unknown command " + verb + " (click, type, key, tilt, touch, release, frames, drive, show, prefs, room, quit)";
+                default: return "unknown command " + verb + " (click, type, key, tilt, touch, release, pad, frames, drive, show, prefs, room, quit)";
             }
             return Output();
         }

@@ -260,7 +260,7 @@ namespace Player
                 Racer(g, w => Add<AICar_Engine>(g, e =>
                 {
                     e.BLW = w[0]; e.BRW = w[1]; e.FLW = w[2]; e.FRW = w[3];
-                    e.SetPower = 50; e.SpeedLevel = 8; e.ResistanceLevel = 4;
+                    e.SetPower = 16; e.SpeedLevel = 8; e.ResistanceLevel = 5;
                     e.AIDetectOBJ = detect;
                 }));
             });

@@ -32,7 +32,7 @@ namespace Game.Tests
             Assert.True(GameObject.Find("Crowd"));
 
             var car = GameObject.FindWithTag(CWConstants.PlayerTag).transform;
-            for (int i = 0; i < 20 && (car.position.x > 0 || car.position.z > 0); i++) Do("drive 30");
+            for (int i = 0; i < 60 && (car.position.x > 0 || car.position.z > 0); i++) Do("drive 30");
             Assert.Equal(new[] { false, false, true, false }, torches.Select(t => t.innerCore.activeSelf));
             Assert.False(GameObject.Find("Crowd"));
             var chariot = car.GetComponentInChildren<ChariotSound>().audio;

@@ -48,7 +48,7 @@ namespace Game.Tests
             Assert.Equal(new[] { "4", "3", "2", "1", "0", "Go!", "" }, counts);
             Assert.Equal(spawns[2].position, Car.transform.position);
 
-            Do("drive 30");
+            Do("drive 90");
             Assert.True(Ahead(Car.transform, spawns[2].position) > 10);
             Assert.All(Computers.Zip(spawns), p => Assert.True(Ahead(p.First.transform, p.Second.position) > 10));
         }
@@ -61,7 +61,7 @@ namespace Game.Tests
             PlayerCar_Engine.RaceFinishedEvent += () => finishes++;
             var lapLabel = GameObject.Find("LapLabel(Clone)").GetComponent<TextMesh>();
             Go();
-            for (int i = 0; i < 300 && finishes == 0; i++) Do("drive 10");
+            for (int i = 0; i < 400 && finishes == 0; i++) Do("drive 10");
 
             Assert.Equal(3, Car.GetPlayerCurrentLap());
             Assert.Equal("Lap - 3 / 3", lapLabel.text);
@@ -77,6 +77,20 @@ namespace Game.Tests
             Assert.Equal(1, finishes);
             Assert.Single(GameObject.FindGameObjectsWithTag(CWConstants.afterRaceGUITag));
             Assert.Equal(order, GameObject.FindWithTag(CWConstants.OptionsTag).GetComponent<PositionInRace>().GetRacerPoints());
+        }
+
+        [Fact]
+        public void TheFirstToFinishRanksFirstAndALappedPlayerByTheDistanceItCovered()
+        {
+            Race();
+            Options._instance.noOfLap = 2;
+            Go();
+            // Backing off, the player falls a lap behind: it has just begun its last lap when the first computer racer finishes.
+            Do("touch Brake", "drive 488", "release");
+            for (int i = 0; i < 300 && Computers.All(c => c.currentLap < 2); i++) Do("drive 10");
+            var finisher = Computers.Single(c => c.currentLap == 2);
+            Assert.Equal(1, Car.GetPlayerCurrentLap());
+            Assert.Equal(new[] { finisher.gameObject, Computers.Single(c => c != finisher).gameObject, Car.gameObject }, GameObject.FindWithTag(CWConstants.OptionsTag).GetComponent<PositionInRace>().GetRacerPoints());
         }
 
         [Fact]
@@ -99,13 +113,50 @@ namespace Game.Tests
             Assert.Equal(8, Car.SpeedLevel);
         }
 
+        /// <summary>Puts a turbo coin where the player's car is, for it to pick up, and fires the turbo.</summary>
+        void Turbo()
+        {
+            GameObject.FindWithTag(CWConstants.TurboCoinTag).transform.position = Car.transform.position;
+            Do("frames 1", "touch Turbo", "release");
+        }
+
+        [Fact]
+        public void ATurboSpeedsTheCarUpAndAfterItTheCarRacesAtThePowerItHadBefore()
+        {
+            Race();
+            Go();
+            Do("drive 240");
+            float speed = Car.CurrentSpeed;
+            Turbo();
+            Do("drive 60");
+            Assert.True(Car.CurrentSpeed > 1.5f * speed);
+            Do("drive 360");
+            Assert.Equal(speed, Car.CurrentSpeed, 0.5f);
+        }
+
+        [Fact]
+        public void ALapBegunDuringATurboHasItsCoinsOnTheTrackOnceTheTurboEnds()
+        {
+            Race();
+            Go();
+            for (int i = 0; i < 200 && Car.TargetNumber < 14; i++) Do("drive 10");
+            Turbo();
+            for (int i = 0; i < 100 && Car.GetPlayerCurrentLap() == 0; i++) Do("drive 5");
+            Assert.Equal(13, Car.SpeedLevel);
+            for (int i = 0; i < 100 && Car.SpeedLevel == 13; i++) Do("drive 5");
+            Do("drive 60");
+            var coins = GameObject.Find("TurboCoinRoot").transform.Cast<Transform>().ToArray();
+            Assert.NotEmpty(coins);
+            Assert.All(coins, c => Assert.InRange(c.position.y, 0f, 1f));
+        }
+
         [Fact]
         public void ALapCountsOnlyAfterItsTriggerWaypoints()
         {
             Race();
             Go();
             // Backing over the last waypoint and driving over it again is no lap.
-            Do("touch Brake", "drive 40", "release");
+            Do("touch Brake", "drive 60", "release");
             Assert.Equal(Car.GetWaypointCount() - 1, Car.TargetNumber);
             for (int i = 0; i < 100 && Car.TargetNumber != 1; i++) Do("drive 5");
             Assert.Equal(1, Car.TargetNumber);
@@ -113,7 +164,7 @@ namespace Game.Tests
 
             // Round the track past the triggers it is one.
             var heading = new List<int>();
-            for (int i = 0; i < 100 && Car.GetPlayerCurrentLap() == 0; i++) { Do("drive 5"); heading.Add(Car.TargetNumber); }
+            for (int i = 0; i < 400 && Car.GetPlayerCurrentLap() == 0; i++) { Do("drive 5"); heading.Add(Car.TargetNumber); }
             Assert.Equal(1, Car.GetPlayerCurrentLap());
             Assert.Superset(new HashSet<int> { 4, 8, 12 }, new HashSet<int>(heading));
         }

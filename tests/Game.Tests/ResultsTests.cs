@@ -29,10 +29,10 @@ namespace Game.Tests
 
         static bool Finished { get { return GameObject.FindWithTag(CWConstants.afterRaceGUITag) != null; } }
 
-        void DriveToTheFinish() { for (int i = 0; i < 150 && !Finished; i++) Do("drive 10"); }
+        void DriveToTheFinish() { for (int i = 0; i < 250 && !Finished; i++) Do("drive 10"); Do("frames 2"); }
 
         /// <summary>Held still while the computer racers pull away, the player finishes behind them.</summary>
-        void LoseTheRace() { Do("frames 60"); DriveToTheFinish(); }
+        void LoseTheRace() { Do("frames 240"); DriveToTheFinish(); }
 
         /// <summary>Ends the race with the racers where they stand, as the player's car does when it crosses the line.</summary>
         static void FinishHere()
@@ -139,8 +139,8 @@ namespace Game.Tests
             DriveToTheFinish();
             var laps = GUI.screen.Where(d => d.text.StartsWith("Lap ")).Select(d => d.text).ToArray();
             Assert.Equal(2, laps.Length);
-            Assert.Matches(@"^Lap 1 - 00 : \d\d$", laps[0]);
-            Assert.Matches(@"^Lap 2 - 00 : \d\d$", laps[1]);
+            Assert.Matches(@"^Lap 1 - \d\d : \d\d$", laps[0]);
+            Assert.Matches(@"^Lap 2 - \d\d : \d\d$", laps[1]);
             Do("click TRY AGAIN");
             Assert.Equal("HELVETIA_DAY", Scene);
             Assert.Equal("4", Options._instance.Counter);
