@@ -69,7 +69,6 @@ namespace UnityEngine
         }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
         public static bool anyKeyDown { get { return down.Count > 0 || mouseDown.Any(b => b); } }
         public static bool GetMouseButton(int button) { return mouse[button]; }
