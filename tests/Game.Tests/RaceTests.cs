@@ -215,6 +215,24 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AComputerRacerThatBacksOverTheLineGainsNoLap()
+        {
+            Race();
+            var blocked = Computers[0];
+            var rock = new GameObject("Rock");
+            rock.AddComponent<BoxCollider>();
+            Go();
+            // Kept blocked, it backs off over the line, behind the last waypoint.
+            for (int i = 0; i < 80; i++)
+            {
+                rock.transform.position = blocked.transform.TransformPoint(new Vector3(0, 1, 4));
+                Engine.Frame();
+            }
+            Assert.True(Ahead(blocked.transform, blocked.Targets[blocked.Targets.Length - 1].position) < 0);
+            Assert.Equal(0, blocked.currentLap);
+        }
+
+        [Fact]
         public void ThePauseMenuResumesRestartsTheTrackAndOpensFromTheGamepad()
         {
             Race();
