@@ -138,7 +138,7 @@ public class MultiplayerHUD_GUI : MonoBehaviour
 		{
 			// Scene names are matched exactly, so this must stay spelled as the scene is named in
 			// the build settings.
-			Application.LoadLevel("Mainmenu");
+			Application.LoadLevel("MainMenu");
 		}
 		/*Gameplay Button*/
 		if(GUI.Button(new Rect(topLeft.offset.x + gameplay.offset.x / screenMod, topLeft.offset.y + gameplay.offset.y / screenMod, gameplay.texture.width /(1.875f*screenMod), gameplay.texture.height /(1.875f*screenMod)), gameplay.texture, noGuiStyle))

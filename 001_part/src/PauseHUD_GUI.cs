@@ -68,14 +68,14 @@ public class PauseHUD_GUI : MonoBehaviour
 			{
 				backrace.nextTexture();
 				pause = false;
-				// Restored only on resume; the quit path leaves the time scale at 0 when the next
-				// scene loads.
 				Time.timeScale = 1;
 			}
 			/*Quit Race Button*/
 			if(GUI.Button(new Rect(topLeft.offset.x + quitrace.offset.x / screenMod, topLeft.offset.y + quitrace.offset.y / screenMod, quitrace.texture.width /(1.875f*screenMod), quitrace.texture.height /(1.875f*screenMod)), quitrace.texture, noGuiStyle))
 			{
 				quitrace.nextTexture();
+				// Normal time again, so the next scene does not run frozen.
+				Time.timeScale = 1;
 				// Scene names are case sensitive, so this must match the scene name exactly as
 				// listed in the build settings.
 				Application.LoadLevel("MainMenu");

@@ -78,16 +78,15 @@ public class SelectChariotHUD_GUI : MonoBehaviour
 		mainmenubackRect = new Rect(topLeft.offset.x + mainmenuback.offset.x / screenMod, topLeft.offset.y + mainmenuback.offset.y / screenMod + 35, mainmenuback.texture.width /(1.875f*screenMod), mainmenuback.texture.height /(1.875f*screenMod*4));
 		selectRect = new Rect(topLeft.offset.x + select.offset.x / screenMod, topLeft.offset.y + select.offset.y / screenMod + 35, select.texture.width /(1.875f*screenMod), select.texture.height /(1.875f*screenMod*4));
 
-		// Hover areas for the arrows are tested even when an arrow is hidden at the ends of the
-		// range, so hovering a hidden arrow still plays the sound.
-		if(leftarrowRect.Contains(mousePos) && !inside)
+		// An arrow's hover area counts only while the arrow is drawn.
+		if(chariot > 0 && leftarrowRect.Contains(mousePos) && !inside)
 		{
 			audio.PlayOneShot (over);
 			// Only y is recorded; the hover state is reset by vertical movement alone.
 			lastPos.y = Input.mousePosition.y;
 			inside = true;
 		}
-		else if(rightarrowRect.Contains(mousePos) && !inside)
+		else if(chariot < 7 && rightarrowRect.Contains(mousePos) && !inside)
 		{
 			audio.PlayOneShot (over);
 			lastPos.y = Input.mousePosition.y;

@@ -75,14 +75,14 @@ public class SelectCharioteerHUD_GUI : MonoBehaviour
 		mainmenubackRect = new Rect(topLeft.offset.x + mainmenuback.offset.x / screenMod, topLeft.offset.y + mainmenuback.offset.y / screenMod + 35, mainmenuback.texture.width /(1.875f*screenMod), mainmenuback.texture.height /(1.875f*screenMod*4));
 		selectRect = new Rect(topLeft.offset.x + select.offset.x / screenMod, topLeft.offset.y + select.offset.y / screenMod + 35, select.texture.width /(1.875f*screenMod), select.texture.height /(1.875f*screenMod*4));
 		
-		// The arrows' hover areas are tested even when an arrow is hidden at 0 or 7.
-		if(leftarrowRect.Contains(mousePos) && !inside)
+		// An arrow's hover area counts only while the arrow is drawn.
+		if(charioteer > 0 && leftarrowRect.Contains(mousePos) && !inside)
 		{
 			audio.PlayOneShot (over);
 			lastPos.y = Input.mousePosition.y;
 			inside = true;
 		}
-		else if(rightarrowRect.Contains(mousePos) && !inside)
+		else if(charioteer < 7 && rightarrowRect.Contains(mousePos) && !inside)
 		{
 			audio.PlayOneShot (over);
 			lastPos.y = Input.mousePosition.y;

@@ -72,14 +72,14 @@ public class SelectHorseHUD_GUI : MonoBehaviour
 		mainmenubackRect = new Rect(topLeft.offset.x + mainmenuback.offset.x / screenMod, topLeft.offset.y + mainmenuback.offset.y / screenMod + 35, mainmenuback.texture.width /(1.875f*screenMod), mainmenuback.texture.height /(1.875f*screenMod*4));
 		selectRect = new Rect(topLeft.offset.x + select.offset.x / screenMod, topLeft.offset.y + select.offset.y / screenMod + 35, select.texture.width /(1.875f*screenMod), select.texture.height /(1.875f*screenMod*4));
 		
-		// Hidden arrows at either end of the range still have live hover areas.
-		if(leftarrowRect.Contains(mousePos) && !inside)
+		// An arrow's hover area counts only while the arrow is drawn.
+		if(horse > 0 && leftarrowRect.Contains(mousePos) && !inside)
 		{
 			audio.PlayOneShot (over);
 			lastPos.y = Input.mousePosition.y;
 			inside = true;
 		}
-		else if(rightarrowRect.Contains(mousePos) && !inside)
+		else if(horse < 7 && rightarrowRect.Contains(mousePos) && !inside)
 		{
 			audio.PlayOneShot (over);
 			lastPos.y = Input.mousePosition.y;

@@ -122,7 +122,7 @@ public class SettingsHUD_GUI : UnityEngine.MonoBehaviour
         }
         if (UnityEngine.GUI.Button(new UnityEngine.Rect(topLeft.offset.x + this.mainmenuback.offset.x / this.screenMod, topLeft.offset.y + this.mainmenuback.offset.y / this.screenMod, this.mainmenuback.texture.width / (1.875f * this.screenMod), this.mainmenuback.texture.height / (1.875f * this.screenMod)), this.mainmenuback.texture, this.noGuiStyle))
         {
-            Application.LoadLevel("Mainmenu");
+            Application.LoadLevel("MainMenu");
         }
     }
     public virtual void Main()

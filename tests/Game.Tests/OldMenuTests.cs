@@ -81,6 +81,10 @@ namespace Game.Tests
             Assert.Equal(1, Time.timeScale);
             Assert.False(pause.pause);
             Assert.False(Drawn("BackRace2"));
+            // Quitting the race from the pause leaves normal time for the next scene.
+            Do("key Escape");
+            Press("QuitRace1");
+            Assert.Equal(1, Time.timeScale);
 
             var settings = Menu<SettingsHUD_GUI>(m =>
             {
