@@ -93,9 +93,9 @@ public class ApplifierImpactTest : MonoBehaviour
 	{
 		applifierLog = "IMPACT: VIDEO COMPLETE : " + rewardItemKey + " - " + skipped;
 		
-		// Writes into the slot chosen by the rewardKeyIndex and rewardType set in the last
-		// ShowVideo call.
-		UpdateRewardList(rewardKey);
+		// Writes the reported key into the slot chosen by the rewardKeyIndex and rewardType set in
+		// the last ShowVideo call.
+		UpdateRewardList(rewardItemKey);
 		ApplifierVideoCompleted(rewardKeyIndex, rewardType);
 		
 		DisableApplifier();
@@ -172,7 +172,7 @@ public class ApplifierImpactTest : MonoBehaviour
 		}
 		else
 		{
-			return isVideoFetchFailed;
+			return false;
 		}
 	}
 	

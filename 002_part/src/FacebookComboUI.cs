@@ -23,9 +23,7 @@ public class FacebookComboUI : MonoBehaviourGUI
 	void Start()
 	{
 		  //handle Graph API requests
-		FacebookManager.graphRequestCompletedEvent += result => {
-			Utils.logObject( result );
-		};
+		FacebookManager.graphRequestCompletedEvent += graphRequestCompleted;
 		
 		PlayGameServices.enableDebugLog( true );
 		PlayGameServices.init( "YOUR_GOOGLE_CLIENT_ID.apps.googleusercontent.com", true, true, true );
@@ -35,6 +33,16 @@ public class FacebookComboUI : MonoBehaviourGUI
 		//initialize FacebookCombo
 		FacebookCombo.init();
 	}
+	void graphRequestCompleted( object result )
+	{
+		Utils.logObject( result );
+	}
+	
+	void OnDestroy()
+	{
+		FacebookManager.graphRequestCompletedEvent -= graphRequestCompleted;
+	}
+	
 	/// <summary>
 	/// Invoked by name through FacebookUIManager's broadcast, so renaming it silently stops wall
 	/// posts; it must sit on that object or a child.

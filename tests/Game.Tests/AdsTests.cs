@@ -124,13 +124,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AFailedApplifierFetchRemovesItsObject()
+        public void AFailedApplifierFetchRemovesItsObjectAndOffersNoCampaign()
         {
             Start();
             ApplifierImpactMobile.failNextFetch = true;
-            new GameObject("Applifier").AddComponent<ApplifierImpactTest>();
+            var applifier = new GameObject("Applifier").AddComponent<ApplifierImpactTest>();
             Engine.Frame();
             Assert.Null(GameObject.Find("Applifier"));
+            Assert.False(applifier.GetisCampaignAvailable());
         }
     }
 }
