@@ -168,12 +168,12 @@ public class AICar_Engine : MonoBehaviour
 
             CurrentRPM = ((FLW.rpm + FRW.rpm) / 2) * 10;
             Vector3 TargetPositionRelativeToThisChassis = transform.InverseTransformPoint(new Vector3(Targets[TargetNumber].position.x, transform.position.y, Targets[TargetNumber].position.z));
-            // Cosine of the angle between the car's forward axis and the target: 1 when the target
-            // is straight ahead, 0 when it is directly to the side.
-            TargetDistance = TargetPositionRelativeToThisChassis.z / TargetPositionRelativeToThisChassis.magnitude;
+            // Sine of the angle between the car's forward axis and the target: 0 when the target is
+            // straight ahead, 1 when it is directly to the right and -1 to the left.
+            TargetDistance = TargetPositionRelativeToThisChassis.x / TargetPositionRelativeToThisChassis.magnitude;
 
-            FLW.steerAngle = SteerLimit * -TargetDistance;
-            FRW.steerAngle = SteerLimit * -TargetDistance;
+            FLW.steerAngle = SteerLimit * TargetDistance;
+            FRW.steerAngle = SteerLimit * TargetDistance;
 
             SteerValue = FLW.steerAngle;
 

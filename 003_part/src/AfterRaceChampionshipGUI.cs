@@ -83,12 +83,12 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 			// RaceResultMusic is indexed 0 for a win, 1 for a loss and 2 for a finished
 			// championship, so it needs at least three clips.
 			_audio.clip = baseGUI.RaceResultMusic[0];
-			_audio.Play();
+			if(!GetMusicPreference()) _audio.Play();
 		}
 		else
 		{
 			_audio.clip = baseGUI.RaceResultMusic[1];
-			_audio.Play();
+			if(!GetMusicPreference()) _audio.Play();
 		}
 	}
 	
@@ -291,7 +291,7 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 		{
 		}
 		
-		baseGUI.audio.Play();
+		if(!GetMusicPreference()) baseGUI.audio.Play();
 	}
 	
 	/// <summary>

@@ -53,7 +53,7 @@ public class AfterRaceMultiplerGUI : MonoBehaviour {
             // Resets game type and speed before loading scene 11 so the menu does not run as a
             // race.
             LevelInfo.instance.type = GameType.gui;
-            Time.timeScale = 1.7f;
+            Time.timeScale = 1;
             LevelInfo.instance.selectedLevelidx = 2;
             this.audio.loop = false;
             this.audio.PlayOneShot(AfterRaceGUI._instance.click);

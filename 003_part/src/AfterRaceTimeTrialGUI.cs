@@ -33,11 +33,11 @@ public class AfterRaceTimeTrialGUI : MonoBehaviour {
             // Finishing first unlocks the next level as the window opens.
             LevelInfo.instance.UnlockNextLevel();
             audio.clip = baseGUI.RaceResultMusic[0];
-            audio.Play();
+            if (!GetMusicPreference()) audio.Play();
         }else
         {
             audio.clip = baseGUI.RaceResultMusic[1];
-            audio.Play();
+            if (!GetMusicPreference()) audio.Play();
         }
 	}
     void OnDisable()
@@ -90,7 +90,7 @@ public class AfterRaceTimeTrialGUI : MonoBehaviour {
         {
             audio.Stop();
         }
-		baseGUI.audio.Play ();
+		if (!GetMusicPreference()) baseGUI.audio.Play ();
 	}
     bool GetMusicPreference()
     {

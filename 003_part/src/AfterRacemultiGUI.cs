@@ -63,13 +63,13 @@ public class AfterRacemultiGUI : MonoBehaviour {
 			// RaceResultMusic is indexed as 0 for a win, 1 for a loss and 2 for the championship,
 			// so the array needs at least three clips.
 			audio.clip =  baseGUI.RaceResultMusic[0];
-			audio.Play();
+			if(!GetMusicPreference()) audio.Play();
 		}
 		
 		else
 		{
 		   audio.clip =  baseGUI.RaceResultMusic[1];
-		    audio.Play();
+		    if(!GetMusicPreference()) audio.Play();
 		}
 		
 	}
@@ -216,7 +216,7 @@ public class AfterRacemultiGUI : MonoBehaviour {
 		catch
 		{}
 		
-		baseGUI.audio.Play();
+		if(!GetMusicPreference()) baseGUI.audio.Play();
 	}
 	
 	bool GetMusicPreference()

@@ -63,13 +63,13 @@ public class AfterRaceturnbasedGUI : MonoBehaviour {
             // RaceResultMusic needs at least two clips: index 0 plays on a win and index 1 on a
             // loss.
             audio.clip = baseGUI.RaceResultMusic[0];
-            audio.Play();
+            if (!GetMusicPreference()) audio.Play();
         }
         else
         {
           
             audio.clip = baseGUI.RaceResultMusic[1];
-            audio.Play();
+            if (!GetMusicPreference()) audio.Play();
         }
     }
     void OnGUI()
@@ -140,8 +140,8 @@ public class AfterRaceturnbasedGUI : MonoBehaviour {
 
         ShowGooglePlusTropies();
 
-        // The base screen's clip plays whatever the music setting says.
-        baseGUI.audio.Play();
+        // The base screen's clip plays only with the music on.
+        if (!GetMusicPreference()) baseGUI.audio.Play();
     }
 
     /// <summary>

@@ -27,9 +27,9 @@ public class CarSpawner : MonoBehaviour
 	
 	int randomCarID () {
 		
-		// The int overload of Range excludes the upper bound, giving 0 to cars.Length - 1, which
-		// is used as a spawn point index.
-		int rand = Random.Range(0,cars.Length);
+		// The int overload of Range excludes the upper bound, giving a spawn point index from 0 to
+		// SpawnPositions.Length - 1.
+		int rand = Random.Range(0,SpawnPositions.Length);
 		
 		if (carsGenerated.IndexOf(rand) == -1){
 			

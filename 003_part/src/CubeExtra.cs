@@ -37,8 +37,9 @@ public class CubeExtra : Photon.MonoBehaviour
 
             // Velocity is the distance between the last two received positions over the time
             // between them. For example, 2 units over 0.1 s gives 20 units per second. The first
-            // update measures from time 0.
-            this.lastMovement = (correctPos - this.latestCorrectPos) / (Time.time - this.lastTime);
+            // update measures from time 0. A second update in the same frame keeps the last velocity.
+            if (Time.time > this.lastTime)
+                this.lastMovement = (correctPos - this.latestCorrectPos) / (Time.time - this.lastTime);
 
             this.lastTime = Time.time;
 

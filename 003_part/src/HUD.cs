@@ -60,7 +60,8 @@ public class HUD : MonoBehaviour
 	IEnumerator  GetPlayer ()
 	{
 		while (_playerCarEngine == null) {
-			_playerCarEngine = GameObject.FindWithTag ("Player").GetComponent<PlayerCar_Engine> ();
+			if (GameObject.FindWithTag ("Player") != null)
+				_playerCarEngine = GameObject.FindWithTag ("Player").GetComponent<PlayerCar_Engine> ();
 			yield return null;
 		}
 	}
@@ -204,7 +205,7 @@ public class HUD : MonoBehaviour
 				_playerCarEngine = GameObject.FindWithTag ("Player").GetComponent<PlayerCar_Engine> ();
 				return;
 			} catch(Exception e) {
-				
+				return;
 			}
 		}
 		
@@ -246,13 +247,13 @@ public class HUD : MonoBehaviour
 				return;
 			}	
 		}
-		catch(Exception e) { }
+		catch(Exception e) { return; }
 		
 		if(PlayerPrefs.HasKey(CWConstants.gameMode))
 		{
-			if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.timeTrail )
+			if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.timeTrail && PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.turnbased )
 			{
-			// Needs at least one label in listOfLabel, which only DolapBoxPosition adds.
+			// The lap counter label, which DolapBoxPosition adds outside time trial and turn-based.
 			listOfLabel [0].SetLabelText ("Lap - " + _playerCarEngine.GetPlayerCurrentLap () + " / " + Options._instance.noOfLap);
 
 			}

@@ -14,8 +14,8 @@ public class HUDCameraController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		// Update keeps running on this component, so the camera toggles back on once the
-		// after-race GUI goes away.
+		// Hiding deactivates this object, which stops Update too; the after-race GUI stays until a
+		// scene load replaces both.
 		if(GameObject.FindWithTag("AfterRaceGUI"))
 		{
 			DisableHUDCamera();

@@ -1050,6 +1050,7 @@ public class MainMenu_GUI : MonoBehaviour
         if (GUILayout.Button("Controls", new GUILayoutOption[0]))
         {
             audio.PlayOneShot(click);
+            idx = 0;
             menuWindowIndex = (int)SCREENS.CONTROLS;
         }
         GUILayout.FlexibleSpace();
@@ -1068,6 +1069,7 @@ public class MainMenu_GUI : MonoBehaviour
         if (GUILayout.Button("Game Tips", new GUILayoutOption[0]))
         {
             audio.PlayOneShot(click);
+            idx = 0;
             menuWindowIndex = (int)SCREENS.GAMETIPS;
         }
         // The music button uses the on/off skin pair, like the graphics toggles. Its stored value

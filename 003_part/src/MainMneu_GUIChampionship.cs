@@ -101,6 +101,7 @@ public class MainMneu_GUIChampionship : MonoBehaviour
 		isLockedLevel = new bool[CWConstants.levelNames.Length];
 		
 		RootObjectFor3D = GameObject.FindWithTag("MenuItem");
+		unityAdsTest = (UnityAdsTest)FindObjectOfType(typeof(UnityAdsTest));
 		InitializeBoolArray();
 	}
 	

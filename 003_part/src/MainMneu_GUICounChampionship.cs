@@ -91,6 +91,7 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 		// expected to be the same length.
 		isLockedLevel = new bool[CWConstants.levelNames.Length];
 		RootObjectFor3D = GameObject.FindWithTag("MenuItem");
+		unityAdsTest = (UnityAdsTest)FindObjectOfType(typeof(UnityAdsTest));
 		InitializeBoolArray();
 	}
 	void OnEnable()
@@ -501,7 +502,7 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 			else
 			{
 				Debug.Log("MainMenu;");
-				this.gameObject.GetComponent<MainMneu_GUI2>().enabled = false;
+				this.gameObject.GetComponent<MainMneu_GUICounChampionship>().enabled = false;
 				this.gameObject.GetComponent<MainMenu_GUI>().enabled = true;
 
 			}
@@ -573,7 +574,8 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 			if(GUILayout.Button("WATCH VIDEO TO UNLOCK"))
 			{
 				audio.PlayOneShot(click);
-				applifierImpactTest.ShowVideo(_idx,"Level");
+				// The video's reward is read back from the same Unity Ads slot below.
+				unityAdsTest.EnableMontizationScreen(_idx,"Level");
 			}
 			
 			if(unityAdsTest)

@@ -166,7 +166,9 @@ public class PlayerCar_Engine : MonoBehaviour
             TargetsLocalization = GameObject.FindWithTag( "LapLine" );
             Targets = TargetsLocalization.GetComponent<AITargets>().GetTargets();
 
-            joystickController = GameObject.FindWithTag("JoystickController").GetComponent<NVIDIAShieldController>();
+            // The gamepad controller is optional, as in Start.
+            if (GameObject.FindWithTag("JoystickController"))
+                joystickController = GameObject.FindWithTag("JoystickController").GetComponent<NVIDIAShieldController>();
             
             waypointManager = gameObject.GetComponentInChildren<WayPointsManager>();
             /// waypoints distance per trigger = waypoint count / number of triggers per lap
@@ -332,7 +334,9 @@ public class PlayerCar_Engine : MonoBehaviour
                 startTime = Time.time;
             }
             gameObject.GetComponentInChildren<RacerDetails>().UpdateLapTime(Time.time - startTime, currentLap);
-            rigidbody.isKinematic = false;
+            // Another player's car (tagged AI in Start) stays kinematic, moved by its owner's stream.
+            if (gameObject.tag != "AI")
+                rigidbody.isKinematic = false;
 
             // Gives 1 at the waypoint and 0 at one full spacing away; it goes negative when
             // farther than that.

@@ -25,7 +25,7 @@ public class PointScanner : MonoBehaviour
         preTrackpath = 0;
         // The coroutine is started by its string name, because StopCoroutine("MoveBottomSide") can
         // only stop coroutines started that way.
-        StartCoroutine("MoveBottomSide", 0.1f);
+        StartCoroutine("MoveBottomSide");
     }
 
     public void SetCoinPlacement(COINPLACEMENTPATH _path)

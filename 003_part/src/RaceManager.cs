@@ -149,11 +149,12 @@ public class RaceManager : MonoBehaviour
     IEnumerator SetPlayer()
     {
         // The callback overwrites PlayerPrefab with the live racer, so GetPlayer afterwards
-        // returns the spawned object.
+        // returns the spawned object; with no racer made, the prefab kept here is cloned.
+        GameObject prefab = PlayerPrefab;
         yield return StartCoroutine(GetPlayerPrefab((GameObject value) => PlayerPrefab = value));
         if (PlayerPrefab == null)
         {
-            PlayerPrefab = (GameObject)Instantiate(PlayerPrefab);
+            PlayerPrefab = (GameObject)Instantiate(prefab);
             Debug.Log("Player Prefab is NULL");
         }
         // Each loop applies the part whose index equals the saved choice. A saved index out of
@@ -194,16 +195,16 @@ public class RaceManager : MonoBehaviour
             AIArray[index - 1] = (GameObject)(Instantiate(AIPrefab));
         }
 
-        // Racer k uses shuffled entry k, and entry 0 is never used. Each list therefore needs at
-        // least _SpawnPos.Length-1 entries, or indexing throws ArgumentOutOfRangeException.
+        // Racer k uses shuffled entry k - 1, so each list needs at least _SpawnPos.Length-2
+        // entries, one for each computer racer.
         for (int index = 1; index < _SpawnPos.Length - 1; index++)
         {
-            int chNum = chariotRandomNumbers[index];
+            int chNum = chariotRandomNumbers[index - 1];
             AIArray[index - 1].GetComponentInChildren<RacerController>().SetChariot(AIChariots[chNum]);
-            chNum = charioteerRandomNumbers[index];
+            chNum = charioteerRandomNumbers[index - 1];
             AIArray[index - 1].GetComponentInChildren<RacerController>().SetCharioteer(Charioteers[chNum]);
             AIArray[index - 1].GetComponentInChildren<RacerDetails>().SetRacerName(menuObjectsManager.GetObjectName(chNum, Menu_Objects_Manager.OBJECTTYPE.CHARIOTEERS));
-            chNum = horseRandomNumbers[index];
+            chNum = horseRandomNumbers[index - 1];
             AIArray[index - 1].GetComponentInChildren<RacerController>().SetHorse(Horses[chNum]);
             AIArray[index - 1].GetComponentInChildren<RacerController>().CreateRacer(_SpawnPos[index].position, _SpawnPos[index].rotation);
         }

@@ -165,7 +165,7 @@ public class RacerDetails : MonoBehaviour {
 
 	public string GetTrackColliderName()
 	{
-		return isAI? aiCarEngine.GetTrackName():playerCarEngine.GetTrackName();
+		return isAI && aiCarEngine? aiCarEngine.GetTrackName():playerCarEngine.GetTrackName();
 	}
 
 	public int GetWaypointsCount()

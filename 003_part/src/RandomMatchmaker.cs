@@ -57,15 +57,15 @@ public class RandomMatchmaker : MonoBehaviour
         // offset. Any other track keeps the identity rotation passed to Instantiate.
         if (_TrackPrefab == 5)
         {
-            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localRotation.x, spawnPoints[_SPIndex].transform.localRotation.y - 90, spawnPoints[_SPIndex].transform.localRotation.z);
+            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y - 90, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
         if (_TrackPrefab == 3)
         {
-            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localRotation.x, spawnPoints[_SPIndex].transform.localRotation.y - 40, spawnPoints[_SPIndex].transform.localRotation.z);
+            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y - 40, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
         if (_TrackPrefab == 4)
         {
-            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localRotation.x, spawnPoints[_SPIndex].transform.localRotation.y, spawnPoints[_SPIndex].transform.localRotation.z);
+            instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
     }
 

@@ -25,6 +25,12 @@ public class TurboBar : MonoBehaviour
 	}
 
 
+    // The event is static, so the handler goes with this bar.
+    void OnDestroy()
+    {
+        TurboColliderDetector.GetTurboCoinCountEvent -= TurboCoinCountEvent;
+    }
+
     void TurboCoinCountEvent(int _countOfCoin)
     {
         Debug.Log(" TurboCoinCountEvent triggered =  "+_countOfCoin);

@@ -96,9 +96,9 @@ public class UnityAdsTest : MonoBehaviour
 	{
 		Logmanager.AddToLog("ADS: VIDEO COMPLETE : " + rewardItemKey + " - " + skipped);
 		unityadsLog = "UNITYADS: VIDEO COMPLETE : " + rewardItemKey + " - " + skipped;
-		UpdateRewardList(rewardKey);
+		UpdateRewardList(rewardItemKey);
 		
-		Logmanager.AddToLog("Reward Key " + rewardKey);
+		Logmanager.AddToLog("Reward Key " + rewardItemKey);
 		UnityAdsVideoCompleted (rewardKeyIndex, rewardType);
 		Logmanager.AddToLog("rewardType " + rewardType +"rewardKeyIndex"+rewardKeyIndex );
 		DisableApplifier();
@@ -168,7 +168,7 @@ public class UnityAdsTest : MonoBehaviour
 	{
 		if(isVideoFetchFailed)
 		{
-			return isVideoFetchFailed;
+			return false;
 		}
 		
 		return _campaignsAvailable;

@@ -13,10 +13,15 @@ public class collectGarbage : MonoBehaviour {
 		{
 			tick = 10;
 		}
-		CancelInvoke("collect");
+		CancelInvoke("collectNow");
 		// Runs collect every tick seconds, the first time after tick seconds; a tick of 0 becomes
-		// 10.
-		InvokeRepeating("collect",tick,tick);
+		// 10. Invoke calls an instance method by name, so it goes through collectNow.
+		InvokeRepeating("collectNow",tick,tick);
+	}
+	
+	void collectNow ()
+	{
+		collect();
 	}
 	
 	public static void collect () 

@@ -77,8 +77,8 @@ public class buttonBehaviour : MonoBehaviour {
 			if(nTouchCount > 0){
 
 				// Stops at the first touch whose ray hits this button, so a second finger on
-				// another spot cannot release it.
-				for(int t=0; t<nTouchCount; t++){
+				// another spot cannot release it. A hidden button takes no touch.
+				for(int t=0; t<nTouchCount && bVisible; t++){
 
 					Vector2 touchPos = Input.touches[t].position;
 					touch3dPos.x = touchPos.x;
@@ -189,8 +189,10 @@ public class buttonBehaviour : MonoBehaviour {
 
 
 		// Runs after the click checks, so hover and focus textures override the default set above,
-		// and the pressed texture below overrides both.
-		processRay();
+		// and the pressed texture below overrides both. Touches were already processed above.
+		if(bTouchButton == false){
+			processRay();
+		}
 
 
 		// if pressed, show it
@@ -279,6 +281,9 @@ public class buttonBehaviour : MonoBehaviour {
 			if(bTouchButton){
 				Invoke(OnTouchRelease , 0.01f);
 			}
+			
+			// hide tooltip
+			bShowTooltip = false;
 			
 			// make this button back
 			reset();

@@ -49,6 +49,7 @@ namespace UnityEngine
             return Engine.SceneObjects().SelectMany(g => g.components).Where(c => type.IsInstanceOfType(c)).ToArray<Object>();
         }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

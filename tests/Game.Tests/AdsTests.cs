@@ -99,13 +99,14 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AFailedUnityAdsFetchIsReported()
+        public void AFailedUnityAdsFetchIsReportedAndOffersNoCampaign()
         {
             Start();
             UnityAds.failNextFetch = true;
-            new GameObject("UnityAds").AddComponent<UnityAdsTest>();
+            var ads = new GameObject("UnityAds").AddComponent<UnityAdsTest>();
             Engine.Frame();
             Assert.Contains("ADS: CAMPAIGNS FETCH FAILED!", Debug.log);
+            Assert.False(ads.GetisCampaignAvailable());
         }
 
         [Fact]

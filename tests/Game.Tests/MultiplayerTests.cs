@@ -73,7 +73,7 @@ namespace Game.Tests
             Assert.Equal("Multiplayer_Player0(Clone)", Car.name);
             var slot = GameObject.Find("Slot1").transform;
             Assert.Equal(slot.position, Car.transform.position);
-            Assert.Equal(Quaternion.Euler(slot.localRotation.x, slot.localRotation.y - 40, slot.localRotation.z), Car.transform.localRotation);
+            Assert.Equal(Quaternion.Euler(slot.localEulerAngles.x, slot.localEulerAngles.y - 40, slot.localEulerAngles.z), Car.transform.localRotation);
             Do("frames 1");
             Assert.Equal("Alice", Car.GetComponent<RacerDetails>().GetRacerName());
             Assert.Same(Camera.main, Car.GetComponentInChildren<Camera>());
@@ -135,6 +135,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void WithTheMusicOffTheOnlineResultsPlayNone()
+        {
+            foreach (var mode in new[] { "click Real Time", "click Turn Based" })
+            {
+                OpenMultiplayer();
+                PlayerPrefs.SetInt(CWConstants.isMusicTurnedOff, 1);
+                Do(mode);
+                if (mode == "click Real Time") Do("click CREATE GAME", "click Create Game");
+                Do("click SELECT", "click SELECT");
+                Options._instance.noOfLap = 0;
+                Host.RunUntil(() => Shows("Result"), 400);
+                Do("frames 2");
+                Assert.False(GameObject.FindWithTag(CWConstants.afterRaceGUITag).audio.isPlaying);
+            }
+        }
+
+        [Fact]
         public void ThePlayerCountIsRaisedFromZeroAndLettersCreateNoRoom()
         {
             OpenMultiplayer();
@@ -189,6 +206,24 @@ namespace Game.Tests
             Assert.NotEqual(Car.transform.position, other.transform.position);
             Do("frames 3");
             Assert.Equal(Car.transform.position, other.transform.position);
+
+            // Two places that reach it in one frame keep it where a place can be.
+            foreach (float step in new[] { 1f, 2f })
+            {
+                var place = new PhotonStream(true);
+                Vector3 position = Car.transform.position + Vector3.forward * step;
+                Quaternion rotation = Quaternion.identity;
+                place.Serialize(ref position);
+                place.Serialize(ref rotation);
+                other.GetComponent<CubeExtra>().OnPhotonSerializeView(place.ToReading(), null);
+            }
+            Do("frames 1");
+            Assert.True(float.IsFinite(other.transform.position.x) && float.IsFinite(other.transform.position.z));
+
+            // Once the race starts, its body stays with the stream.
+            Host.RunUntil(() => Options._instance.Counter == "", 400);
+            Do("frames 2");
+            Assert.True(other.rigidbody.isKinematic);
         }
 
         [Fact]

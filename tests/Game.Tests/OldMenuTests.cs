@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Player;
 using UnityEngine;
 using Xunit;
 
@@ -67,6 +68,35 @@ namespace Game.Tests
             Press("Gaul1");
             Assert.Equal(3, ChampionshipHUD_GUI.level);
             Assert.Equal("Gaul2", levels.gaul.texture.name);
+        }
+
+        [Fact]
+        public void TheOtherChampionshipMenuUnlocksByUnityAdsVideosAndGoesBackToTheMainMenu()
+        {
+            Start();
+            socialManager.unityAdsapplifier = true;
+            CWConstants.gameMode = CWConstants.timeTrail;
+            new GameObject("UnityAds").AddComponent<UnityAdsTest>();
+            // It goes on the main menu's object, beside MainMenu_GUI, which it hands back to.
+            var main = GameObject.FindWithTag(CWConstants.mainMenuTag).GetComponent<MainMenu_GUI>();
+            main.enabled = false;
+            var menu = main.gameObject.AddComponent<MainMneu_GUICounChampionship>();
+            menu.customSkin = main.customSkin;
+            menu.click = main.click;
+            menu.LevelImages = CWConstants.levelNames.Select(Tex).ToArray();
+            Engine.Frame();
+
+            // A locked time trial track and then a locked charioteer are each opened by a video.
+            Do("click ForwardArrow", "click WATCH VIDEO TO UNLOCK");
+            Assert.Equal(1, UnityAds.videosShown);
+            Assert.True(Shows("SELECT"));
+            Do("click NEXT", "click NEXT", "click NEXT", "click ForwardArrow", "click WATCH VIDEO TO UNLOCK");
+            Assert.Equal(2, UnityAds.videosShown);
+            Assert.True(Shows("SELECT"));
+
+            Do("click Back", "click Back", "click Back", "click Back");
+            Assert.False(menu.enabled);
+            Assert.True(Shows("MAIN MENU"));
         }
 
         [Fact]

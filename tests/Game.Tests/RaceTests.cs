@@ -47,6 +47,8 @@ namespace Game.Tests
             }, 400);
             Assert.Equal(new[] { "4", "3", "2", "1", "0", "Go!", "" }, counts);
             Assert.Equal(spawns[2].position, Car.transform.position);
+            // Each computer racer steers toward the side its waypoint lies on.
+            Assert.All(Computers, c => Assert.Equal(System.Math.Sign(c.transform.InverseTransformPoint(c.Targets[c.TargetNumber].position).x), System.Math.Sign(c.SteerValue)));
 
             Do("drive 90");
             Assert.True(Ahead(Car.transform, spawns[2].position) > 10);
@@ -230,6 +232,68 @@ namespace Game.Tests
             }
             Assert.True(Ahead(blocked.transform, blocked.Targets[blocked.Targets.Length - 1].position) < 0);
             Assert.Equal(0, blocked.currentLap);
+        }
+
+        [Fact]
+        public void TheRacersAreMadeWithNoSavedModeAndFromAsManyPartsAsRacers()
+        {
+            Start();
+            CWConstants.gameMode = CWConstants.startChampionship;
+            LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.HELVETIA_DAY;
+            GameObject.FindWithTag(CWConstants.levelLoadingManagerTag).SendMessage("LoadNextLevel", (int)CWConstants.SCENE_ENUM.HELVETIA_DAY);
+            Host.Settle();
+            Assert.False(PlayerPrefs.HasKey(CWConstants.gameMode));
+            Assert.NotNull(GameObject.FindWithTag(CWConstants.PlayerTag).GetComponent<RacerDetails>().GetRacerName());
+
+            // A race manager with three of each part for its three racers.
+            Race();
+            var manager = ((GameObject)Object.Instantiate(GameObject.FindWithTag(CWConstants.raceManager))).GetComponent<RaceManager>();
+            manager.AIChariots = manager.AIChariots.Take(3).ToArray();
+            manager.Horses = manager.Horses.Take(3).ToArray();
+            manager.Charioteers = manager.Charioteers.Take(3).ToArray();
+            Engine.Frame();
+            Assert.All(manager.GetAI(), ai => Assert.NotNull(ai.GetComponent<RacerDetails>().GetRacerName()));
+        }
+
+        [Fact]
+        public void TheCarSpawnerPutsEachCarOnADifferentSpawnPoint()
+        {
+            Start();
+            var points = Enumerable.Range(0, 3).Select(i => new GameObject("SpawnPosition" + i).transform).ToArray();
+            for (int i = 0; i < points.Length; i++) points[i].position = new Vector3(10 * i, 0, 0);
+            for (int run = 0; run < 10; run++)
+            {
+                var cars = Enumerable.Range(0, 4).Select(i => new GameObject("Car" + i)).ToArray();
+                var spawner = new GameObject("CarSpawner").AddComponent<CarSpawner>();
+                spawner.cars = cars;
+                spawner.SpawnPositions = points;
+                spawner.carsCount = 3;
+                spawner.carsGenerated = new List<int>();
+                Engine.Frame();
+                Assert.Equal(points.Select(p => p.position), cars.Take(3).Select(c => c.transform.position).OrderBy(p => p.x));
+            }
+        }
+
+        [Fact]
+        public void AnOlderTouchButtonTakesNoTouchWhileHidden()
+        {
+            Race();
+            var hud = GameObject.Find("HUDCamera");
+            var g = new GameObject("OldButton");
+            g.transform.position = hud.transform.position + new Vector3(0, 0, 10);
+            g.AddComponent<Renderer>();
+            g.AddComponent<BoxCollider>().size = new Vector3(2, 2, 0.5f);
+            var button = g.AddComponent<buttonBehaviour>();
+            button.GUICamera = hud.GetComponent<Camera>();
+            button.bTouchButton = true;
+            button.OnClick = button.OnHover = button.OnLostFocus = button.OnTouchRelease = "";
+            // A touch-down would show it.
+            button.OnTouchDown = "Show";
+            Engine.Frame();
+            Vector3 p = button.GUICamera.WorldToScreenPoint(g.transform.position);
+            Input.touchList.Add(new Touch { position = new Vector2(p.x, p.y) });
+            Engine.Frames(3);
+            Assert.False(button.bVisible);
         }
 
         [Fact]

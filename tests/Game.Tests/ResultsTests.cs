@@ -197,6 +197,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheResultMusicPlaysOnlyWithTheMusicOn()
+        {
+            Start();
+            Race(CWConstants.SCENE_ENUM.HELVETIA_DAY, CWConstants.startChampionship, 1);
+            FinishHere();
+            Assert.True(GameObject.FindWithTag(CWConstants.afterRaceGUITag).audio.isPlaying);
+
+            PlayerPrefs.SetInt(CWConstants.isMusicTurnedOff, 1);
+            foreach (var mode in new[] { CWConstants.startChampionship, CWConstants.timeTrail })
+            {
+                Race(CWConstants.SCENE_ENUM.HELVETIA_DAY, mode, 1);
+                FinishHere();
+                Assert.False(GameObject.FindWithTag(CWConstants.afterRaceGUITag).audio.isPlaying);
+            }
+        }
+
+        [Fact]
         public void TheNextTrackAfterTheLastWrapsToTheFirstAndTheLastWinOpensNoneBeyond()
         {
             Start();

@@ -1,3 +1,4 @@
+using Player;
 using UnityEngine;
 using Xunit;
 
@@ -39,6 +40,14 @@ namespace Game.Tests
             Assert.False(Shows("NEXT"));
             Do("click Back To Settings", "click Game Tips");
             Assert.True(GUI.screen.Exists(d => d.image == "GameTips1"));
+
+            // Left by the device's back key from its last picture, the tips open the controls at their first.
+            Do("click NEXT", "click NEXT", "click NEXT");
+            Input.SetKey(KeyCode.Escape, true);
+            Host.RunUntil(() => Shows("SETTINGS"), 10);
+            Input.SetKey(KeyCode.Escape, false);
+            Do("click Controls");
+            Assert.True(GUI.screen.Exists(d => d.image == "Controls1"));
         }
     }
 }
