@@ -275,7 +275,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AnOlderTouchButtonTakesNoTouchWhileHidden()
+        public void AnOlderTouchButtonTakesNoTouchWhileHiddenAndDropsItsTooltipOffIt()
         {
             Race();
             var hud = GameObject.Find("HUDCamera");
@@ -294,6 +294,18 @@ namespace Game.Tests
             Input.touchList.Add(new Touch { position = new Vector2(p.x, p.y) });
             Engine.Frames(3);
             Assert.False(button.bVisible);
+
+            // Shown and under the mouse it draws its tooltip, which goes once the mouse is over nothing.
+            Input.touchList.Clear();
+            button.bTouchButton = false;
+            button.toolTipTexture = new Texture2D(32, 32) { name = "Tooltip" };
+            button.Show();
+            Input.mousePosition = p;
+            Engine.Frames(2);
+            Assert.Contains(GUI.screen, d => d.image == "Tooltip");
+            Input.mousePosition = button.GUICamera.WorldToScreenPoint(g.transform.position + Vector3.up * 3);
+            Engine.Frames(2);
+            Assert.DoesNotContain(GUI.screen, d => d.image == "Tooltip");
         }
 
         [Fact]
