@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Player;
 using UnityEngine;
 using Xunit;
 
