@@ -51,22 +51,19 @@ public class RacerController : Photon.MonoBehaviour
     }
 
     /// <summary>
-    /// This RPC runs on every client that receives it, but only the owner instantiates the chariot.
+    /// This RPC runs on every client that receives it, and each one instantiates the chariot.
     /// It gives the chariot the preallocated view ID and parents it under this racer.
     /// </summary>
     [RPC]
     void SpawnOnNetwork(Vector3 pos, Quaternion rot, int id1)
     {
 
-        if (photonView.isMine)
-        {
-            Debug.Log("spawnOnNetwork ");
-            GameObject shot = Instantiate(chariotClone, pos, rot) as GameObject;
+        Debug.Log("spawnOnNetwork ");
+        GameObject shot = Instantiate(chariotClone, pos, rot) as GameObject;
 
-            shot.GetPhotonView().viewID = id1;
-            shot.transform.parent = gameObject.transform;
-            Debug.Log(" Finished spawnOnNetwork ");
-        }
+        shot.GetPhotonView().viewID = id1;
+        shot.transform.parent = gameObject.transform;
+        Debug.Log(" Finished spawnOnNetwork ");
     }
 
     public void CreateRacer(Vector3 _pos, Quaternion _rotation)

@@ -303,7 +303,7 @@ public class NVIDIAShieldController : MonoBehaviour
 
     void ResumeGame()
     {
-        Time.timeScale = 0.0f;
+        Time.timeScale = 1.0f;
     }
 
     /// <summary>

@@ -31,7 +31,7 @@ namespace UnityEngine
         {
             allObjects.Clear(); destroyQueue.Clear(); pending.Clear(); scenes.Clear(); resources.Clear();
             nextScene = null; loadedScene = -1; asyncLoad = null; building = 0; assetMode = false;
-            Time.Reset(); Input.Reset(); GUI.Reset(); Debug.log.Clear(); Application.requests.Clear(); iPhoneUtils.played.Clear(); Application.platform = RuntimePlatform.Android;
+            Time.Reset(); Input.Reset(); GUI.Reset(); Debug.log.Clear(); Application.requests.Clear(); iPhoneUtils.played.Clear(); Resources.unloads = 0; Application.platform = RuntimePlatform.Android;
             PlayerPrefs.Load();
         }
 

@@ -194,7 +194,9 @@ namespace UnityEngine
     {
         public static Object Load(string path) { return Engine.Resource(path); }
         public static T Load<T>(string path) where T : Object { return Engine.Resource(path) as T; }
-        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
+        /// <summary>How many times the game asked to unload its unused assets.</summary>
+        public static int unloads;
+        public static AsyncOperation UnloadUnusedAssets() { unloads++; return new AsyncOperation(); }
     }
 
     public static class Gizmos

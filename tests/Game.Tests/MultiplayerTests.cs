@@ -224,6 +224,13 @@ namespace Game.Tests
             Host.RunUntil(() => Options._instance.Counter == "", 400);
             Do("frames 2");
             Assert.True(other.rigidbody.isKinematic);
+
+            // Its owner's buffered spawn makes the chariot on this client too, with the owner's view.
+            var chariot = new GameObject("NetworkChariot");
+            chariot.AddComponent<PhotonView>();
+            other.GetComponent<RacerController>().SetChariot(chariot);
+            other.GetPhotonView().RPC("SpawnOnNetwork", PhotonTargets.AllBuffered, other.transform.position, other.transform.rotation, 77);
+            Assert.Equal(77, other.transform.Find("NetworkChariot(Clone)").GetComponent<PhotonView>().viewID);
         }
 
         [Fact]

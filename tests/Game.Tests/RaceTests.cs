@@ -197,6 +197,15 @@ namespace Game.Tests
             icon.AddComponent<BoxCollider>();
             icon.transform.position = Computers[1].transform.TransformPoint(new Vector3(0, 1, 4));
 
+            // Of two things in a sensor, one leaves: the sensor still sees the other.
+            var stones = new[] { new GameObject("StoneA"), new GameObject("StoneB") };
+            foreach (var s in stones) { s.AddComponent<BoxCollider>(); s.transform.position = icon.transform.position; }
+            Engine.Frames(2);
+            stones[0].transform.position += Vector3.up * 50;
+            Engine.Frames(2);
+            Assert.Equal("object detected", Computers[1].AIDetectOBJ.GetComponent<AIDetect>().FSInfo);
+            stones[1].transform.position += Vector3.up * 50;
+
             // Blocked at the start, it backs off; the icon stops no one.
             Go();
             Engine.Frames(5);

@@ -15,6 +15,9 @@ namespace Game.Tests
             Assert.Single(iPhoneUtils.played);
             Assert.True(GameObject.FindWithTag("LevelLoader"));
             Assert.True(GameObject.FindWithTag("SocialManager"));
+            // Every ten seconds the kept collector frees memory and unloads unused assets.
+            Do("frames 300");
+            Assert.True(Resources.unloads > 0);
         }
 
         [Fact]
