@@ -123,6 +123,10 @@ namespace Game.Tests
             Press("Controls1");
             Press("Controls2");
             Assert.Equal("Controls1", settings.controls.texture.name);
+            // Its back button asks for the scene that its Escape key asks for.
+            Debug.log.Clear();
+            Press("SettingsBack");
+            Assert.Contains(Debug.log, l => l.Contains("Level 'MainMenu'"));
         }
     }
 }
