@@ -199,7 +199,7 @@ public class AICar_Engine : MonoBehaviour
                 AICTC.PointNumber = TargetNumber - 1;
             }
 
-            // Reaching the second-to-last waypoint or beyond on the right way counts as a finished lap.
+            // Reaching the last waypoint on the right way counts as a finished lap.
             if (!waypointManager.isWrongway && TargetNumber >= Targets.Length - 1)
             {
                 TargetNumber = 0;
