@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>
-    /// The older texture-button menus of 001_part: no scene of this build holds them, so each test
+    /// The older texture-button menus (*HUD_GUI): no scene of this build holds them, so each test
     /// puts one on an object in the running game and presses its buttons by their image names.
     /// </summary>
     public class OldMenuTests : GameTest
