@@ -11,14 +11,14 @@ public class ActivateSider : UnityEngine.MonoBehaviour
         // frame.
         if (this.left)
         {
-            ((UnityEngine.Component)this).BroadcastMessage("LookSide", 1);
+            this.BroadcastMessage("LookSide", 1);
             this.left = false;
         }
         else
         {
             if (this.right)
             {
-                ((UnityEngine.Component)this).BroadcastMessage("LookSide", 2);
+                this.BroadcastMessage("LookSide", 2);
                 this.right = false;
             }
         }

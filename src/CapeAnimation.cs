@@ -10,11 +10,11 @@ public class CapeAnimation : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
-        ((UnityEngine.Component)this).animation.wrapMode = UnityEngine.WrapMode.Default;
-        ((UnityEngine.Component)this).animation["Twist1"].layer = 1;
-        ((UnityEngine.Component)this).animation["Twist2"].layer = 1;
-        ((UnityEngine.Component)this).animation["Twist1"].wrapMode = UnityEngine.WrapMode.Clamp;
-        ((UnityEngine.Component)this).animation["Twist2"].wrapMode = UnityEngine.WrapMode.Clamp;
+        this.animation.wrapMode = UnityEngine.WrapMode.Default;
+        this.animation["Twist1"].layer = 1;
+        this.animation["Twist2"].layer = 1;
+        this.animation["Twist1"].wrapMode = UnityEngine.WrapMode.Clamp;
+        this.animation["Twist2"].wrapMode = UnityEngine.WrapMode.Clamp;
     }
     /// <summary>
     /// Blend raises the clip's weight. The wait lets a caller that yields on this coroutine resume
@@ -22,13 +22,13 @@ public class CapeAnimation : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator Animation_Twist1()
     {
-        ((UnityEngine.Component)this).animation.Blend("Twist1");
-        yield return (UnityEngine.YieldInstruction)new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).animation["Twist1"].clip.length);
+        this.animation.Blend("Twist1");
+        yield return new UnityEngine.WaitForSeconds(this.animation["Twist1"].clip.length);
     }
     public virtual System.Collections.IEnumerator Animation_Twist2()
     {
-        ((UnityEngine.Component)this).animation.Blend("Twist2");
-        yield return (UnityEngine.YieldInstruction)new UnityEngine.WaitForSeconds(((UnityEngine.Component)this).animation["Twist2"].clip.length);
+        this.animation.Blend("Twist2");
+        yield return new UnityEngine.WaitForSeconds(this.animation["Twist2"].clip.length);
     }
     public virtual void Main()
     {

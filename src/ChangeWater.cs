@@ -11,7 +11,7 @@ public class ChangeWater : UnityEngine.MonoBehaviour
         // waters needs at least one entry.
         if (UnityEngine.Input.anyKeyDown)
         {
-            if (this.currentIndex < ((System.Array)this.waters).Length - 1)
+            if (this.currentIndex < this.waters.Length - 1)
             {
                 this.currentIndex++;
             }
@@ -19,10 +19,9 @@ public class ChangeWater : UnityEngine.MonoBehaviour
             {
                 this.currentIndex = 0;
             }
-            for (int i = 0; (int)i < ((System.Array)this.waters).Length; i++)
+            for (int i = 0; i < this.waters.Length; i++)
             {
-                UnityEngine.GameObject go = this.waters[i];
-                go.SetActiveRecursively(false);
+                this.waters[i].SetActiveRecursively(false);
             }
             this.waters[this.currentIndex].SetActiveRecursively(true);
         }

@@ -41,10 +41,10 @@ public class SelectLevelHUD_GUI : UnityEngine.MonoBehaviour
         // Hover areas differ from the drawn button rects: they sit 35 unscaled pixels lower and
         // are a quarter of the drawn height. Drawn size is texture size / (1.875 * screenMod), so
         // a 375-pixel texture at width 1024 is 200 pixels wide.
-        this.greeceRect = new UnityEngine.Rect(topLeft.offset.x + this.greece.offset.x / this.screenMod, topLeft.offset.y + this.greece.offset.y / this.screenMod + 35, this.greece.texture.width / (1.875f * this.screenMod), this.greece.texture.height / (1.875f * this.screenMod * (float)4));
-        this.carthageRect = new UnityEngine.Rect(topLeft.offset.x + this.carthage.offset.x / this.screenMod, topLeft.offset.y + this.carthage.offset.y / this.screenMod + 35, this.carthage.texture.width / (1.875f * this.screenMod), this.carthage.texture.height / (1.875f * this.screenMod * (float)4));
-        this.gaulRect = new UnityEngine.Rect(topLeft.offset.x + this.gaul.offset.x / this.screenMod, topLeft.offset.y + this.gaul.offset.y / this.screenMod + 35, this.gaul.texture.width / (1.875f * this.screenMod), this.gaul.texture.height / (1.875f * this.screenMod * (float)4));
-        this.egyptRect = new UnityEngine.Rect(topLeft.offset.x + this.egypt.offset.x / this.screenMod, topLeft.offset.y + this.egypt.offset.y / this.screenMod + 35, this.egypt.texture.width / (1.875f * this.screenMod), this.egypt.texture.height / (1.875f * this.screenMod * (float)4));
+        this.greeceRect = new UnityEngine.Rect(topLeft.offset.x + this.greece.offset.x / this.screenMod, topLeft.offset.y + this.greece.offset.y / this.screenMod + 35, this.greece.texture.width / (1.875f * this.screenMod), this.greece.texture.height / (1.875f * this.screenMod * 4));
+        this.carthageRect = new UnityEngine.Rect(topLeft.offset.x + this.carthage.offset.x / this.screenMod, topLeft.offset.y + this.carthage.offset.y / this.screenMod + 35, this.carthage.texture.width / (1.875f * this.screenMod), this.carthage.texture.height / (1.875f * this.screenMod * 4));
+        this.gaulRect = new UnityEngine.Rect(topLeft.offset.x + this.gaul.offset.x / this.screenMod, topLeft.offset.y + this.gaul.offset.y / this.screenMod + 35, this.gaul.texture.width / (1.875f * this.screenMod), this.gaul.texture.height / (1.875f * this.screenMod * 4));
+        this.egyptRect = new UnityEngine.Rect(topLeft.offset.x + this.egypt.offset.x / this.screenMod, topLeft.offset.y + this.egypt.offset.y / this.screenMod + 35, this.egypt.texture.width / (1.875f * this.screenMod), this.egypt.texture.height / (1.875f * this.screenMod * 4));
         // Every branch tests !inside, so at most one over sound plays until inside is cleared,
         // even when moving straight onto another button.
         if (this.greeceRect.Contains(this.mousePos) && !this.inside)
@@ -97,7 +97,7 @@ public class SelectLevelHUD_GUI : UnityEngine.MonoBehaviour
     {
         // Only the background is optional. menuBox, downBar and the level switches need textures
         // assigned because their sizes are read directly.
-        if ((UnityEngine.Object)(this.background.texture))
+        if (this.background.texture)
         {
             UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.background.offset.x, this.background.offset.y, UnityEngine.Screen.width, UnityEngine.Screen.height), this.background.texture, UnityEngine.ScaleMode.StretchToFill, true);
         }

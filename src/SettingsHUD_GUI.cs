@@ -46,10 +46,10 @@ public class SettingsHUD_GUI : UnityEngine.MonoBehaviour
         this.mousePos = new UnityEngine.Vector2(UnityEngine.Input.mousePosition.x, UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y);
         // Hover strips sit 35 unscaled pixels below each drawn button and cover a quarter of its
         // height, so the sound fires over only part of the button.
-        this.controlsRect = new UnityEngine.Rect(topLeft.offset.x + this.controls.offset.x / this.screenMod, topLeft.offset.y + this.controls.offset.y / this.screenMod + 35, this.controls.texture.width / (1.875f * this.screenMod), this.controls.texture.height / (1.875f * this.screenMod * (float)4));
-        this.selectCameraRect = new UnityEngine.Rect(topLeft.offset.x + this.selectcamera.offset.x / this.screenMod, topLeft.offset.y + this.selectcamera.offset.y / this.screenMod + 35, this.selectcamera.texture.width / (1.875f * this.screenMod), this.selectcamera.texture.height / (1.875f * this.screenMod * (float)4));
-        this.introVideoRect = new UnityEngine.Rect(topLeft.offset.x + this.introvideo.offset.x / this.screenMod, topLeft.offset.y + this.introvideo.offset.y / this.screenMod + 35, this.introvideo.texture.width / (1.875f * this.screenMod), this.introvideo.texture.height / (1.875f * this.screenMod * (float)4));
-        this.mainMenuRect = new UnityEngine.Rect(topLeft.offset.x + this.mainmenuback.offset.x / this.screenMod, topLeft.offset.y + this.mainmenuback.offset.y / this.screenMod + 35, this.mainmenuback.texture.width / (1.875f * this.screenMod), this.mainmenuback.texture.height / (1.875f * this.screenMod * (float)4));
+        this.controlsRect = new UnityEngine.Rect(topLeft.offset.x + this.controls.offset.x / this.screenMod, topLeft.offset.y + this.controls.offset.y / this.screenMod + 35, this.controls.texture.width / (1.875f * this.screenMod), this.controls.texture.height / (1.875f * this.screenMod * 4));
+        this.selectCameraRect = new UnityEngine.Rect(topLeft.offset.x + this.selectcamera.offset.x / this.screenMod, topLeft.offset.y + this.selectcamera.offset.y / this.screenMod + 35, this.selectcamera.texture.width / (1.875f * this.screenMod), this.selectcamera.texture.height / (1.875f * this.screenMod * 4));
+        this.introVideoRect = new UnityEngine.Rect(topLeft.offset.x + this.introvideo.offset.x / this.screenMod, topLeft.offset.y + this.introvideo.offset.y / this.screenMod + 35, this.introvideo.texture.width / (1.875f * this.screenMod), this.introvideo.texture.height / (1.875f * this.screenMod * 4));
+        this.mainMenuRect = new UnityEngine.Rect(topLeft.offset.x + this.mainmenuback.offset.x / this.screenMod, topLeft.offset.y + this.mainmenuback.offset.y / this.screenMod + 35, this.mainmenuback.texture.width / (1.875f * this.screenMod), this.mainmenuback.texture.height / (1.875f * this.screenMod * 4));
         // Each branch requires !inside, so one over sound plays per entry and later matches wait
         // until inside is cleared.
         if (this.controlsRect.Contains(this.mousePos) && !this.inside)
@@ -99,7 +99,7 @@ public class SettingsHUD_GUI : UnityEngine.MonoBehaviour
     {
         // Background is the only texture checked. The boxes and buttons below read their texture
         // sizes directly and need textures assigned.
-        if ((UnityEngine.Object)(this.background.texture))
+        if (this.background.texture)
         {
             UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.background.offset.x, this.background.offset.y, UnityEngine.Screen.width, UnityEngine.Screen.height), this.background.texture, UnityEngine.ScaleMode.StretchToFill, true);
         }

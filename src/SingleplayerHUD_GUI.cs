@@ -43,8 +43,8 @@ public class SingleplayerHUD_GUI : UnityEngine.MonoBehaviour
         this.mousePos = new UnityEngine.Vector2(UnityEngine.Input.mousePosition.x, UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y);
         // Hover strip sits 35 unscaled pixels below the drawn button and covers a quarter of its
         // height.
-        this.championshipRect = new UnityEngine.Rect(center.offset.x + this.championship.offset.x / this.screenMod, center.offset.y + this.championship.offset.y / this.screenMod + 35, this.championship.texture.width / (1.875f * this.screenMod), this.championship.texture.height / (1.875f * this.screenMod * (float)4));
-        this.mainmenubackRect = new UnityEngine.Rect(topLeft.offset.x + this.mainmenuback.offset.x / this.screenMod, topLeft.offset.y + this.mainmenuback.offset.y / this.screenMod + 35, this.mainmenuback.texture.width / (1.875f * this.screenMod), this.mainmenuback.texture.height / (1.875f * this.screenMod * (float)4));
+        this.championshipRect = new UnityEngine.Rect(center.offset.x + this.championship.offset.x / this.screenMod, center.offset.y + this.championship.offset.y / this.screenMod + 35, this.championship.texture.width / (1.875f * this.screenMod), this.championship.texture.height / (1.875f * this.screenMod * 4));
+        this.mainmenubackRect = new UnityEngine.Rect(topLeft.offset.x + this.mainmenuback.offset.x / this.screenMod, topLeft.offset.y + this.mainmenuback.offset.y / this.screenMod + 35, this.mainmenuback.texture.width / (1.875f * this.screenMod), this.mainmenuback.texture.height / (1.875f * this.screenMod * 4));
         // !inside in both branches allows one over sound per entry until the 20-pixel vertical
         // re-arm below.
         if (this.championshipRect.Contains(this.mousePos) && !this.inside)
@@ -72,7 +72,7 @@ public class SingleplayerHUD_GUI : UnityEngine.MonoBehaviour
     }
     public virtual void OnGUI()
     {
-        if ((UnityEngine.Object)(this.background.texture))
+        if (this.background.texture)
         {
             UnityEngine.GUI.DrawTexture(new UnityEngine.Rect(this.background.offset.x, this.background.offset.y, UnityEngine.Screen.width, UnityEngine.Screen.height), this.background.texture, UnityEngine.ScaleMode.StretchToFill, true);
         }

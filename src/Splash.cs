@@ -32,20 +32,20 @@ public class Splash : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual System.Collections.IEnumerator Start()
     {
-        for (int index = 0; (int)index < ((System.Array)this.SplashImages).Length; index++)
+        for (int index = 0; index < this.SplashImages.Length; index++)
         {
             this.MaskTexture = this.SplashImages[index];
-            yield return (UnityEngine.YieldInstruction)this.StartCoroutine(this.FadeOnGUIAlpha(this.fadeTime, Fade.In));
-            yield return (UnityEngine.YieldInstruction)new UnityEngine.WaitForSeconds(2F);
-            yield return (UnityEngine.YieldInstruction)this.StartCoroutine(this.FadeOnGUIAlpha(this.fadeTime, Fade.Out));
+            yield return this.StartCoroutine(this.FadeOnGUIAlpha(this.fadeTime, Fade.In));
+            yield return new UnityEngine.WaitForSeconds(2F);
+            yield return this.StartCoroutine(this.FadeOnGUIAlpha(this.fadeTime, Fade.Out));
         }
         this.CheckObbDownload();
     }
     public virtual System.Collections.IEnumerator FadeOnGUIAlpha(float timer, Fade fadeType)
     {
         // Fade.In goes from 0 to 1; any other value goes from 1 to 0.
-        float start = ((float)((fadeType != Fade.In) ? 1 : 0));
-        float end = ((float)((fadeType != Fade.In) ? 0 : 1));
+        float start = (fadeType != Fade.In) ? 1 : 0;
+        float end = (fadeType != Fade.In) ? 0 : 1;
         var i = 0f;
         // i reaches 1 after about timer seconds. Lerp clamps the last overshoot, so alpha ends
         // exactly on end.

@@ -35,7 +35,7 @@ public class TextureAnchor
                 this.offset = new UnityEngine.Vector2(UnityEngine.Screen.width, UnityEngine.Screen.height);
                 break;
             case Point.Center:
-                this.offset = new UnityEngine.Vector2(((int)(UnityEngine.Screen.width) / 2), ((int)(UnityEngine.Screen.height) / 2));
+                this.offset = new UnityEngine.Vector2(UnityEngine.Screen.width / 2, UnityEngine.Screen.height / 2);
                 break;
         }
     }
