@@ -82,7 +82,7 @@ public class MultiplayerHUD_GUI : MonoBehaviour
 		width = Screen.width;
 		 // Width is a float, so this is float division; with integer operands a screen wider than
 		 // 1024 would give 0 and every later division by screenMod would blow up.
-		 screenMod = 1024 / width;
+		 screenMod = CWConstants.fixedWidth / width;
 	}
 
 	/**

@@ -36,7 +36,7 @@ public class PauseHUD_GUI : MonoBehaviour
 		width = Screen.width;
 		// Float division as in the other menus: 1024 over the current screen width, e.g. 0.8 at
 		// 1280 pixels.
-		screenMod = 1024 / width;
+		screenMod = CWConstants.fixedWidth / width;
 
 		// Resets both buttons to their first texture each time the pause opens, so a texture left
 		// by an earlier click does not carry over.

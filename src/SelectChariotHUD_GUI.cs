@@ -63,7 +63,7 @@ public class SelectChariotHUD_GUI : MonoBehaviour
 		width = Screen.width;
 		// Float division; 1024 / 768 is about 1.333, which shrinks elements drawn on a 768-wide
 		// screen.
-		screenMod = 1024 / width;
+		screenMod = CWConstants.fixedWidth / width;
 
 		if (Input.GetKeyUp(KeyCode.Escape))
 			Application.LoadLevel("Championship");

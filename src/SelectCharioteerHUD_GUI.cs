@@ -60,7 +60,7 @@ public class SelectCharioteerHUD_GUI : MonoBehaviour
 		width = Screen.width;
 		// Float division: 1024 over screen width, e.g. 0.8 at 1280 pixels, which enlarges the
 		// layout by 1.25.
-		screenMod = 1024 / width;
+		screenMod = CWConstants.fixedWidth / width;
 
 		if (Input.GetKeyUp(KeyCode.Escape))
 			Application.LoadLevel("Championship");

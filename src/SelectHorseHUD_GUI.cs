@@ -59,7 +59,7 @@ public class SelectHorseHUD_GUI : MonoBehaviour
 		width = Screen.width;
 		 // Float division: 1024 over screen width; e.g. 2048 pixels gives 0.5, doubling every
 		 // offset and size.
-		 screenMod = 1024 / width;
+		 screenMod = CWConstants.fixedWidth / width;
 
 		if (Input.GetKeyUp(KeyCode.Escape))
 			Application.LoadLevel("Championship");

@@ -34,7 +34,7 @@ public class SelectLevelHUD_GUI : UnityEngine.MonoBehaviour
         this.width = UnityEngine.Screen.width;
         // Layout offsets are authored for a 1024-pixel-wide screen, and dividing by screenMod
         // rescales them. At width 2048, screenMod is 0.5, so an offset of 100 lands at 200 pixels.
-        this.screenMod = 1024 / this.width;
+        this.screenMod = CWConstants.fixedWidth / this.width;
         // Input.mousePosition counts y up from the bottom while GUI rects count down from the top,
         // so y is flipped before comparing against the rects.
         this.mousePos = new UnityEngine.Vector2(UnityEngine.Input.mousePosition.x, UnityEngine.Screen.height - UnityEngine.Input.mousePosition.y);

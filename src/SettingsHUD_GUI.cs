@@ -36,7 +36,7 @@ public class SettingsHUD_GUI : UnityEngine.MonoBehaviour
         this.width = UnityEngine.Screen.width;
         // Layout is authored for a 1024-pixel-wide screen. At width 512, screenMod is 2, so an
         // offset of 100 becomes 50 pixels.
-        this.screenMod = 1024 / this.width;
+        this.screenMod = CWConstants.fixedWidth / this.width;
         // Escape on key release returns to "MainMenu". The rest of Update still runs this frame.
         if (Input.GetKeyUp(KeyCode.Escape))
         {

@@ -35,7 +35,7 @@ public class SingleplayerHUD_GUI : UnityEngine.MonoBehaviour
         this.width = UnityEngine.Screen.width;
         // The 1024-wide layout is scaled to the screen. At 1280 wide, screenMod is 0.8, so an
         // offset of 80 becomes 100 pixels.
-        this.screenMod = 1024 / this.width;
+        this.screenMod = CWConstants.fixedWidth / this.width;
         if (Input.GetKeyUp(KeyCode.Escape))
         {
             Application.LoadLevel("MainMenu");
