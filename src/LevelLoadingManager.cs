@@ -20,10 +20,10 @@ public class LevelLoadingManager : MonoBehaviour
 	}
 	
 	//function to call load the sceen in the scene asynchroniously
-	public void LoadNextLevel(int _levelName)
+	public void LoadNextLevel(int _levelIndex)
 	{
-		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _levelName);
-		CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelName;
+		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _levelIndex);
+		CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelIndex;
 
 		print("level loading manager loads " + 11 + " level");
 		// The requested index goes to PlayerPrefs and currentLevel, but scene 11 is opened every
@@ -38,10 +38,10 @@ public class LevelLoadingManager : MonoBehaviour
 
 	// The menus, the HUD and the results ask for a track by its scene index; the loading screen
 	// loads LevelInfo's selected level.
-	public void ShowStoryBoardWithLevelID(int _levelName)
+	public void ShowStoryBoardWithLevelID(int _levelIndex)
 	{
-		LevelInfo.instance.selectedLevelidx = _levelName;
-		LoadNextLevel(_levelName);
+		LevelInfo.instance.selectedLevelidx = _levelIndex;
+		LoadNextLevel(_levelIndex);
 	}
 
 	public void ShowStoryBoard()

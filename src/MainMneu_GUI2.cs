@@ -991,11 +991,11 @@ public class MainMneu_GUI2 : MonoBehaviour
 
     private float resetTime = 0;
 
-    public void LoadNextLevel(int _levelName)
+    public void LoadNextLevel(int _levelIndex)
     {
-        PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _levelName);
+        PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _levelIndex);
         // The index is saved so Start can resume from the next track after the race.
-        CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelName;
+        CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelIndex;
         // Scene 11 is loaded through PhotonNetwork.LoadLevel so the load goes through Photon's
         // level loading.
         PhotonNetwork.LoadLevel(11);
