@@ -963,8 +963,7 @@ public class MainMenu_GUI : MonoBehaviour
         else
         {
             scrollPosition = GUILayout.BeginScrollView(scrollPosition, true, true, new GUILayoutOption[0]);
-            RoomInfo[] rooms = PhotonNetwork.GetRoomList();
-            foreach (RoomInfo room in rooms)
+            foreach (RoomInfo room in PhotonNetwork.GetRoomList())
             {
                 GUILayout.BeginHorizontal();
                 GUILayout.Label(room.name + " " + room.playerCount + "/" + room.maxPlayers, new GUILayoutOption[0]);
@@ -1006,8 +1005,7 @@ public class MainMenu_GUI : MonoBehaviour
     /// </summary>
     void ShowStory()
     {
-        GameObject gameObject = GameObject.FindWithTag("LevelLoader");
-		gameObject.SendMessage("ShowStoryBoard");
+        GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoard");
     }
 
     /// <summary>
@@ -1035,8 +1033,7 @@ public class MainMenu_GUI : MonoBehaviour
             audio.PlayOneShot(click);
             // Defaults to 3 through SetPlayerPref when no level has been stored.
             level = PlayerPrefs.GetInt("PREVIOUSLEVEL");
-            GameObject gameObject = GameObject.FindWithTag("LevelLoader");
-			gameObject.SendMessage("ShowStoryBoardWithLevelID",level);
+            GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID",level);
         }
         GUILayout.FlexibleSpace();
     }
