@@ -58,8 +58,6 @@ public class LevelLoader : MonoBehaviour
 		// Depth 3 draws the loading camera over cameras of lower depth while the track loads.
 		_loadingCamera.depth = 3;
 
-		int _LevelName = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
-		
 		async = Application.LoadLevelAsync(LevelInfo.instance.selectedLevelidx);
 
         print(LevelInfo.instance.selectedLevelidx + " level is loaded");

@@ -46,13 +46,9 @@ public class Options : MonoBehaviour {
 
 		levelinfo = LevelInfo.instance;
 
-		bool isOrbitalCameraOn = false;
-		
 	}
 	
 	void Start () {
-		int nextLoadingLevelIndex = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
-
 		// In multiplayer only the master creates the DataSerializer; other clients wait for it and
 		// read the level index from it.
 		if(levelinfo.type == GameType.multiplayer) {
@@ -79,7 +75,7 @@ public class Options : MonoBehaviour {
 		}
 
 		GameObject dataSerializer = GameObject.Find("DataSerializer(Clone)");
-		levelinfo.selectedLevelidx = GameObject.Find("DataSerializer(Clone)").GetComponent<DataSerializer>().index;
+		levelinfo.selectedLevelidx = dataSerializer.GetComponent<DataSerializer>().index;
 
 		SecondsCounter = NumberWaitSeconds;
 		noOfLap = LapAndSky._instance.lap;
