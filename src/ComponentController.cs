@@ -18,8 +18,7 @@ public  class ComponentController : MonoBehaviour {
 		gameObject.GetComponent<Camera>().hdr = false;
 		
 		if (PlayerPrefs.HasKey ("IS_HDR_ON") && PlayerPrefs.GetInt ("IS_HDR_ON")==1) {
-			int	NextLoadLevelNameToshow  = PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
-			if(NextLoadLevelNameToshow == 9){
+			if(PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME") == 9){
 					EnableHDR();
 			}
 		}
