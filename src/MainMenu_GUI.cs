@@ -1360,7 +1360,7 @@ public class MainMenu_GUI : MonoBehaviour
         {
             // Keeps the bar texture's aspect ratio at the full 1024 width. For example, a 2048x256
             // texture is drawn 128 units high.
-            GUI.Box(new Rect(downBarOffset.x, downBarOffset.y, fixedWidth, (float)downBar.height * (fixedWidth / (float)downBar.width)), downBar, noGuiStyle);
+            GUI.Box(new Rect(downBarOffset.x, downBarOffset.y, fixedWidth, downBar.height * (fixedWidth / downBar.width)), downBar, noGuiStyle);
         }
     }
 

@@ -745,7 +745,7 @@ public class MainMneu_GUI2 : MonoBehaviour
                 return;
             }
 
-            if ((int)currentScreen > 0)
+            if (currentScreen > SCREENS.LEVEL)
             {
                 currentScreen = (SCREENS)((int)currentScreen - 1);
                 idx = 0;
@@ -764,7 +764,7 @@ public class MainMneu_GUI2 : MonoBehaviour
                 NavigateMenuScreenInMultiplayer(_navigate);
                 return;
             }
-            if ((int)currentScreen < ((int)SCREENS.CHARIOTEERS))
+            if (currentScreen < SCREENS.CHARIOTEERS)
             {
                 currentScreen = (SCREENS)((int)currentScreen + 1);
                 idx = 0;
@@ -792,7 +792,7 @@ public class MainMneu_GUI2 : MonoBehaviour
         }
         else
         {
-            if ((int)currentScreen == 0)
+            if (currentScreen == SCREENS.LEVEL)
             {
                 currentScreen = SCREENS.MULTIPLAYER_CHARIOTS;
                 idx = 0;
