@@ -18,7 +18,7 @@ public  class ComponentController : MonoBehaviour {
 		gameObject.GetComponent<Camera>().hdr = false;
 		
 		if (PlayerPrefs.HasKey ("IS_HDR_ON") && PlayerPrefs.GetInt ("IS_HDR_ON")==1) {
-			if(PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME") == 9){
+			if(PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME") == (int)CWConstants.SCENE_ENUM.EGYPT_DAY){
 					EnableHDR();
 			}
 		}

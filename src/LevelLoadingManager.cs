@@ -15,7 +15,7 @@ public class LevelLoadingManager : MonoBehaviour
 	void Start () 
 	{
 		// -1 is SleepTimeout.NeverSleep, which keeps the screen on.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		DontDestroyOnLoad(this);	
 	}
 	
@@ -25,10 +25,10 @@ public class LevelLoadingManager : MonoBehaviour
 		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _levelIndex);
 		CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelIndex;
 
-		print("level loading manager loads " + 11 + " level");
+		print("level loading manager loads " + (int)CWConstants.SCENE_ENUM.LOADING_SCREEN + " level");
 		// The requested index goes to PlayerPrefs and currentLevel, but scene 11 is opened every
 		// time.
-		Application.LoadLevel(11);
+		Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 	}
 
 	public void LoadNextLevel(string _levelName)

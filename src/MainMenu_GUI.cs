@@ -129,12 +129,12 @@ public class MainMenu_GUI : MonoBehaviour
         labelStyle.fontSize = 30;
         labelStyle.alignment = TextAnchor.MiddleCenter;
         // Keeps the device screen from dimming while the menu is open.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         RootObjectFor3D = GameObject.FindWithTag("MenuItem");
         // Reference resolution for OnGUI. Every Rect in this menu is laid out in 1024x768 units
         // and then scaled to the real screen.
-        fixedWidth = 1024;
-        fixedHeight = 768;
+        fixedWidth = CWConstants.fixedWidth;
+        fixedHeight = CWConstants.fixedHeight;
 
         // Defaults must be written before any screen reads them. GetCustomSkin and
         // GetPlayerPrefsStatus treat a missing key the same as 0.
@@ -233,7 +233,7 @@ public class MainMenu_GUI : MonoBehaviour
         }
         if (!PlayerPrefs.HasKey("PREVIOUSLEVEL"))
         {
-            PlayerPrefs.SetInt("PREVIOUSLEVEL", 3);
+            PlayerPrefs.SetInt("PREVIOUSLEVEL", (int)CWConstants.SCENE_ENUM.HELVETIA_DAY);
         }
         if (!PlayerPrefs.HasKey("NoOfPlayerInMultiPlayer"))
         {

@@ -78,8 +78,8 @@ public class MainMneu_GUI2 : MonoBehaviour
 
         _instance = this;
 
-        fixedWidth = 1024;
-        fixedHeight = 768;
+        fixedWidth = CWConstants.fixedWidth;
+        fixedHeight = CWConstants.fixedHeight;
 
         //Initializing the frame
         menuBox.x = 0;
@@ -89,7 +89,7 @@ public class MainMneu_GUI2 : MonoBehaviour
 
         // Any scene index above 2 means we came back from a race: resume on the track after the
         // last one loaded, otherwise start at the first track.
-        if ((int)CWConstants.currentLevel > 2)
+        if (CWConstants.currentLevel > CWConstants.SCENE_ENUM.MAIN_MENU)
         {
             int currentLevel = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
             // GetNextLevel clamps the index: anything at or past levelCount - 2 becomes 9, so the
@@ -395,8 +395,8 @@ public class MainMneu_GUI2 : MonoBehaviour
                 {
                     level = idx;
                     // The selected track maps to a scene with an offset of 3, the same offset
-                    // LoadNextLevel(level + 3) uses. For example, track 0 becomes scene 3.
-                    LevelInfo.instance.selectedLevelidx = level + 3;
+                    // LoadNextLevel(level + HELVETIA_DAY) uses. For example, track 0 becomes scene 3.
+                    LevelInfo.instance.selectedLevelidx = level + (int)CWConstants.SCENE_ENUM.HELVETIA_DAY;
                     audio.PlayOneShot(click);
                     NavigateMenuScreen(NAVIGATE.FORWARD);
                 }
@@ -626,7 +626,7 @@ public class MainMneu_GUI2 : MonoBehaviour
             }
             else
             {
-                Application.LoadLevel(12);
+                Application.LoadLevel((int)CWConstants.SCENE_ENUM.STORYBOARD);
             }
             return;
         }
@@ -998,7 +998,7 @@ public class MainMneu_GUI2 : MonoBehaviour
         CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelIndex;
         // Scene 11 is loaded through PhotonNetwork.LoadLevel so the load goes through Photon's
         // level loading.
-        PhotonNetwork.LoadLevel(11);
+        PhotonNetwork.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
     }
 
     void StartChampionShip()
@@ -1015,7 +1015,7 @@ public class MainMneu_GUI2 : MonoBehaviour
         }
         else
         {
-            return 9;
+            return (int)CWConstants.SCENE_ENUM.EGYPT_DAY;
         }
     }
 
@@ -1042,7 +1042,7 @@ public class MainMneu_GUI2 : MonoBehaviour
         {
             // The room's creator loads the selected track directly using the same +3 scene
             // offset.
-            LoadNextLevel(level + 3);
+            LoadNextLevel(level + (int)CWConstants.SCENE_ENUM.HELVETIA_DAY);
         }
     }
 

@@ -9,6 +9,6 @@ public class MovieScript : MonoBehaviour {
         LevelInfo.instance.selectedLevelidx++;
         iPhoneSettings.screenOrientation = iPhoneScreenOrientation.LandscapeLeft;
         iPhoneUtils.PlayMovie("CHARIOTWARSINTROSII.mp4", Color.black, iPhoneMovieControlMode.CancelOnTouch);
-        Application.LoadLevel(2);
+        Application.LoadLevel((int)CWConstants.SCENE_ENUM.MAIN_MENU);
     }
 }

@@ -155,7 +155,7 @@ public class Options : MonoBehaviour {
 
 
 		// The GUI is laid out for 1024x768 and scaled to the actual screen size.
-		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / (1024.0f), Screen.height / (768.0f), 1));
+		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / (float)CWConstants.fixedWidth, Screen.height / (float)CWConstants.fixedHeight, 1));
 		LapCounterposition = GUI.Window (100, LapCounterposition, LapCounterPositionWindow, "");
 	}
 
