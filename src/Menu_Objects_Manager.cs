@@ -25,7 +25,7 @@ public class Menu_Objects_Manager : MonoBehaviour {
     public GameObject[] Chariots;
     public GameObject[] Horses;
     public GameObject[] Multiplayer_chariots;
-    GameObject[] CommonArray;
+    GameObject[] clones;
 
     public static Menu_Objects_Manager _instance;
     
@@ -127,12 +127,12 @@ public class Menu_Objects_Manager : MonoBehaviour {
     void SetActive( int _index)
     {
         EnableCamera();
-        for (int i = 0; i < CommonArray.Length; i++)
+        for (int i = 0; i < clones.Length; i++)
         {
-            if (CommonArray[i])
+            if (clones[i])
             {
-                CommonArray[i].SetActive(false);
-                Destroy(CommonArray[i].GetComponent("RotateObject"));
+                clones[i].SetActive(false);
+                Destroy(clones[i].GetComponent("RotateObject"));
             }
         }
 
@@ -140,12 +140,12 @@ public class Menu_Objects_Manager : MonoBehaviour {
         // clone hidden.
         try
         {
-            if (!CommonArray[_index].activeInHierarchy)
+            if (!clones[_index].activeInHierarchy)
             {
                 // World origin, not local to this object.
-                CommonArray[_index].transform.position = Vector3.zero;
-                CommonArray[_index].SetActive(true);
-                CommonArray[_index].AddComponent(typeof(RotateObject));
+                clones[_index].transform.position = Vector3.zero;
+                clones[_index].SetActive(true);
+                clones[_index].AddComponent(typeof(RotateObject));
             }
         }
         catch
@@ -176,7 +176,7 @@ public class Menu_Objects_Manager : MonoBehaviour {
     {
         GameObject[] tempArr = GetObjectForCurrentType(_type);
         // Rebuilt with the same length, so clone indices match the source array.
-        CommonArray = new GameObject[tempArr.Length];
+        clones = new GameObject[tempArr.Length];
         for (int i = 0; i < tempArr.Length; i++)
         {
             GameObject tempGameObject = Instantiate(tempArr[i]) as GameObject;
@@ -184,7 +184,7 @@ public class Menu_Objects_Manager : MonoBehaviour {
             // them.
             tempGameObject.transform.parent = gameObject.transform;
             tempGameObject.SetActive(false);
-            CommonArray[i] = tempGameObject;
+            clones[i] = tempGameObject;
         }
     }
     void ClearObject()
@@ -198,7 +198,7 @@ public class Menu_Objects_Manager : MonoBehaviour {
                 Destroy(t.gameObject);
             }
         }
-        if (CommonArray != null && CommonArray.Length > 0)
+        if (clones != null && clones.Length > 0)
         {
         }
     }
