@@ -360,12 +360,12 @@ public class AfterRaceturnbasedGUI : MonoBehaviour {
         int _playerScore = GetUpdatedScore();
         if (CWConstants.heyzapTropiesId.ContainsKey(_playerScore))
         {
-            string levelIndex = CWConstants.heyzapTropiesId[_playerScore];
+            string heyzapId = CWConstants.heyzapTropiesId[_playerScore];
 
-            if (CWConstants.heyzapAchievmentId.ContainsKey(levelIndex))
+            if (CWConstants.heyzapAchievmentId.ContainsKey(heyzapId))
             {
-                achivementTitle = CWConstants.heyzapAchievmentId[levelIndex];
-                tropiesTitleName = CWConstants.heyzapAchievmentId[levelIndex];
+                achivementTitle = CWConstants.heyzapAchievmentId[heyzapId];
+                tropiesTitleName = CWConstants.heyzapAchievmentId[heyzapId];
             }
             else
             {
