@@ -84,18 +84,18 @@ public class AfterRaceMultiplerGUI : MonoBehaviour {
         if (socialManager.googlePlus)
         {
             Debug.Log("UploadGooglePlusAchievements");
-            int temp = -100;
-            // Finds the index of the current level in the level name list; temp stays -100 when it
+            int currentLevelIndex = -100;
+            // Finds the index of the current level in the level name list; currentLevelIndex stays -100 when it
             // is not listed.
             for (int i = 0; i < CWConstants.levelNames.Length; i++)
             {
                 if (CWConstants.levelNames[i] == CWConstants.currentLevel.ToString())
                 {
-                    temp = i;
+                    currentLevelIndex = i;
                     break;
                 }
             }
-            if (temp >= 0)
+            if (currentLevelIndex >= 0)
             {
             }
 
