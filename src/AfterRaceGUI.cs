@@ -14,7 +14,7 @@ public class AfterRaceGUI : MonoBehaviour {
 
     private GUIStyle noGuiStyle;
 
-    private GameObject[] racerPointsArray;
+    private GameObject[] racersInOrder;
 
     private List<string> racerNames, racerScore;
 
@@ -111,7 +111,7 @@ public class AfterRaceGUI : MonoBehaviour {
                 GameObject.FindWithTag("GameController").GetComponent<PositionInRace>();
         // Racer order from PositionInRace is the finishing order; the index becomes the place used
         // for points and results.
-        racerPointsArray = pRace.GetRacerPoints();
+        racersInOrder = pRace.GetRacerPoints();
         GetPlayerNamesAndScore();
 
     }
@@ -123,10 +123,10 @@ public class AfterRaceGUI : MonoBehaviour {
         if(PlayerPrefs.HasKey(CWConstants.gameMode) &&
            PlayerPrefs.GetString(CWConstants.gameMode) != "TIMETRIAL")
         {
-            for(int i=0; i<racerPointsArray.Length; i++) {
-                if (racerPointsArray[i])
+            for(int i=0; i<racersInOrder.Length; i++) {
+                if (racersInOrder[i])
                 {
-                    RacerDetails rDetails = racerPointsArray[i].GetComponentInChildren<RacerDetails>();
+                    RacerDetails rDetails = racersInOrder[i].GetComponentInChildren<RacerDetails>();
                 // Overwrites the racer's score with the points for this place, so it must run
                 // before getScore is read.
                 rDetails.setScore(achievementPoint[i]);
