@@ -221,9 +221,9 @@ public class AfterRaceGUI : MonoBehaviour {
         }
     }
 
-    public void LoadNextLevel(int _levelName)
+    public void LoadNextLevel(int _levelIndex)
     {
-        GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", _levelName);
+        GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", _levelIndex);
     }
 
     public int GetNextLevel(int _level)
