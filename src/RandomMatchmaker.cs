@@ -51,19 +51,19 @@ public class RandomMatchmaker : MonoBehaviour
         // PhotonNetwork.Instantiate loads the prefab by name from a Resources folder, using group
         // 0.
         GameObject instantiatedPlayer = PhotonNetwork.Instantiate(prefabName, spawnPoints[_SPIndex].transform.position, Quaternion.identity, 0);
-        int _TrackPrefab = 0;
-        _TrackPrefab = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
+        int trackLevel = 0;
+        trackLevel = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Track 5 turns the yaw back 90 degrees, track 3 turns it back 40, and track 4 uses no
         // offset. Any other track keeps the identity rotation passed to Instantiate.
-        if (_TrackPrefab == 5)
+        if (trackLevel == 5)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y - 90, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
-        if (_TrackPrefab == 3)
+        if (trackLevel == 3)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y - 40, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
-        if (_TrackPrefab == 4)
+        if (trackLevel == 4)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
