@@ -51,8 +51,7 @@ public class RandomMatchmaker : MonoBehaviour
         // PhotonNetwork.Instantiate loads the prefab by name from a Resources folder, using group
         // 0.
         GameObject instantiatedPlayer = PhotonNetwork.Instantiate(prefabName, spawnPoints[_SPIndex].transform.position, Quaternion.identity, 0);
-        int trackLevel = 0;
-        trackLevel = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
+        int trackLevel = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Track 5 turns the yaw back 90 degrees, track 3 turns it back 40, and track 4 uses no
         // offset. Any other track keeps the identity rotation passed to Instantiate.
         if (trackLevel == 5)
