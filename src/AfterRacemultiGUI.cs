@@ -780,8 +780,7 @@ public class AfterRacemultiGUI : MonoBehaviour {
 
 	private int GetUpdatedScore(){
 		// Returns 0 if PLAYERSCORE was never written.
-		int currentscore = PlayerPrefs.GetInt("PLAYERSCORE");
-		return(currentscore);
+		return PlayerPrefs.GetInt("PLAYERSCORE");
 	}
 	
 	bool CheckChampionshipComplete()
