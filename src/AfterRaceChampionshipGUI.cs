@@ -74,7 +74,7 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 				// scene 12 reads this value.
 				LevelInfo.instance.selectedLevelidx = 11;
 				
-				Application.LoadLevel(12);
+				Application.LoadLevel((int)CWConstants.SCENE_ENUM.STORYBOARD);
 			}
 			
 			// This calls LevelInfo's UnlockNextLevel, not the private method of the same name in
@@ -197,7 +197,7 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 	 	
 				LevelInfo.instance.selectedLevelidx = 11;
 				
-				Application.LoadLevel(12);
+				Application.LoadLevel((int)CWConstants.SCENE_ENUM.STORYBOARD);
 			}
 			else
 			{
@@ -336,9 +336,9 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 			
 			audio.PlayOneShot(click);
 			
-			LevelInfo.instance.selectedLevelidx = 2;
+			LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
 			
-			Application.LoadLevel(11);
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 		}
 		
 		GUILayout.FlexibleSpace();
@@ -390,9 +390,9 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 			
 			audio.PlayOneShot(click);
 			
-			LevelInfo.instance.selectedLevelidx = 2;
+			LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
 			
-			Application.LoadLevel(11);
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 		}
 		
 		GUILayout.FlexibleSpace();
@@ -432,7 +432,7 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 			
 			LevelInfo.instance.selectedLevelidx = 11;
 				
-			Application.LoadLevel(12);
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.STORYBOARD);
 		}
 		
 		GUILayout.FlexibleSpace();
@@ -490,9 +490,9 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 			
 			audio.PlayOneShot(click);
 			
-			LevelInfo.instance.selectedLevelidx = 2;
+			LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
 			
-			Application.LoadLevel(11);
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 		}
 		
 		GUILayout.FlexibleSpace();
@@ -602,7 +602,7 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 					{
 						LevelInfo.instance.selectedLevelidx = 11;
 				
-						Application.LoadLevel(12);
+						Application.LoadLevel((int)CWConstants.SCENE_ENUM.STORYBOARD);
 					}
 				}
 				
@@ -629,9 +629,9 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 				
 				audio.PlayOneShot(click);
 				
-				LevelInfo.instance.selectedLevelidx = 2;
+				LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
 				
-				Application.LoadLevel(11);
+				Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 			}
 			
 			GUILayout.FlexibleSpace();
@@ -741,9 +741,9 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 			
 			audio.PlayOneShot(click);
 			
-			LevelInfo.instance.selectedLevelidx = 2;
+			LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
 			
-			Application.LoadLevel(11);
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 		}
 		
 		GUILayout.FlexibleSpace();
@@ -1048,8 +1048,8 @@ public class AfterRaceChampionshipGUI : MonoBehaviour
 			isChampion = false;
 					
 			// Stores 2 as the continue point before loading scene 12.
-			PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME",2);
-			Application.LoadLevel(12);
+			PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME",(int)CWConstants.SCENE_ENUM.MAIN_MENU);
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.STORYBOARD);
 			PlayerPrefs.Save();
 		}
 	}
