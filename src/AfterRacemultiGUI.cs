@@ -290,8 +290,8 @@ public class AfterRacemultiGUI : MonoBehaviour {
 			PhotonNetwork.Disconnect();
 			audio.PlayOneShot(click);
 			// 2 is the menu index used every time this screen returns to scene 11.
-			LevelInfo.instance.selectedLevelidx = 2;
-			Application.LoadLevel(11);
+			LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 		}
 		GUILayout.FlexibleSpace();
 		GUILayout.Label(string.Empty, "Divider");
@@ -420,8 +420,8 @@ public class AfterRacemultiGUI : MonoBehaviour {
 				Time.timeScale = 1;
 				audio.PlayOneShot(click);
 			
-				LevelInfo.instance.selectedLevelidx = 2;
-				Application.LoadLevel(11);
+				LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
+				Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 			
 			}
 			GUILayout.FlexibleSpace();
@@ -513,8 +513,8 @@ public class AfterRacemultiGUI : MonoBehaviour {
 			
 			PhotonNetwork.Disconnect();
 			audio.PlayOneShot(click);
-			LevelInfo.instance.selectedLevelidx = 2;
-			Application.LoadLevel(11);
+			LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 		}
 		GUILayout.FlexibleSpace();
 		GUILayout.FlexibleSpace();
@@ -842,8 +842,8 @@ public class AfterRacemultiGUI : MonoBehaviour {
 			
 			Debug.Log("Champion Race menu GUI ");
 			// 2 is the level value CountineCham reads back and passes to GetNextLevel as 3.
-			PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME",2);
-			Application.LoadLevel(12);
+			PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME",(int)CWConstants.SCENE_ENUM.MAIN_MENU);
+			Application.LoadLevel((int)CWConstants.SCENE_ENUM.STORYBOARD);
 			PlayerPrefs.Save();
 		}
 	}
