@@ -248,9 +248,9 @@ public class AfterRaceturnbasedGUI : MonoBehaviour {
             Time.timeScale = 1.0f;
             audio.PlayOneShot(click);
             // Loads scene build index 11, which the comment below names as the loading screen.
-            LevelInfo.instance.selectedLevelidx = 2;
+            LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
             // Loading LOADING_SCREEN
-            Application.LoadLevel(11);
+            Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 
         }
 
@@ -338,9 +338,9 @@ public class AfterRaceturnbasedGUI : MonoBehaviour {
             LevelInfo.instance.type = GameType.gui;
             Time.timeScale = 1.0f;
             audio.PlayOneShot(click);
-            LevelInfo.instance.selectedLevelidx = 2;
+            LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
             // Loading LOADING_SCREEN
-            Application.LoadLevel(11);
+            Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 
         }
 
