@@ -54,11 +54,11 @@ public class AfterRaceMultiplerGUI : MonoBehaviour {
             // race.
             LevelInfo.instance.type = GameType.gui;
             Time.timeScale = 1;
-            LevelInfo.instance.selectedLevelidx = 2;
+            LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
             this.audio.loop = false;
             this.audio.PlayOneShot(AfterRaceGUI._instance.click);
 
-            Application.LoadLevel(11);
+            Application.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
         }
         GUILayout.FlexibleSpace();
         GUILayout.Label("", "Divider");
