@@ -44,9 +44,9 @@ public class AfterRaceTimeTrialGUI : MonoBehaviour {
     {
         // Leaving this panel while on level index 10 loads scene 2 instead of staying on the
         // results.
-        if (LevelInfo.instance.selectedLevelidx == 10)
+        if (LevelInfo.instance.selectedLevelidx == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT)
         {
-            Application.LoadLevel(2);
+            Application.LoadLevel((int)CWConstants.SCENE_ENUM.MAIN_MENU);
         }
     }
 	void OnGUI () {
@@ -169,7 +169,7 @@ public class AfterRaceTimeTrialGUI : MonoBehaviour {
             // 10.
             this.enabled = false;
             // Caps the level index at 10.
-            if (LevelInfo.instance.selectedLevelidx < 10)
+            if (LevelInfo.instance.selectedLevelidx < (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT)
             {
                 LevelInfo.instance.selectedLevelidx++;
             }
