@@ -231,6 +231,6 @@ public class AfterRaceGUI : MonoBehaviour {
         // Indices below levelCount - 2 pass through unchanged; anything later wraps to scene 3.
         if (_level < Application.levelCount - 2)
             return _level;
-        return 3;
+        return (int)CWConstants.SCENE_ENUM.HELVETIA_DAY;
     }
 }
