@@ -161,7 +161,7 @@ public class AfterRaceGUI : MonoBehaviour {
     {
          GUI.skin = customSkin;
          // multiply all scaled elements by this matrix.
-         GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / 1024.0f, Screen.height / 768.0f, 1));
+         GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / (float)CWConstants.fixedWidth, Screen.height / (float)CWConstants.fixedHeight, 1));
     }
     
     public void RacerPosition()
