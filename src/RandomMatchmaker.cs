@@ -54,15 +54,15 @@ public class RandomMatchmaker : MonoBehaviour
         int trackLevel = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Track 5 turns the yaw back 90 degrees, track 3 turns it back 40, and track 4 uses no
         // offset. Any other track keeps the identity rotation passed to Instantiate.
-        if (trackLevel == 5)
+        if (trackLevel == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y - 90, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
-        if (trackLevel == 3)
+        if (trackLevel == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y - 40, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
-        if (trackLevel == 4)
+        if (trackLevel == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[_SPIndex].transform.localEulerAngles.x, spawnPoints[_SPIndex].transform.localEulerAngles.y, spawnPoints[_SPIndex].transform.localEulerAngles.z);
         }
