@@ -770,11 +770,11 @@ public class AfterRacemultiGUI : MonoBehaviour {
 		if(!PlayerPrefs.HasKey("PLAYERSCORE"))
 			PlayerPrefs.SetInt("PLAYERSCORE",50);
 		
-		int oldScore = PlayerPrefs.GetInt("PLAYERSCORE");
+		int totalScore = PlayerPrefs.GetInt("PLAYERSCORE");
 		
-		oldScore+=_val;
+		totalScore+=_val;
 		
-		PlayerPrefs.SetInt("PLAYERSCORE",oldScore);
+		PlayerPrefs.SetInt("PLAYERSCORE",totalScore);
 		PlayerPrefs.Save();
 	}
 
