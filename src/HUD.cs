@@ -22,7 +22,7 @@ public class HUD : MonoBehaviour
 	private List<CustomLabelController> listOfLabel;
 	
 	private List<string> lapListInTimeTrail;
-	private List<string> lapListInTurnTrail;
+	private List<string> lapListInTurnBased;
 	
 	private bool isMenuOn;
 	private bool isLabelCreated;
@@ -43,7 +43,7 @@ public class HUD : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Must be called to enable FixedUpdate work; it creates listOfLabel, which DolapBoxPosition
+	/// Must be called to enable FixedUpdate work; it creates listOfLabel, which CreateLapLabels
 	/// and UpdateLabel index into.
 	/// </summary>
 	public void CustomStart ()
@@ -51,7 +51,7 @@ public class HUD : MonoBehaviour
 		bCustomStart = true;
 		listOfLabel = new List<CustomLabelController>();
 		StartCoroutine (GetPlayer ());
-		DolapBoxPosition ();
+		CreateLapLabels ();
 	}
 	
 	/// <summary>
@@ -128,7 +128,7 @@ public class HUD : MonoBehaviour
 	/// one label per recorded lap, capped at Options noOfLap, stacked 0.7 units apart below
 	/// lapPositionReference.
 	/// </summary>
-	void DolapBoxPosition ()
+	void CreateLapLabels ()
 	{
 			
 		if(PlayerPrefs.HasKey(CWConstants.gameMode))
@@ -168,12 +168,12 @@ public class HUD : MonoBehaviour
 			if(PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.turnbased)
 			{	int noOfLap2 = 1;
 				
-				if (lapListInTurnTrail == null) {
+				if (lapListInTurnBased == null) {
 					return;
 				}
-				if (lapListInTurnTrail.Count > 0) {
+				if (lapListInTurnBased.Count > 0) {
 					
-					foreach (string str in lapListInTurnTrail) {
+					foreach (string str in lapListInTurnBased) {
 						if (noOfLap2 - 1 < Options._instance.noOfLap) {
 							isLabelCreated = true;
 							GameObject newLabel = (GameObject)Instantiate (customLabel);
@@ -215,7 +215,7 @@ public class HUD : MonoBehaviour
 				if (lapListInTimeTrail.Count != Options._instance.noOfLap) {
 					lapListInTimeTrail = _playerCarEngine.GetComponent<RacerDetails> ().GetLapTime ();
 				} else if (!isLabelCreated) {
-					DolapBoxPosition ();
+					CreateLapLabels ();
 				}
 			}
 			
@@ -223,12 +223,12 @@ public class HUD : MonoBehaviour
 		}
 		
 			if (PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.turnbased) {
-			lapListInTurnTrail = _playerCarEngine.GetComponent<RacerDetails> ().GetLapTime ();
-			if (lapListInTurnTrail != null) {
-				if (lapListInTurnTrail.Count != Options._instance.noOfLap) {
-					lapListInTurnTrail = _playerCarEngine.GetComponent<RacerDetails> ().GetLapTime ();
+			lapListInTurnBased = _playerCarEngine.GetComponent<RacerDetails> ().GetLapTime ();
+			if (lapListInTurnBased != null) {
+				if (lapListInTurnBased.Count != Options._instance.noOfLap) {
+					lapListInTurnBased = _playerCarEngine.GetComponent<RacerDetails> ().GetLapTime ();
 				} else if (!isLabelCreated) {
-					DolapBoxPosition ();
+					CreateLapLabels ();
 				}
 			}
 			
@@ -253,7 +253,7 @@ public class HUD : MonoBehaviour
 		{
 			if( PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.timeTrail && PlayerPrefs.GetString(CWConstants.gameMode) != CWConstants.turnbased )
 			{
-			// The lap counter label, which DolapBoxPosition adds outside time trial and turn-based.
+			// The lap counter label, which CreateLapLabels adds outside time trial and turn-based.
 			listOfLabel [0].SetLabelText ("Lap - " + _playerCarEngine.GetPlayerCurrentLap () + " / " + Options._instance.noOfLap);
 
 			}
@@ -277,11 +277,11 @@ public class HUD : MonoBehaviour
 			if(PlayerPrefs.GetString(CWConstants.gameMode) == CWConstants.turnbased)
 			{
 				int noOfLap2 = 1;
-				if (lapListInTurnTrail == null) {
+				if (lapListInTurnBased == null) {
 					return;
 				}
 				
-				foreach (string str in lapListInTurnTrail) {
+				foreach (string str in lapListInTurnBased) {
 					if (noOfLap2 - 1 < Options._instance.noOfLap) {
 						listOfLabel [noOfLap2 - 1].SetLabelText ("Lap " + noOfLap2 + " - " + str);
 						noOfLap2++;
