@@ -675,10 +675,10 @@ public class MainMneu_GUIChampionship : MonoBehaviour
 	/// Saves the scene number so Start can preselect the following level on return. It then goes
 	/// through LOADING_SCREEN instead of loading the target scene directly.
 	/// </summary>
-	public void LoadNextLevel(int _levelName)
+	public void LoadNextLevel(int _sceneIndex)
 	{
-		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME",_levelName);
-		CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelName;
+		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME",_sceneIndex);
+		CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_sceneIndex;
 		PhotonNetwork.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 	}
 	

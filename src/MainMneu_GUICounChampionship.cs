@@ -718,10 +718,10 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 		}
 	}
 	
-	public void LoadNextLevel(int _levelName)
+	public void LoadNextLevel(int _sceneIndex)
 	{
-		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _levelName);
-		CWConstants.currentLevel = (CWConstants.SCENE_ENUM) _levelName;
+		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _sceneIndex);
+		CWConstants.currentLevel = (CWConstants.SCENE_ENUM) _sceneIndex;
 		// Always loads build scene 11; the chosen level goes through PlayerPrefs and
 		// CWConstants.currentLevel.
 		PhotonNetwork.LoadLevel(11);
