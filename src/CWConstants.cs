@@ -136,7 +136,7 @@ public static class CWConstants
     public const string loading = "LOADING_SCREEN";
 
     //Coming soon message for multiplayer
-    public const string multiplierString = "COMING SOON IN A FUTURE UPDATE. STAY TUNED! \n REAL-TIME MULTIPLAYER RACING \n TURN BASED MULTIPLAYER RACING \n MULTIPLAYER LEADERBOARDS";
+    public const string multiplayerComingSoonText = "COMING SOON IN A FUTURE UPDATE. STAY TUNED! \n REAL-TIME MULTIPLAYER RACING \n TURN BASED MULTIPLAYER RACING \n MULTIPLAYER LEADERBOARDS";
 
     /// <summary>
     /// Order matters: values are cast to int and used as scene build indexes, and level names must
