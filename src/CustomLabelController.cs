@@ -31,7 +31,7 @@ public class CustomLabelController : MonoBehaviour {
 		// The background width is a fifth of the rendered text width; y and z keep their scale.
 		currentScale.x = _bounds.size.x * 0.2f;
 
-		labelBGTextureObj.transform.localScale = new Vector3(currentScale.x, currentScale.y, currentScale.z);
+		labelBGTextureObj.transform.localScale = currentScale;
 	}
 
 }

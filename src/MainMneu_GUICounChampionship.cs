@@ -146,7 +146,7 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 			GUI.skin = GetCurrentSkin();
 			// Draws in a fixed 1024x768 space scaled to the real screen; on a 2048x1536 display
 			// both factors are 2, so a 500-wide box takes 1000 pixels.
-			GUI.matrix = Matrix4x4.Scale(new Vector3((float)Screen.width / fixedWidth, (float)Screen.height / fixedHeight, 1));
+			GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / fixedWidth, Screen.height / fixedHeight, 1));
 			menuBox = GUI.Window(menuWindowIndex, menuBox, DoMenuWindow, string.Empty);
 	}
 

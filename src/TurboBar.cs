@@ -20,7 +20,7 @@ public class TurboBar : MonoBehaviour
 	void Update () 
 	{
         // Zero coins gives 1, two give 0.6, five or more give 0.
-        gameObject.renderer.material.SetFloat("_Cutoff", Mathf.InverseLerp(5, 0, (float)turboCoinCount));
+        gameObject.renderer.material.SetFloat("_Cutoff", Mathf.InverseLerp(5, 0, turboCoinCount));
 		
 	}
 
