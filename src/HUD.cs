@@ -113,7 +113,7 @@ public class HUD : MonoBehaviour
 		GUI.skin = customSkin; 
 		// Scales GUI so layouts authored for 1024x768 fill any screen; a 2048x1536 screen gives a
 		// scale of 2.
-		GUI.matrix = Matrix4x4.Scale (new Vector3 ((float)Screen.width / 1024.0f, (float)Screen.height / 768.0f, 1));
+		GUI.matrix = Matrix4x4.Scale (new Vector3 ((float)Screen.width / CWConstants.fixedWidth, (float)Screen.height / CWConstants.fixedHeight, 1));
 			
 
 		if (isPause) {
@@ -442,8 +442,8 @@ public class HUD : MonoBehaviour
 			Everyplay.StopRecording ();
 			isPause = isMenuOn = false;
 			audio.PlayOneShot (click);
-			LevelInfo.instance.selectedLevelidx = 2;
-			Application.LoadLevel (11);
+			LevelInfo.instance.selectedLevelidx = (int)CWConstants.SCENE_ENUM.MAIN_MENU;
+			Application.LoadLevel ((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 		}
 		
 		GUILayout.Label (string.Empty, "Divider");

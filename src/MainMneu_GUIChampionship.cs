@@ -66,8 +66,8 @@ public class MainMneu_GUIChampionship : MonoBehaviour
 	void Start ()
 	{
 		checkSinglePlayerUnlocked();
-		fixedWidth = 1024;
-		fixedHeight = 768;
+		fixedWidth = CWConstants.fixedWidth;
+		fixedHeight = CWConstants.fixedHeight;
 		menuBox.x =0;
 		menuBox.y = 0;
 		menuBox.width = fixedWidth;
@@ -424,7 +424,7 @@ public class MainMneu_GUIChampionship : MonoBehaviour
 			// below runs.
 			if(CWConstants.gameMode=="MULTIPLAYER")
 			{
-				LoadNextLevel(level+3);
+				LoadNextLevel(level+(int)CWConstants.SCENE_ENUM.HELVETIA_DAY);
 				
 			}
 			
@@ -691,12 +691,12 @@ public class MainMneu_GUIChampionship : MonoBehaviour
 		{
 			// Level indices are offset by 3 to get scene ids, so level 0 requests scene 3. Both
 			// branches send the same message.
-			GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID",level+3);//+3 for the menuOffset
+			GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID",level+(int)CWConstants.SCENE_ENUM.HELVETIA_DAY);//+3 for the menuOffset
 		}
 		else 
 		{
 			Debug.Log("level 0 not called");
-			GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID",level+3);//+3 for the menuOffset
+			GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID",level+(int)CWConstants.SCENE_ENUM.HELVETIA_DAY);//+3 for the menuOffset
 		}
 	}
 	

@@ -51,8 +51,8 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 
 	void Start ()
 	{
-		fixedWidth = 1024;
-		fixedHeight = 768;
+		fixedWidth = CWConstants.fixedWidth;
+		fixedHeight = CWConstants.fixedHeight;
 		
 		menuBox.x = 0;
 		menuBox.y = 0;
@@ -516,7 +516,7 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 					Debug.Log("MultiPlayer Selected");
 					// Level scene indices are offset by 3 from the carousel index, so level 2
 					// loads scene id 5. Screen stepping below still follows this call.
-					LoadNextLevel(level + 3);
+					LoadNextLevel(level + (int)CWConstants.SCENE_ENUM.HELVETIA_DAY);
 				}
 				if(currentScreen < SCREENS.CHARIOTEERS)
 				{
@@ -724,7 +724,7 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 		CWConstants.currentLevel = (CWConstants.SCENE_ENUM) _sceneIndex;
 		// Always loads build scene 11; the chosen level goes through PlayerPrefs and
 		// CWConstants.currentLevel.
-		PhotonNetwork.LoadLevel(11);
+		PhotonNetwork.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);
 	}
 	
 	
@@ -734,12 +734,12 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 		if(level == 0)
 		{
 			// Both branches send the same id; story board ids are level + 3.
-			GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", level + 3);
+			GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", level + (int)CWConstants.SCENE_ENUM.HELVETIA_DAY);
 		}
 		else
 		{
 			Debug.Log("level 0 not called");
-			GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", level + 3);
+			GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", level + (int)CWConstants.SCENE_ENUM.HELVETIA_DAY);
 		}
 	}
 	
@@ -749,6 +749,6 @@ public class MainMneu_GUICounChampionship : MonoBehaviour
 		if(_level < Application.levelCount - 2)
 			return _level;
 		else
-			return 9;
+			return (int)CWConstants.SCENE_ENUM.EGYPT_DAY;
 	}
 }
