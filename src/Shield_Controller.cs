@@ -57,13 +57,13 @@ public class NVIDIAShieldController : MonoBehaviour
     /// </summary>
     bool KnownPad()
     {
-        bool bOut = false;
+        bool isKnown = false;
         for (int i = 0; i < mPADS.Length; i++)
         {
             if (mPadName.Contains(mPADS[i]))
-                bOut = true;
+                isKnown = true;
         }
-        return bOut;
+        return isKnown;
     }
 
     /// <summary>
@@ -164,7 +164,7 @@ public class NVIDIAShieldController : MonoBehaviour
 
         if (mPadData.butY)
         {
-            RestPlayer();
+            ResetPlayer();
         }
 
         // If one brake axis is up and the other down, up wins. When both axes are at 0 neither
@@ -330,7 +330,7 @@ public class NVIDIAShieldController : MonoBehaviour
     /// This needs an object tagged Player with a PlayerCar_Engine. SetBrake has the same
     /// requirement.
     /// </summary>
-    void RestPlayer()
+    void ResetPlayer()
     {
         GameObject.FindWithTag("Player").GetComponent<PlayerCar_Engine>().ResetPlayerCar();
     }
