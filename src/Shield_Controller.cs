@@ -48,7 +48,7 @@ public class NVIDIAShieldController : MonoBehaviour
         currentScreen = ScreenState.NONE;
         // Pad detection runs only here. A pad connected later leaves mPadName empty, so Update
         // never reads input.
-        int status = GetJoystickStatus();
+        GetJoystickStatus();
         mPadData = new NVIDIASHIELDPAD();
     }
 
