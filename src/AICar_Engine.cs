@@ -39,7 +39,7 @@ public class AICar_Engine : MonoBehaviour
     float startTime = 0.0f;
 
     string trackName = string.Empty;
-    string _dTrackName = string.Empty;
+    string rearLeftTrackName = string.Empty;
 
     WayPointsManager waypointManager;
     // Use this for initialization
@@ -47,7 +47,7 @@ public class AICar_Engine : MonoBehaviour
     {
         waypointManager = gameObject.GetComponentInChildren<WayPointsManager>();
         trackName = string.Empty;
-        _dTrackName = string.Empty;
+        rearLeftTrackName = string.Empty;
         startTime = 0.0f;
         currentLap = 0;
         isRaceFinished = false;
@@ -138,16 +138,16 @@ public class AICar_Engine : MonoBehaviour
 
             if (BLW.GetGroundHit(out hit))
             {
-                _dTrackName = hit.collider.name;
+                rearLeftTrackName = hit.collider.name;
             }
 
             // trackName is set only when both rear wheels stand on the same collider; otherwise it
             // becomes the marker "xx".
             if (BRW.GetGroundHit(out hit))
             {
-                if (_dTrackName == hit.collider.name)
+                if (rearLeftTrackName == hit.collider.name)
                 {
-                    trackName = _dTrackName;
+                    trackName = rearLeftTrackName;
                 }
                 else
                 {

@@ -55,7 +55,7 @@ public class PlayerCar_Engine : MonoBehaviour
     private float startTime;
     
     private string trackName;
-    private string _dTrackName;
+    private string rearLeftTrackName;
 
     private float resetTime;
     private WayPointsManager waypointManager;
@@ -102,7 +102,7 @@ public class PlayerCar_Engine : MonoBehaviour
         waypointManager = gameObject.GetComponentInChildren<WayPointsManager>();
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         trackName = string.Empty;
-        _dTrackName = string.Empty;
+        rearLeftTrackName = string.Empty;
         startTime = 0;
         isReset = isBrake = false;
         currentLap = 0;
@@ -346,11 +346,11 @@ public class PlayerCar_Engine : MonoBehaviour
             WheelHit hit;
             if (BLW.GetGroundHit(out hit))
             {
-                _dTrackName = hit.collider.name;
+                rearLeftTrackName = hit.collider.name;
             }
             else
             {
-                _dTrackName = "xx";
+                rearLeftTrackName = "xx";
                 trackName = "xx";
             }
 
@@ -358,9 +358,9 @@ public class PlayerCar_Engine : MonoBehaviour
             // is "xx".
             if (BRW.GetGroundHit(out hit))
             {
-                if (_dTrackName == hit.collider.name)
+                if (rearLeftTrackName == hit.collider.name)
                 {
-                    trackName = _dTrackName;
+                    trackName = rearLeftTrackName;
                 }
                 else
                 {
