@@ -259,9 +259,9 @@ public class PlayerCar_Engine : MonoBehaviour
             resetTime = Time.time;
             rigidbody.velocity = Vector3.zero;
 
-            Transform t1 = Targets[TargetNumber].transform;
-            transform.position = t1.position;
-            transform.rotation = t1.transform.rotation;
+            Transform waypoint = Targets[TargetNumber].transform;
+            transform.position = waypoint.position;
+            transform.rotation = waypoint.transform.rotation;
         }
     }
 
@@ -399,21 +399,21 @@ public class PlayerCar_Engine : MonoBehaviour
         CurrentRPM = (FLW.rpm + FRW.rpm) / 2 * 10;
  
         
-        float f = 0;
+        float torque = 0;
         if (isBrake)
         {
             // Integer math: at the first tracks' power, 55 * 8 / 10 = 44, so torque is about -44
             // minus speed/10 minus 4 when braking, and +44 minus the same terms otherwise.
-            f = Power * SpeedLevel / 10 * -1 - (CurrentSpeed / 10) - ResistanceLevel;
+            torque = Power * SpeedLevel / 10 * -1 - (CurrentSpeed / 10) - ResistanceLevel;
         }
         else
         {
-			f = Power * SpeedLevel / 10 * 1 - (CurrentSpeed / 10) - ResistanceLevel;	
+			torque = Power * SpeedLevel / 10 * 1 - (CurrentSpeed / 10) - ResistanceLevel;	
         }
 
 
-        FLW.motorTorque = f;
-        FRW.motorTorque = f;
+        FLW.motorTorque = torque;
+        FRW.motorTorque = torque;
 
 
 
