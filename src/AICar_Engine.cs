@@ -34,7 +34,7 @@ public class AICar_Engine : MonoBehaviour
     public int currentLap;
     bool isRaceFinished = false;
     public float DefeatedDistance;
-    PlayerCar_Engine PCE;
+    PlayerCar_Engine playerCarEngine;
     public float DistanceToTarget;
     float startTime = 0.0f;
 
@@ -53,9 +53,9 @@ public class AICar_Engine : MonoBehaviour
         isRaceFinished = false;
         OptionsOBJ = GameObject.FindWithTag("GameController");
         PlayerCarOBJ = GameObject.FindWithTag("Player");
-        PCE = PlayerCarOBJ.GetComponent<PlayerCar_Engine>();
+        playerCarEngine = PlayerCarOBJ.GetComponent<PlayerCar_Engine>();
         TargetsLocalization = GameObject.FindWithTag("LapLine");
-        GetTargets();
+        LoadTargets();
     }
 
     public float GetCurrentSpeed()
@@ -94,7 +94,7 @@ public class AICar_Engine : MonoBehaviour
         return Targets.Length;
     }
 
-    void GetTargets()
+    void LoadTargets()
     {
 
         Targets = TargetsLocalization.GetComponent<AITargets>().GetTargets();
@@ -112,9 +112,9 @@ public class AICar_Engine : MonoBehaviour
 
         // Closeness ratio: 1 at the target and 0 at 100 units away, e.g. 30 units away gives 0.7.
         DistanceToTarget = 1f - (Vector3.Distance(Targets[TargetNumber].position, transform.position)/100.0f);
-        Options Opt = OptionsOBJ.GetComponent<Options>();
+        Options options = OptionsOBJ.GetComponent<Options>();
         // The car stays still until the countdown leaves Counter empty.
-        if (Opt.Counter == "")
+        if (options.Counter == "")
         {
             if (startTime == 0)
             {
@@ -183,7 +183,7 @@ public class AICar_Engine : MonoBehaviour
             CurrentMotorTorque = (Power * SpeedLevel / 6) - (CurrentSpeed / 10) - ResistanceLevel;
 
 
-            AICar_TargetCheck AICTC = Targets[TargetNumber].GetComponent<AICar_TargetCheck>();
+            AICar_TargetCheck targetCheck = Targets[TargetNumber].GetComponent<AICar_TargetCheck>();
 
             if (TargetPositionRelativeToThisChassis.magnitude < 20)
             {
@@ -196,7 +196,7 @@ public class AICar_Engine : MonoBehaviour
                 {
                     Targets[(TargetNumber + Targets.Length - 1) % Targets.Length].GetComponent<AICar_TargetCheck>().enabled = false;
                 }
-                AICTC.PointNumber = TargetNumber - 1;
+                targetCheck.PointNumber = TargetNumber - 1;
             }
 
             // Reaching the last waypoint on the right way counts as a finished lap.
@@ -209,7 +209,7 @@ public class AICar_Engine : MonoBehaviour
             }
 
             CheckIsRaceFinished();
-            MaxSpeed = AICTC.MaxSpeed;
+            MaxSpeed = targetCheck.MaxSpeed;
 
             // Rear brakes hold the car to the target's MaxSpeed; when the speeds are exactly equal
             // the brake from earlier in this frame stays.
@@ -224,60 +224,60 @@ public class AICar_Engine : MonoBehaviour
                 BRW.brakeTorque = 0;
             }
 
-            AIDetect AID = AIDetectOBJ.GetComponent<AIDetect>();
+            AIDetect aiDetect = AIDetectOBJ.GetComponent<AIDetect>();
 
             // Sensor rules are applied in order, so a later matching rule overrides the steering
             // and braking set by an earlier one.
-            if (AID.FLSInfo == "object detected" && AID.FRSInfo != "object detected")
+            if (aiDetect.FLSInfo == "object detected" && aiDetect.FRSInfo != "object detected")
             {
                 FLW.steerAngle = 20;
                 FRW.steerAngle = 20;
             }
-            if (AID.FRSInfo == "object detected" && AID.FLSInfo != "object detected")
+            if (aiDetect.FRSInfo == "object detected" && aiDetect.FLSInfo != "object detected")
             {
                 FLW.steerAngle = -20;
                 FRW.steerAngle = -20;
             }
-            if (AID.FLSInfo == "object detected" && AID.FRSInfo == "object detected")
+            if (aiDetect.FLSInfo == "object detected" && aiDetect.FRSInfo == "object detected")
             {
                 FLW.steerAngle = 0;
                 FRW.steerAngle = 0;
             }
-            if (AID.FSInfo == "object detected" && AID.FRSInfo != "object detected" && AID.FLSInfo != "object detected")
+            if (aiDetect.FSInfo == "object detected" && aiDetect.FRSInfo != "object detected" && aiDetect.FLSInfo != "object detected")
             {
                 BLW.brakeTorque = 90;
                 BRW.brakeTorque = 90;
                 FLW.steerAngle = 20;
                 FRW.steerAngle = 20;
             }
-            if (AID.FSInfo == "object detected" && AID.FRSInfo != "object detected" && AID.FLSInfo == "object detected")
+            if (aiDetect.FSInfo == "object detected" && aiDetect.FRSInfo != "object detected" && aiDetect.FLSInfo == "object detected")
             {
                 BLW.brakeTorque = 80;
                 BRW.brakeTorque = 80;
                 FLW.steerAngle = -20;
                 FRW.steerAngle = -20;
             }
-            if (AID.FSInfo == "object detected" && AID.FRSInfo == "object detected" && AID.FLSInfo != "object detected")
+            if (aiDetect.FSInfo == "object detected" && aiDetect.FRSInfo == "object detected" && aiDetect.FLSInfo != "object detected")
             {
                 BLW.brakeTorque = 80;
                 BRW.brakeTorque = 80;
                 FLW.steerAngle = 20;
                 FRW.steerAngle = 20;
             }
-            if (AID.FSInfo == "object detected" && AID.FRSInfo == "object detected" && AID.FLSInfo == "object detected")
+            if (aiDetect.FSInfo == "object detected" && aiDetect.FRSInfo == "object detected" && aiDetect.FLSInfo == "object detected")
             {
                 BLW.brakeTorque = 160;
                 BRW.brakeTorque = 160;
             }
             // When something is detected and speed is under 2, the car switches to reversing.
-            if (AID.FSInfo == "object detected" || AID.FRSInfo == "object detected" || AID.FLSInfo == "object detected")
+            if (aiDetect.FSInfo == "object detected" || aiDetect.FRSInfo == "object detected" || aiDetect.FLSInfo == "object detected")
             {
                 if (CurrentSpeed < 2)
                 {
                     AIinfo = "help_backward";
                 }
             }
-            if (AID.FSInfo != "object detected" || AID.FRSInfo != "object detected" || AID.FLSInfo != "object detected")
+            if (aiDetect.FSInfo != "object detected" || aiDetect.FRSInfo != "object detected" || aiDetect.FLSInfo != "object detected")
             {
                 if (CurrentSpeed > 2 && Time > 0.4f)
                 {
@@ -291,12 +291,12 @@ public class AICar_Engine : MonoBehaviour
                 Time += 0.016f;
                 FLW.motorTorque = -(Power * SpeedLevel);
                 FRW.motorTorque = -(Power * SpeedLevel);
-                if (AID.FLSInfo == "object detected" && AID.FRSInfo != "object detected")
+                if (aiDetect.FLSInfo == "object detected" && aiDetect.FRSInfo != "object detected")
                 {
                     FLW.steerAngle = 20;
                     FRW.steerAngle = 20;
                 }
-                if (AID.FRSInfo == "object detected" && AID.FLSInfo != "object detected")
+                if (aiDetect.FRSInfo == "object detected" && aiDetect.FLSInfo != "object detected")
                 {
                     FLW.steerAngle = -20;
                     FRW.steerAngle = -20;
