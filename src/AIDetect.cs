@@ -30,44 +30,44 @@ public class AIDetect : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        ColliderDetect CD = FrontColliderLocalization.GetComponent<ColliderDetect>();
-        ColliderDetect CDL = FrontLeftColliderLocalization.GetComponent<ColliderDetect>();
-        ColliderDetect CDR = FrontRightColliderLocalization.GetComponent<ColliderDetect>();
-        FSInfo = CD.Information;
-        FLSInfo = CDL.Information;
-        FRSInfo = CDR.Information;
+        ColliderDetect frontSensor = FrontColliderLocalization.GetComponent<ColliderDetect>();
+        ColliderDetect frontLeftSensor = FrontLeftColliderLocalization.GetComponent<ColliderDetect>();
+        ColliderDetect frontRightSensor = FrontRightColliderLocalization.GetComponent<ColliderDetect>();
+        FSInfo = frontSensor.Information;
+        FLSInfo = frontLeftSensor.Information;
+        FRSInfo = frontRightSensor.Information;
 
         FrontVector = new Vector3(FrontTargetPoint.position.x, FrontTargetPoint.transform.position.y, FrontTargetPoint.position.z);
 
         // Red means the sensor reports "object detected" and green means it does not; the line is
         // drawn only in the Scene view.
-        if (CD.Information != "object detected")
+        if (frontSensor.Information != "object detected")
         {
             Debug.DrawLine(FrontStartPoint.position, FrontVector, Color.green);
         }
-        else if (CD.Information == "object detected")
+        else if (frontSensor.Information == "object detected")
         {
             Debug.DrawLine(FrontStartPoint.position, FrontVector, Color.red);
         }
 
         FrontLeftVector = new Vector3(FrontLeftTargetPoint.position.x, FrontLeftTargetPoint.transform.position.y, FrontLeftTargetPoint.position.z);
 
-        if (CDL.Information != "object detected")
+        if (frontLeftSensor.Information != "object detected")
         {
             Debug.DrawLine(FrontLeftStartPoint.position, FrontLeftVector, Color.green);
         }
-        else if (CDL.Information == "object detected")
+        else if (frontLeftSensor.Information == "object detected")
         {
             Debug.DrawLine(FrontLeftStartPoint.position, FrontLeftVector, Color.red);
         }
 
         FrontRightVector = new Vector3(FrontRightTargetPoint.position.x, FrontRightTargetPoint.transform.position.y, FrontRightTargetPoint.position.z);
 
-        if (CDR.Information != "object detected")
+        if (frontRightSensor.Information != "object detected")
         {
             Debug.DrawLine(FrontRightStartPoint.position, FrontRightVector, Color.green);
         }
-        else if (CDR.Information == "object detected")
+        else if (frontRightSensor.Information == "object detected")
         {
             Debug.DrawLine(FrontRightStartPoint.position, FrontRightVector, Color.red);
         }
