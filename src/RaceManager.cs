@@ -29,9 +29,9 @@ public class RaceManager : MonoBehaviour
         for (int index = 0; index < count; index++)
         {
             int j = Random.Range(index, count);
-            int swapIndex = targetList[j];
+            int swapValue = targetList[j];
             targetList[j] = targetList[index];
-            targetList[index] = swapIndex;
+            targetList[index] = swapValue;
         }
     }
 
@@ -199,13 +199,13 @@ public class RaceManager : MonoBehaviour
         // entries, one for each computer racer.
         for (int index = 1; index < _SpawnPos.Length - 1; index++)
         {
-            int chNum = chariotRandomNumbers[index - 1];
-            AIArray[index - 1].GetComponentInChildren<RacerController>().SetChariot(AIChariots[chNum]);
-            chNum = charioteerRandomNumbers[index - 1];
-            AIArray[index - 1].GetComponentInChildren<RacerController>().SetCharioteer(Charioteers[chNum]);
-            AIArray[index - 1].GetComponentInChildren<RacerDetails>().SetRacerName(menuObjectsManager.GetObjectName(chNum, Menu_Objects_Manager.OBJECTTYPE.CHARIOTEERS));
-            chNum = horseRandomNumbers[index - 1];
-            AIArray[index - 1].GetComponentInChildren<RacerController>().SetHorse(Horses[chNum]);
+            int pick = chariotRandomNumbers[index - 1];
+            AIArray[index - 1].GetComponentInChildren<RacerController>().SetChariot(AIChariots[pick]);
+            pick = charioteerRandomNumbers[index - 1];
+            AIArray[index - 1].GetComponentInChildren<RacerController>().SetCharioteer(Charioteers[pick]);
+            AIArray[index - 1].GetComponentInChildren<RacerDetails>().SetRacerName(menuObjectsManager.GetObjectName(pick, Menu_Objects_Manager.OBJECTTYPE.CHARIOTEERS));
+            pick = horseRandomNumbers[index - 1];
+            AIArray[index - 1].GetComponentInChildren<RacerController>().SetHorse(Horses[pick]);
             AIArray[index - 1].GetComponentInChildren<RacerController>().CreateRacer(_SpawnPos[index].position, _SpawnPos[index].rotation);
         }
     }
