@@ -129,7 +129,7 @@ public class AfterRaceGUI : MonoBehaviour {
                     RacerDetails rDetails = racersInOrder[i].GetComponentInChildren<RacerDetails>();
                 // Overwrites the racer's score with the points for this place, so it must run
                 // before getScore is read.
-                rDetails.setScore(achievementPoint[i]);
+                rDetails.AddScore(achievementPoint[i]);
                     racerNames.Add(StringTool.Truncate(rDetails.GetRacerName(), 17));
                     racerScore.Add(rDetails.getScore().ToString());
 

@@ -142,7 +142,7 @@ public class RacerDetails : MonoBehaviour {
 		return 0;
 	}
 
-	public void setScore(int _val)
+	public void AddScore(int _val)
 	{
 		// Adds to the score rather than replacing it.
 		racerScore += _val;
