@@ -34,9 +34,9 @@ public class RacerController : Photon.MonoBehaviour
     /// Setters store the source prefabs, and CreateRacer replaces these fields with the spawned
     /// clones. All three setters must therefore run before one CreateRacer call.
     /// </summary>
-    public void SetChariot(GameObject _chariotClone)
+    public void SetChariot(GameObject _chariot)
     {
-        chariotClone = _chariotClone;
+        chariotClone = _chariot;
     }
     public void SetCharioteer(GameObject _charioteer)
     {
@@ -55,14 +55,14 @@ public class RacerController : Photon.MonoBehaviour
     /// It gives the chariot the preallocated view ID and parents it under this racer.
     /// </summary>
     [RPC]
-    void SpawnOnNetwork(Vector3 pos, Quaternion rot, int id1)
+    void SpawnOnNetwork(Vector3 pos, Quaternion rot, int viewID)
     {
 
         Debug.Log("spawnOnNetwork ");
-        GameObject shot = Instantiate(chariotClone, pos, rot) as GameObject;
+        GameObject chariot = Instantiate(chariotClone, pos, rot) as GameObject;
 
-        shot.GetPhotonView().viewID = id1;
-        shot.transform.parent = gameObject.transform;
+        chariot.GetPhotonView().viewID = viewID;
+        chariot.transform.parent = gameObject.transform;
         Debug.Log(" Finished spawnOnNetwork ");
     }
 
