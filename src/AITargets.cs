@@ -9,7 +9,7 @@ using System;
 public class AITargets : MonoBehaviour
 {
 
-	private Transform[] dTargets;
+	private Transform[] transformsInChildren;
     public Transform[] Targets;
     public string LineColor;
 	
@@ -36,11 +36,11 @@ public class AITargets : MonoBehaviour
 	{
 		// GetComponentsInChildren includes this object's own transform, which comes first in the
 		// result.
-		dTargets = gameObject.GetComponentsInChildren<Transform>();
+		transformsInChildren = gameObject.GetComponentsInChildren<Transform>();
 
         int count = 0;
 		
-		foreach( Transform t1 in dTargets )
+		foreach( Transform child in transformsInChildren )
 		{
             // Skips that first entry so that only the child waypoints are kept.
             if( count == 0)
@@ -49,8 +49,8 @@ public class AITargets : MonoBehaviour
                 continue;
             }
 				
-			if ( t1 != null && t1.gameObject != null) {
-				childObjects.Add(t1);
+			if ( child != null && child.gameObject != null) {
+				childObjects.Add(child);
 			}       
         }
 
