@@ -20,12 +20,12 @@ public class CarSpawner : MonoBehaviour
 		for (int i =0 ; i< carsCount; i++){
 			// carsCount must not exceed cars.Length or SpawnPositions.Length; otherwise indexing
 			// fails or the retry never finds an unused number.
-			carsGenerated.Add(randomCarID());
+			carsGenerated.Add(randomSpawnIndex());
 			cars[i].transform.position = SpawnPositions[carsGenerated[i]].position;
 		}
     }
 	
-	int randomCarID () {
+	int randomSpawnIndex () {
 		
 		// The int overload of Range excludes the upper bound, giving a spawn point index from 0 to
 		// SpawnPositions.Length - 1.
@@ -38,7 +38,7 @@ public class CarSpawner : MonoBehaviour
 		} else {
 			
 			// Retries until an unused number comes up, so the last pick may take many attempts.
-			return (randomCarID());
+			return (randomSpawnIndex());
 		}
 		
 	}
