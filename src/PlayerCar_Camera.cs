@@ -106,7 +106,7 @@ public class PlayerCar_Camera : MonoBehaviour
     {
         int levelName = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Levels 3 and 4 get a shallower camera pitch.
-        if (levelName == 3 || levelName == 4)
+        if (levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY || levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
         {
             xAngle = 6;
         }
@@ -138,24 +138,24 @@ public class PlayerCar_Camera : MonoBehaviour
             {
                 // With maximum view distance on level 3, fog is turned off so the longer far plane
                 // is actually visible.
-                if (_levelName == 3)
+                if (_levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
                 {
                     DisableFog();
                 }
 
-                if (_levelName == 9)
+                if (_levelName == (int)CWConstants.SCENE_ENUM.EGYPT_DAY)
                 {
                     SetCameraFarClipPlane(9000);
                 }
-                else if (_levelName == 3)
+                else if (_levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
                 {
                     SetCameraFarClipPlane(4000);
                 }
-                else if (_levelName == 7)
+                else if (_levelName == (int)CWConstants.SCENE_ENUM.GREECE_DAY)
                 {
                     SetCameraFarClipPlane(1500);
                 }
-                else if (_levelName == 5)
+                else if (_levelName == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
                 {
                     SetCameraFarClipPlane(1500);
                 }
@@ -169,19 +169,19 @@ public class PlayerCar_Camera : MonoBehaviour
                 // On day tracks other than 3, 5, 7 and 9, the far plane is left unchanged.
                 if (isDay)
                 {
-                    if (_levelName == 3)
+                    if (_levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
                     {
                         SetCameraFarClipPlane(2500);
                     }
-                    else if (_levelName == 9)
+                    else if (_levelName == (int)CWConstants.SCENE_ENUM.EGYPT_DAY)
                     {
                         SetCameraFarClipPlane(4000);
                     }
-                    else if (_levelName == 7)
+                    else if (_levelName == (int)CWConstants.SCENE_ENUM.GREECE_DAY)
                     {
                         SetCameraFarClipPlane(600);
                     }
-                    else if (_levelName == 5)
+                    else if (_levelName == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
                     {
                         SetCameraFarClipPlane(800);
                     }

@@ -112,7 +112,7 @@ public class PlayerCar_Engine : MonoBehaviour
         int levelName = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Levels 9 and 10 have waypoints spaced twice as far apart, which scales the
         // DistanceToTarget fraction.
-        if (levelName == 9 || levelName == 10) 
+        if (levelName == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || levelName == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT) 
         {
             waypointsDistance = 200;
         }
@@ -268,15 +268,15 @@ public class PlayerCar_Engine : MonoBehaviour
     private int SetCarPower()
     {
         _dCurrentLevelName = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
-        if (_dCurrentLevelName == 3 || _dCurrentLevelName == 4)
+        if (_dCurrentLevelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY || _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
         {
             return 55 + ( isTurbo ? 80 : 0 );
         }
-        else if ( _dCurrentLevelName == 5 || _dCurrentLevelName == 6 )
+        else if ( _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.GAUL_DAY || _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.GAUL_NIGHT )
         {
             return 72 + ( isTurbo ? 80 : 0 );
         }
-        else if ( _dCurrentLevelName == 9 || _dCurrentLevelName == 10 )
+        else if ( _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT )
         {
             return 78 + ( isTurbo ? 150 : 0 );
         }
