@@ -66,7 +66,7 @@ public class PlayerCar_Engine : MonoBehaviour
     public List<int> lapTriggerList = new List<int>();
     public int noOfTriggerPerLap = 4;
     public int waypointDistancePerTrigger;
-    private int _dCurrentLevelName;
+    private int currentLevel;
 
     void Awake()
     {
@@ -267,16 +267,16 @@ public class PlayerCar_Engine : MonoBehaviour
 
     private int SetCarPower()
     {
-        _dCurrentLevelName = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
-        if (_dCurrentLevelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY || _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
+        currentLevel = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
+        if (currentLevel == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY || currentLevel == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
         {
             return 55 + ( isTurbo ? 80 : 0 );
         }
-        else if ( _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.GAUL_DAY || _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.GAUL_NIGHT )
+        else if ( currentLevel == (int)CWConstants.SCENE_ENUM.GAUL_DAY || currentLevel == (int)CWConstants.SCENE_ENUM.GAUL_NIGHT )
         {
             return 72 + ( isTurbo ? 80 : 0 );
         }
-        else if ( _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || _dCurrentLevelName == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT )
+        else if ( currentLevel == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || currentLevel == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT )
         {
             return 78 + ( isTurbo ? 150 : 0 );
         }
