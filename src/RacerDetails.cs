@@ -27,7 +27,7 @@ public class RacerDetails : MonoBehaviour {
 		// the lists stay empty.
 		try{
 			for(int plap = 0; plap < Options._instance.noOfLap; plap ++ ){
-			SetLapTime(0);
+			AddLapTime(0);
 		}
 		}catch{}
 		racerScore = 0;
@@ -69,7 +69,7 @@ public class RacerDetails : MonoBehaviour {
 		
 	}
 
-	public void SetLapTime(float _time)
+	public void AddLapTime(float _time)
 	{
 		lapTiming.Add(_time);
 		lapTimingInString.Add("00:00");
