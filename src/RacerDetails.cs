@@ -77,13 +77,11 @@ public class RacerDetails : MonoBehaviour {
 
 	public void UpdateLapTime(float _time, int _currentLap)
 	{
-		int _index=0;
 		// Zero-based lap index; laps at or beyond noOfLap are ignored.
 		if(_currentLap<Options._instance.noOfLap){
 			try{
-				 _index=_currentLap;
-				lapTiming[_index] = _time;
-				TimeFormat(_index);
+				lapTiming[_currentLap] = _time;
+				TimeFormat(_currentLap);
 			}
 			catch{
 			}
