@@ -313,8 +313,8 @@ public class AICar_Engine : MonoBehaviour
                 // waypoint; BugTime is never reset just by driving faster again.
                 if (BugTime > 4.5f)
                 {
-                    transform.position = Targets[TargetNumber].transform.position;
-                    transform.rotation = Targets[TargetNumber].transform.rotation;
+                    transform.position = Targets[TargetNumber].position;
+                    transform.rotation = Targets[TargetNumber].rotation;
                     BugTime = 0;
                 }
             }

@@ -37,7 +37,7 @@ public class AIDetect : MonoBehaviour
         FLSInfo = frontLeftSensor.Information;
         FRSInfo = frontRightSensor.Information;
 
-        FrontVector = new Vector3(FrontTargetPoint.position.x, FrontTargetPoint.transform.position.y, FrontTargetPoint.position.z);
+        FrontVector = new Vector3(FrontTargetPoint.position.x, FrontTargetPoint.position.y, FrontTargetPoint.position.z);
 
         // Red means the sensor reports "object detected" and green means it does not; the line is
         // drawn only in the Scene view.
@@ -50,7 +50,7 @@ public class AIDetect : MonoBehaviour
             Debug.DrawLine(FrontStartPoint.position, FrontVector, Color.red);
         }
 
-        FrontLeftVector = new Vector3(FrontLeftTargetPoint.position.x, FrontLeftTargetPoint.transform.position.y, FrontLeftTargetPoint.position.z);
+        FrontLeftVector = new Vector3(FrontLeftTargetPoint.position.x, FrontLeftTargetPoint.position.y, FrontLeftTargetPoint.position.z);
 
         if (frontLeftSensor.Information != "object detected")
         {
@@ -61,7 +61,7 @@ public class AIDetect : MonoBehaviour
             Debug.DrawLine(FrontLeftStartPoint.position, FrontLeftVector, Color.red);
         }
 
-        FrontRightVector = new Vector3(FrontRightTargetPoint.position.x, FrontRightTargetPoint.transform.position.y, FrontRightTargetPoint.position.z);
+        FrontRightVector = new Vector3(FrontRightTargetPoint.position.x, FrontRightTargetPoint.position.y, FrontRightTargetPoint.position.z);
 
         if (frontRightSensor.Information != "object detected")
         {

@@ -259,9 +259,9 @@ public class PlayerCar_Engine : MonoBehaviour
             resetTime = Time.time;
             rigidbody.velocity = Vector3.zero;
 
-            Transform waypoint = Targets[TargetNumber].transform;
+            Transform waypoint = Targets[TargetNumber];
             transform.position = waypoint.position;
-            transform.rotation = waypoint.transform.rotation;
+            transform.rotation = waypoint.rotation;
         }
     }
 
