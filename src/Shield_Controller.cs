@@ -115,28 +115,28 @@ public class NVIDIAShieldController : MonoBehaviour
 
         // The d-pad arrives as an axis: a negative value means left and a positive value means
         // right.
-        float axis = Input.GetAxis("Joy1 Axis 5"); // left right : Axis 
-        mPadData.left = axis < 0 ? true : false;
-        mPadData.right = axis > 0 ? true : false;
+        float dpadX = Input.GetAxis("Joy1 Axis 5"); // left right : Axis 
+        mPadData.left = dpadX < 0 ? true : false;
+        mPadData.right = dpadX > 0 ? true : false;
 
-        float axis2 = Input.GetAxis("Joy1 Axis 6"); // up down :: axis 
-        mPadData.up = axis2 < 0 ? true : false;
-        mPadData.down = axis2 > 0 ? true : false;
+        float dpadY = Input.GetAxis("Joy1 Axis 6"); // up down :: axis 
+        mPadData.up = dpadY < 0 ? true : false;
+        mPadData.down = dpadY > 0 ? true : false;
 
         mPadData.leftBottom = Input.GetAxis("Joy1 Axis 7"); // left bottom ::
         mPadData.rightBottom = Input.GetAxis("Joy1 Axis 8"); // right bottom
 
         //// BRAKES
-        float axis3 = Input.GetAxis("Joy1 Axis 9");
-        mPadData.rBrakeDown = axis3 < 0 ? true : false;
-        mPadData.rBrakeUp = axis3 > 0 ? true : false;
+        float rightBrakeAxis = Input.GetAxis("Joy1 Axis 9");
+        mPadData.rBrakeDown = rightBrakeAxis < 0 ? true : false;
+        mPadData.rBrakeUp = rightBrakeAxis > 0 ? true : false;
 
-        float axis4 = Input.GetAxis("Joy1 Axis 10");
-        mPadData.lBrakeDown = axis4 < 0 ? true : false;
-        mPadData.lBrakeUp = axis4 > 0 ? true : false;
+        float leftBrakeAxis = Input.GetAxis("Joy1 Axis 10");
+        mPadData.lBrakeDown = leftBrakeAxis < 0 ? true : false;
+        mPadData.lBrakeUp = leftBrakeAxis > 0 ? true : false;
         // Actions run from each fresh snapshot, so a held button repeats its action every frame.
         // Holding B, for example, calls PauseGame each frame.
-        GetPressedKey();
+        HandlePressedKeys();
     }
 
     void Update()
@@ -154,7 +154,7 @@ public class NVIDIAShieldController : MonoBehaviour
         }
     }
 
-    void GetPressedKey() // For NVIDIA Shield controller  
+    void HandlePressedKeys() // For NVIDIA Shield controller  
     {
 
         if (mPadData.butB)
