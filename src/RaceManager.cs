@@ -121,7 +121,7 @@ public class RaceManager : MonoBehaviour
     /// In multiplayer this polls every 0.1 s until a Player-tagged object exists. Other modes clone
     /// PlayerPrefab. With no stored mode key the result is null.
     /// </summary>
-    IEnumerator GetPlayerPrefab(System.Action<GameObject> result)
+    IEnumerator FindOrCreatePlayer(System.Action<GameObject> result)
     {
         GameObject _playerTemp = null;
         if (PlayerPrefs.HasKey(CWConstants.gameMode))
@@ -151,7 +151,7 @@ public class RaceManager : MonoBehaviour
         // The callback overwrites PlayerPrefab with the live racer, so GetPlayer afterwards
         // returns the spawned object; with no racer made, the prefab kept here is cloned.
         GameObject prefab = PlayerPrefab;
-        yield return StartCoroutine(GetPlayerPrefab((GameObject value) => PlayerPrefab = value));
+        yield return StartCoroutine(FindOrCreatePlayer((GameObject value) => PlayerPrefab = value));
         if (PlayerPrefab == null)
         {
             PlayerPrefab = (GameObject)Instantiate(prefab);
