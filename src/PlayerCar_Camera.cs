@@ -55,7 +55,7 @@ public class PlayerCar_Camera : MonoBehaviour
 
         // Still runs after a remote camera is deactivated, because SetActive(false) does not end
         // this Start call.
-        SetCameraXAngle();
+        ApplyLevelView();
     }
 
     void EnableFog()
@@ -102,7 +102,7 @@ public class PlayerCar_Camera : MonoBehaviour
         }
     }
 
-    void SetCameraXAngle()
+    void ApplyLevelView()
     {
         int levelName = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Levels 3 and 4 get a shallower camera pitch.
