@@ -54,15 +54,15 @@ public class TurboColliderDetector : MonoBehaviour {
 
 	void UpdateTurboCoinList()
 	{
-		if (CollectedCoinList != null && GetDurationOfTurbo() < this.noOfCoinForTurbo) {
+		if (CollectedCoinList != null && GetCollectedCoinCount() < this.noOfCoinForTurbo) {
 			CollectedCoinList.Add (true);
 			if (GetTurboCoinCountEvent != null) {
-				GetTurboCoinCountEvent.Invoke (GetDurationOfTurbo ());
+				GetTurboCoinCountEvent.Invoke (GetCollectedCoinCount ());
 			}
 		}
 	}
 	
-	int IsTurboAvailable()
+	int GetCollectedCoinCountOrZero()
 	{
 		if (CollectedCoinList != null) {
 						
@@ -71,7 +71,7 @@ public class TurboColliderDetector : MonoBehaviour {
 				return 0;
 	}
 	
-	int GetDurationOfTurbo()
+	int GetCollectedCoinCount()
 	{
 		return CollectedCoinList.Count;
 	
@@ -83,8 +83,8 @@ public class TurboColliderDetector : MonoBehaviour {
 
 	public void ApplyTurbo()
 	{
-		if (IsTurboAvailable () > 0 && !IsInvoking ("DisableTurbo")) {
-			int _val=GetDurationOfTurbo()+5;
+		if (GetCollectedCoinCountOrZero () > 0 && !IsInvoking ("DisableTurbo")) {
+			int _val=GetCollectedCoinCount()+5;
 			Invoke("DisableTurbo",_val);
 			gameObject.GetComponent<PlayerCar_Engine>().ApplyTurbo();
 			gameObject.SetActive(true);
@@ -120,11 +120,11 @@ public class TurboColliderDetector : MonoBehaviour {
 	}
 	private void ClearSavedTurboCoin()
 	{
-		if (CollectedCoinList != null && GetDurationOfTurbo()>0) {
+		if (CollectedCoinList != null && GetCollectedCoinCount()>0) {
 			
 			CollectedCoinList.Clear();
 			if (GetTurboCoinCountEvent != null) {
-				GetTurboCoinCountEvent.Invoke (GetDurationOfTurbo ());
+				GetTurboCoinCountEvent.Invoke (GetCollectedCoinCount ());
 			}
 		}
 	}
