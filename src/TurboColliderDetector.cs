@@ -84,8 +84,7 @@ public class TurboColliderDetector : MonoBehaviour {
 	public void ApplyTurbo()
 	{
 		if (GetCollectedCoinCountOrZero () > 0 && !IsInvoking ("DisableTurbo")) {
-			int _val=GetCollectedCoinCount()+5;
-			Invoke("DisableTurbo",_val);
+			Invoke("DisableTurbo",GetCollectedCoinCount()+5);
 			gameObject.GetComponent<PlayerCar_Engine>().ApplyTurbo();
 			gameObject.SetActive(true);
 			SetActiveChildren(false);
@@ -95,7 +94,6 @@ public class TurboColliderDetector : MonoBehaviour {
 	private void SetActiveChildren(bool _val)
 	{
 		GameObject _TurboRoot;
-		int k=0;
 		if (GameObject.Find ("TurboCoinRoot")) {
 			_TurboRoot = GameObject.Find ("TurboCoinRoot");
 			
