@@ -10,20 +10,20 @@ public class TurboCoinPlacementManager : MonoBehaviour {
 	private GameObject CoinRoot;
 	private int previousCoinStartingPoint;
 	int currentLap = -1;
-	int _dCurrentLevelName;
+	int _currentLevelIndex;
 
 
 	void Start () {
 
 	}
 	int coinDevider(){
-		_dCurrentLevelName= PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
+		_currentLevelIndex= PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
 
-		if (_dCurrentLevelName == 3||_dCurrentLevelName == 4) {
+		if (_currentLevelIndex == 3||_currentLevelIndex == 4) {
 			return 5;
-		}else if (_dCurrentLevelName == 5 || _dCurrentLevelName == 6) {
+		}else if (_currentLevelIndex == 5 || _currentLevelIndex == 6) {
 			return 8;
-		} else if (_dCurrentLevelName == 9 || _dCurrentLevelName == 10) {
+		} else if (_currentLevelIndex == 9 || _currentLevelIndex == 10) {
 			return 20;
 		} else {
 			return 12;
