@@ -19,11 +19,11 @@ public class TurboCoinPlacementManager : MonoBehaviour {
 	int coinDevider(){
 		_currentLevelIndex= PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
 
-		if (_currentLevelIndex == 3||_currentLevelIndex == 4) {
+		if (_currentLevelIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY||_currentLevelIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT) {
 			return 5;
-		}else if (_currentLevelIndex == 5 || _currentLevelIndex == 6) {
+		}else if (_currentLevelIndex == (int)CWConstants.SCENE_ENUM.GAUL_DAY || _currentLevelIndex == (int)CWConstants.SCENE_ENUM.GAUL_NIGHT) {
 			return 8;
-		} else if (_currentLevelIndex == 9 || _currentLevelIndex == 10) {
+		} else if (_currentLevelIndex == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || _currentLevelIndex == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT) {
 			return 20;
 		} else {
 			return 12;
