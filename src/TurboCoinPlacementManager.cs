@@ -54,11 +54,11 @@ public class TurboCoinPlacementManager : MonoBehaviour {
 	}
 
 	private void DeleteChildrenOfGameObject(GameObject _gObj){
-		List<GameObject> _ggList = new List<GameObject>();
+		List<GameObject> childObjects = new List<GameObject>();
 		foreach (Transform child in _gObj.transform) {
-			_ggList.Add (child.gameObject);
+			childObjects.Add (child.gameObject);
 		} 
-		foreach (GameObject g in _ggList ){
+		foreach (GameObject g in childObjects ){
 			Destroy( g );
 		}
 	}
