@@ -19,7 +19,7 @@ public class HorseHoovesSound : MonoBehaviour
 	
 	private RacerDetails _racerDetails;
 	
-	private string sFWL_TrackName = string.Empty;
+	private string frontWheelsGroundName = string.Empty;
 	
 	#endregion
 	
@@ -84,19 +84,19 @@ public class HorseHoovesSound : MonoBehaviour
 		
 		 
 		if (FWL.GetGroundHit (out hitInfo)) {
-			sFWL_TrackName = hitInfo.collider.name;
+			frontWheelsGroundName = hitInfo.collider.name;
 		} 
 		
 		if (FWR.GetGroundHit (out hitInfo)) {
 			// If the two front wheels touch different colliders, the name becomes one that never
 			// matches, so the second clip plays.
-			if (sFWL_TrackName != hitInfo.collider.name)
-				sFWL_TrackName = "xx";
+			if (frontWheelsGroundName != hitInfo.collider.name)
+				frontWheelsGroundName = "xx";
 		}
 		
 		// horseSounds needs at least two clips: index 0 for the track collider, index 1 for other
 		// ground.
-		if (sFWL_TrackName == "TRACK_COLLIDER") {
+		if (frontWheelsGroundName == "TRACK_COLLIDER") {
 			PlayHorseSound (horseSounds [0]);
 		} else {
 			PlayHorseSound (horseSounds [1]);
