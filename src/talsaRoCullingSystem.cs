@@ -59,8 +59,7 @@ public class talsaRoCullingSystem : MonoBehaviour
                     {
                         foreach (GameObject gameObject2 in this.Objects)
                         {
-                            float num2 = 1f;
-                            if (Vector3.Distance(this.PlayerGO.position, gameObject2.transform.position) <= (this.distance * num2))
+                            if (Vector3.Distance(this.PlayerGO.position, gameObject2.transform.position) <= this.distance)
                             {
                                 gameObject2.renderer.enabled = true;
                             }
@@ -90,8 +89,7 @@ public class talsaRoCullingSystem : MonoBehaviour
                 {
                     foreach (GameObject gameObject4 in this.Objects)
                     {
-                        float num4 = 1f;
-                        if (Vector3.Distance(this.PlayerGO.position, gameObject4.transform.position) <= (this.distance * num4))
+                        if (Vector3.Distance(this.PlayerGO.position, gameObject4.transform.position) <= this.distance)
                         {
                             gameObject4.active = true;
                         }
