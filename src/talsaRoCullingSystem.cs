@@ -42,60 +42,60 @@ public class talsaRoCullingSystem : MonoBehaviour
                 {
                     if (this.dependsOnScale)
                     {
-                        foreach (GameObject gameObject in this.Objects)
+                        foreach (GameObject obj in this.Objects)
                         {
-                            float num = (((gameObject.transform.localScale.x + gameObject.transform.localScale.y) + gameObject.transform.localScale.z) / 3f);
-                            if (Vector3.Distance(this.PlayerGO.position, gameObject.transform.position) <= (this.distance * num))
+                            float averageScale = (((obj.transform.localScale.x + obj.transform.localScale.y) + obj.transform.localScale.z) / 3f);
+                            if (Vector3.Distance(this.PlayerGO.position, obj.transform.position) <= (this.distance * averageScale))
                             {
-                                gameObject.renderer.enabled = true;
+                                obj.renderer.enabled = true;
                             }
                             else
                             {
-                                gameObject.renderer.enabled = false;
+                                obj.renderer.enabled = false;
                             }
                         }
                     }
                     else
                     {
-                        foreach (GameObject gameObject2 in this.Objects)
+                        foreach (GameObject obj in this.Objects)
                         {
-                            if (Vector3.Distance(this.PlayerGO.position, gameObject2.transform.position) <= this.distance)
+                            if (Vector3.Distance(this.PlayerGO.position, obj.transform.position) <= this.distance)
                             {
-                                gameObject2.renderer.enabled = true;
+                                obj.renderer.enabled = true;
                             }
                             else
                             {
-                                gameObject2.renderer.enabled = false;
+                                obj.renderer.enabled = false;
                             }
                         }
                     }
                 }
                 else if (this.dependsOnScale)
                 {
-                    foreach (GameObject gameObject3 in this.Objects)
+                    foreach (GameObject obj in this.Objects)
                     {
-                        float num3 = (((gameObject3.transform.localScale.x + gameObject3.transform.localScale.y) + gameObject3.transform.localScale.z) / 3f);
-                        if (Vector3.Distance(this.PlayerGO.position, gameObject3.transform.position) <= (this.distance * num3))
+                        float averageScale = (((obj.transform.localScale.x + obj.transform.localScale.y) + obj.transform.localScale.z) / 3f);
+                        if (Vector3.Distance(this.PlayerGO.position, obj.transform.position) <= (this.distance * averageScale))
                         {
-                            gameObject3.active = true;
+                            obj.active = true;
                         }
                         else
                         {
-                            gameObject3.active = false;
+                            obj.active = false;
                         }
                     }
                 }
                 else
                 {
-                    foreach (GameObject gameObject4 in this.Objects)
+                    foreach (GameObject obj in this.Objects)
                     {
-                        if (Vector3.Distance(this.PlayerGO.position, gameObject4.transform.position) <= this.distance)
+                        if (Vector3.Distance(this.PlayerGO.position, obj.transform.position) <= this.distance)
                         {
-                            gameObject4.active = true;
+                            obj.active = true;
                         }
                         else
                         {
-                            gameObject4.active = false;
+                            obj.active = false;
                         }
                     }
                 }
