@@ -6,19 +6,19 @@ public class talsaRoCameraMover : MonoBehaviour
     {
         if (Input.GetKey(KeyCode.UpArrow))
         {
-            base.transform.Translate(0f, 0f, 0.1f);
+            transform.Translate(0f, 0f, 0.1f);
         }
         if (Input.GetKey(KeyCode.DownArrow))
         {
-            base.transform.Translate(0f, 0f, -0.1f);
+            transform.Translate(0f, 0f, -0.1f);
         }
         if (Input.GetKey(KeyCode.LeftArrow))
         {
-            base.transform.Translate(-0.1f, 0f, 0f);
+            transform.Translate(-0.1f, 0f, 0f);
         }
         if (Input.GetKey(KeyCode.RightArrow))
         {
-            base.transform.Translate(0.1f, 0f, 0f);
+            transform.Translate(0.1f, 0f, 0f);
         }
     }
 }
