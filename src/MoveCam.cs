@@ -14,7 +14,7 @@ public class MoveCam : MonoBehaviour
         camTransform = this.GetComponent<Camera>().transform;
         originalPos = camTransform.position;
         // Integer Random.Range excludes the maximum, so x and y fall in -2..1 and z in -1..0.
-        randomPos = originalPos + new Vector3((float)UnityEngine.Random.Range(-2, 2), (float)UnityEngine.Random.Range(-2, 2), (float)UnityEngine.Random.Range(-1, 1));
+        randomPos = originalPos + new Vector3(UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-1, 1));
     }
 
     // Update is called once per frame
@@ -29,7 +29,7 @@ public class MoveCam : MonoBehaviour
         // Once within 0.5 units, a new target is chosen around the start point.
         if (Vector3.Distance(camTransform.position, randomPos) < 0.5f)
         {
-            randomPos = originalPos + new Vector3((float)UnityEngine.Random.Range(-2, 2), (float)UnityEngine.Random.Range(-2, 2), (float)UnityEngine.Random.Range(-1, 1));
+            randomPos = originalPos + new Vector3(UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-2, 2), UnityEngine.Random.Range(-1, 1));
         }
 
     }
