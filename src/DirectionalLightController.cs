@@ -22,10 +22,8 @@ public class DirectionalLightController : MonoBehaviour {
 		_light.shadowBias = 0.0f;
 		_light.renderMode = LightRenderMode.Auto;
 		
-		int	NextLoadLevelNameToshow  = PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
-		
 		// Even level numbers get no shadows, odd ones hard shadows.
-		if(NextLoadLevelNameToshow % 2 == 0 ){
+		if(PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME") % 2 == 0 ){
 			_light.shadows = LightShadows.None;
 		}else{
 			_light.shadows = LightShadows.Hard;//None,Hard,Soft
