@@ -54,7 +54,7 @@ public class ChariotProperties : ItemManager
 		GUI.skin = GetCurrentSkin();
 		
 		// Lays out on a 1024x768 canvas; on 2048x1536 everything draws twice as large.
-		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / 1024f, Screen.height / 768f, 1f));
+		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / (float)CWConstants.fixedWidth, Screen.height / (float)CWConstants.fixedHeight, 1f));
 		
 		
 		descriptionBox = GUI.Window( 1, descriptionBox, DoMenuWindow, string.Empty);

@@ -60,7 +60,7 @@ public class CharioteerProperties : ItemManager
 	{
 		GUI.skin = GetCurrentSkin();
 		
-		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / 1024f, Screen.height / 768f, 1f));
+		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / (float)CWConstants.fixedWidth, Screen.height / (float)CWConstants.fixedHeight, 1f));
 		
 		
 		// Window id 111, unlike the id 1 used by the chariot and horse windows.

@@ -73,7 +73,7 @@ public class HorseProperties : ItemManager{
 	{
 		GUI.skin = GetCurrentSkin();
 		
-		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / 1024f, Screen.height / 768f, 1f));
+		GUI.matrix = Matrix4x4.Scale(new Vector3(Screen.width / (float)CWConstants.fixedWidth, Screen.height / (float)CWConstants.fixedHeight, 1f));
 		
 		
 		// Uses the same window id 1 as the chariot window.
