@@ -87,11 +87,11 @@ public class TurboColliderDetector : MonoBehaviour {
 			Invoke("DisableTurbo",GetCollectedCoinCount()+5);
 			gameObject.GetComponent<PlayerCar_Engine>().ApplyTurbo();
 			gameObject.SetActive(true);
-			SetActiveChildren(false);
+			SetCoinsReachable(false);
 			ClearSavedTurboCoin();
 		}
 	}
-	private void SetActiveChildren(bool _val)
+	private void SetCoinsReachable(bool _val)
 	{
 		GameObject _TurboRoot;
 		if (GameObject.Find ("TurboCoinRoot")) {
@@ -114,7 +114,7 @@ public class TurboColliderDetector : MonoBehaviour {
 		
 		gameObject.GetComponent<PlayerCar_Engine>().DisableTurbo();
 		SetMotionBlur(false);
-		SetActiveChildren(true);
+		SetCoinsReachable(true);
 	}
 	private void ClearSavedTurboCoin()
 	{
