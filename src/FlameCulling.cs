@@ -20,12 +20,12 @@ public class FlameCulling : MonoBehaviour
 	[ContextMenu("Set")]
 	void Set()
 	{
-		FlameCulling[] infos = FindObjectsOfType<FlameCulling>();
-		foreach(FlameCulling info in infos)
+		FlameCulling[] flames = FindObjectsOfType<FlameCulling>();
+		foreach(FlameCulling flame in flames)
 		{
-			info.innerCore = info.transform.FindChild("InnerCore").gameObject;
-			info.outerCore = info.transform.FindChild("OuterCore").gameObject;
-			info.smoke = info.transform.FindChild("Smoke").gameObject;			
+			flame.innerCore = flame.transform.FindChild("InnerCore").gameObject;
+			flame.outerCore = flame.transform.FindChild("OuterCore").gameObject;
+			flame.smoke = flame.transform.FindChild("Smoke").gameObject;			
 		}
 	}
 
