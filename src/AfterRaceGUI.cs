@@ -221,9 +221,9 @@ public class AfterRaceGUI : MonoBehaviour {
         }
     }
 
-    public void LoadNextLevel(int _levelIndex)
+    public void LoadNextLevel(int _sceneIndex)
     {
-        GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", _levelIndex);
+        GameObject.FindWithTag("LevelLoader").SendMessage("ShowStoryBoardWithLevelID", _sceneIndex);
     }
 
     public int GetNextLevel(int _level)

@@ -20,10 +20,10 @@ public class LevelLoadingManager : MonoBehaviour
 	}
 	
 	//function to call load the sceen in the scene asynchroniously
-	public void LoadNextLevel(int _levelIndex)
+	public void LoadNextLevel(int _sceneIndex)
 	{
-		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _levelIndex);
-		CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelIndex;
+		PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _sceneIndex);
+		CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_sceneIndex;
 
 		print("level loading manager loads " + (int)CWConstants.SCENE_ENUM.LOADING_SCREEN + " level");
 		// The requested index goes to PlayerPrefs and currentLevel, but scene 11 is opened every
@@ -38,10 +38,10 @@ public class LevelLoadingManager : MonoBehaviour
 
 	// The menus, the HUD and the results ask for a track by its scene index; the loading screen
 	// loads LevelInfo's selected level.
-	public void ShowStoryBoardWithLevelID(int _levelIndex)
+	public void ShowStoryBoardWithLevelID(int _sceneIndex)
 	{
-		LevelInfo.instance.selectedLevelidx = _levelIndex;
-		LoadNextLevel(_levelIndex);
+		LevelInfo.instance.selectedLevelidx = _sceneIndex;
+		LoadNextLevel(_sceneIndex);
 	}
 
 	public void ShowStoryBoard()

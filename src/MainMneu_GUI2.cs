@@ -991,11 +991,11 @@ public class MainMneu_GUI2 : MonoBehaviour
 
     private float resetTime = 0;
 
-    public void LoadNextLevel(int _levelIndex)
+    public void LoadNextLevel(int _sceneIndex)
     {
-        PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _levelIndex);
+        PlayerPrefs.SetInt("NEXTLOADINGLEVELNAME", _sceneIndex);
         // The index is saved so Start can resume from the next track after the race.
-        CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_levelIndex;
+        CWConstants.currentLevel = (CWConstants.SCENE_ENUM)_sceneIndex;
         // Scene 11 is loaded through PhotonNetwork.LoadLevel so the load goes through Photon's
         // level loading.
         PhotonNetwork.LoadLevel((int)CWConstants.SCENE_ENUM.LOADING_SCREEN);

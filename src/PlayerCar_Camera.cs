@@ -104,9 +104,9 @@ public class PlayerCar_Camera : MonoBehaviour
 
     void ApplyLevelView()
     {
-        int levelName = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
+        int sceneIndex = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Levels 3 and 4 get a shallower camera pitch.
-        if (levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY || levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
+        if (sceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY || sceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
         {
             xAngle = 6;
         }
@@ -116,7 +116,7 @@ public class PlayerCar_Camera : MonoBehaviour
         }
         // Even level numbers are night tracks: night sky, no fog. Odd numbers are day tracks and
         // keep whatever fog the scene has.
-        if (levelName % 2 == 0)
+        if (sceneIndex % 2 == 0)
         {
             SetSkyBox(false);
             DisableFog();
@@ -129,7 +129,7 @@ public class PlayerCar_Camera : MonoBehaviour
         }
     }
 
-    void SetCameraViewDistance(bool isDay, int _levelName)
+    void SetCameraViewDistance(bool isDay, int _sceneIndex)
     {
         // If the preference key is missing, the far clip plane keeps its scene value.
         if (PlayerPrefs.HasKey("IS_MAX_VIEW_DISTANCE"))
@@ -138,24 +138,24 @@ public class PlayerCar_Camera : MonoBehaviour
             {
                 // With maximum view distance on level 3, fog is turned off so the longer far plane
                 // is actually visible.
-                if (_levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
+                if (_sceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
                 {
                     DisableFog();
                 }
 
-                if (_levelName == (int)CWConstants.SCENE_ENUM.EGYPT_DAY)
+                if (_sceneIndex == (int)CWConstants.SCENE_ENUM.EGYPT_DAY)
                 {
                     SetCameraFarClipPlane(9000);
                 }
-                else if (_levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
+                else if (_sceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
                 {
                     SetCameraFarClipPlane(4000);
                 }
-                else if (_levelName == (int)CWConstants.SCENE_ENUM.GREECE_DAY)
+                else if (_sceneIndex == (int)CWConstants.SCENE_ENUM.GREECE_DAY)
                 {
                     SetCameraFarClipPlane(1500);
                 }
-                else if (_levelName == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
+                else if (_sceneIndex == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
                 {
                     SetCameraFarClipPlane(1500);
                 }
@@ -169,19 +169,19 @@ public class PlayerCar_Camera : MonoBehaviour
                 // On day tracks other than 3, 5, 7 and 9, the far plane is left unchanged.
                 if (isDay)
                 {
-                    if (_levelName == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
+                    if (_sceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
                     {
                         SetCameraFarClipPlane(2500);
                     }
-                    else if (_levelName == (int)CWConstants.SCENE_ENUM.EGYPT_DAY)
+                    else if (_sceneIndex == (int)CWConstants.SCENE_ENUM.EGYPT_DAY)
                     {
                         SetCameraFarClipPlane(4000);
                     }
-                    else if (_levelName == (int)CWConstants.SCENE_ENUM.GREECE_DAY)
+                    else if (_sceneIndex == (int)CWConstants.SCENE_ENUM.GREECE_DAY)
                     {
                         SetCameraFarClipPlane(600);
                     }
-                    else if (_levelName == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
+                    else if (_sceneIndex == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
                     {
                         SetCameraFarClipPlane(800);
                     }

@@ -109,10 +109,10 @@ public class PlayerCar_Engine : MonoBehaviour
         isRaceFinished = false;
         Input.gyro.enabled = true;
         
-        int levelName = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
+        int sceneIndex = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Levels 9 and 10 have waypoints spaced twice as far apart, which scales the
         // DistanceToTarget fraction.
-        if (levelName == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || levelName == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT) 
+        if (sceneIndex == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || sceneIndex == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT) 
         {
             waypointsDistance = 200;
         }

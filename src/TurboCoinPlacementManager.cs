@@ -10,20 +10,20 @@ public class TurboCoinPlacementManager : MonoBehaviour {
 	private GameObject CoinRoot;
 	private int previousCoinStartingPoint;
 	int currentLap = -1;
-	int _currentLevelIndex;
+	int _currentSceneIndex;
 
 
 	void Start () {
 
 	}
 	int coinDevider(){
-		_currentLevelIndex= PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
+		_currentSceneIndex= PlayerPrefs.GetInt ("NEXTLOADINGLEVELNAME");
 
-		if (_currentLevelIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY||_currentLevelIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT) {
+		if (_currentSceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY||_currentSceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT) {
 			return 5;
-		}else if (_currentLevelIndex == (int)CWConstants.SCENE_ENUM.GAUL_DAY || _currentLevelIndex == (int)CWConstants.SCENE_ENUM.GAUL_NIGHT) {
+		}else if (_currentSceneIndex == (int)CWConstants.SCENE_ENUM.GAUL_DAY || _currentSceneIndex == (int)CWConstants.SCENE_ENUM.GAUL_NIGHT) {
 			return 8;
-		} else if (_currentLevelIndex == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || _currentLevelIndex == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT) {
+		} else if (_currentSceneIndex == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || _currentSceneIndex == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT) {
 			return 20;
 		} else {
 			return 12;
