@@ -66,7 +66,7 @@ public class PlayerCar_Engine : MonoBehaviour
     public List<int> lapTriggerList = new List<int>();
     public int noOfTriggerPerLap = 4;
     public int waypointDistancePerTrigger;
-    private int currentLevel;
+    private int currentSceneIndex;
 
     void Awake()
     {
@@ -267,16 +267,16 @@ public class PlayerCar_Engine : MonoBehaviour
 
     private int SetCarPower()
     {
-        currentLevel = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
-        if (currentLevel == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY || currentLevel == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
+        currentSceneIndex = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
+        if (currentSceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY || currentSceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
         {
             return 55 + ( isTurbo ? 80 : 0 );
         }
-        else if ( currentLevel == (int)CWConstants.SCENE_ENUM.GAUL_DAY || currentLevel == (int)CWConstants.SCENE_ENUM.GAUL_NIGHT )
+        else if ( currentSceneIndex == (int)CWConstants.SCENE_ENUM.GAUL_DAY || currentSceneIndex == (int)CWConstants.SCENE_ENUM.GAUL_NIGHT )
         {
             return 72 + ( isTurbo ? 80 : 0 );
         }
-        else if ( currentLevel == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || currentLevel == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT )
+        else if ( currentSceneIndex == (int)CWConstants.SCENE_ENUM.EGYPT_DAY || currentSceneIndex == (int)CWConstants.SCENE_ENUM.EGYPT_NIGHT )
         {
             return 78 + ( isTurbo ? 150 : 0 );
         }

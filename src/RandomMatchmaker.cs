@@ -51,18 +51,18 @@ public class RandomMatchmaker : MonoBehaviour
         // PhotonNetwork.Instantiate loads the prefab by name from a Resources folder, using group
         // 0.
         GameObject instantiatedPlayer = PhotonNetwork.Instantiate(prefabName, spawnPoints[spawnPointIndex].transform.position, Quaternion.identity, 0);
-        int trackLevel = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
+        int sceneIndex = PlayerPrefs.GetInt("NEXTLOADINGLEVELNAME");
         // Track 5 turns the yaw back 90 degrees, track 3 turns it back 40, and track 4 uses no
         // offset. Any other track keeps the identity rotation passed to Instantiate.
-        if (trackLevel == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
+        if (sceneIndex == (int)CWConstants.SCENE_ENUM.GAUL_DAY)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[spawnPointIndex].transform.localEulerAngles.x, spawnPoints[spawnPointIndex].transform.localEulerAngles.y - 90, spawnPoints[spawnPointIndex].transform.localEulerAngles.z);
         }
-        if (trackLevel == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
+        if (sceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_DAY)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[spawnPointIndex].transform.localEulerAngles.x, spawnPoints[spawnPointIndex].transform.localEulerAngles.y - 40, spawnPoints[spawnPointIndex].transform.localEulerAngles.z);
         }
-        if (trackLevel == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
+        if (sceneIndex == (int)CWConstants.SCENE_ENUM.HELVETIA_NIGHT)
         {
             instantiatedPlayer.transform.localRotation = Quaternion.Euler(spawnPoints[spawnPointIndex].transform.localEulerAngles.x, spawnPoints[spawnPointIndex].transform.localEulerAngles.y, spawnPoints[spawnPointIndex].transform.localEulerAngles.z);
         }

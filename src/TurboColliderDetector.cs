@@ -62,7 +62,7 @@ public class TurboColliderDetector : MonoBehaviour {
 		}
 	}
 	
-	int GetCollectedCoinCountOrZero()
+	int IsTurboAvailable()
 	{
 		if (CollectedCoinList != null) {
 						
@@ -83,7 +83,7 @@ public class TurboColliderDetector : MonoBehaviour {
 
 	public void ApplyTurbo()
 	{
-		if (GetCollectedCoinCountOrZero () > 0 && !IsInvoking ("DisableTurbo")) {
+		if (IsTurboAvailable () > 0 && !IsInvoking ("DisableTurbo")) {
 			Invoke("DisableTurbo",GetCollectedCoinCount()+5);
 			gameObject.GetComponent<PlayerCar_Engine>().ApplyTurbo();
 			gameObject.SetActive(true);
